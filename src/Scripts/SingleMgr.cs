@@ -340,7 +340,7 @@ public partial class SingleMgr : MonoBehaviour
                     #region cooking_BUG
 
                     //食物全部烹制时设置的判定框未清空，这里清空判定框内的食物
-                    if (curCookFood.Contains(foodOne[i]))
+                    if (curCookFood.ContainsKey(foodOne[i]))
                     {
 
                         curCookFood.Remove(foodOne[i]);
@@ -548,7 +548,7 @@ public partial class SingleMgr : MonoBehaviour
                     }//红油
                     #region cooking_BUG
                     //食物全部烹制时设置的判定框未清空，这里清空判定框内的食物
-                    if (curCookFood.Contains(foodTwo[i]))
+                    if (curCookFood.ContainsKey(foodTwo[i]))
                     {
 
                         curCookFood.Remove(foodTwo[i]);
@@ -754,7 +754,7 @@ public partial class SingleMgr : MonoBehaviour
 
                 #endregion
 
-                if (curCookFood.Contains(foodSp))
+                if (curCookFood.ContainsKey(foodSp))
                 {
 
                     curCookFood.Remove(foodSp);

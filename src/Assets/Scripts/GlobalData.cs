@@ -27,6 +27,7 @@ public class GlobalData
         Oppo,
         Meizu,//魅族
         Mobgi,//mobgi
+        QiaoBao,
     }
 
     public Sprite[] sprites;

@@ -3,10 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using Spine.Unity;
-using Spine;
 using PathologicalGames;
 
 public partial class SingleMgr : MonoBehaviour {

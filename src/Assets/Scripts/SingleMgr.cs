@@ -514,7 +514,6 @@ public partial class SingleMgr : MonoBehaviour
     int victory_Score10 = 0;
     int victory_Score100 = 0;
 
-    bool isLevelCtrl = false;
     float havocTimer = 0f;
     float havocTime = 0f;
     float vomitTimer = 0f;
