@@ -641,7 +641,7 @@ public class MainStart : MonoBehaviour {
         AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo1 = jc1.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaClass jc = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.ADUtil");
-        jc.CallStatic("DealAllAD", jo1, this.gameObject.name, type);
+        jc.CallStatic("DealAllAD", jo1, gameObject.activeInHierarchy ? gameObject.name : m_UI.name, type);
     }
 
     private void PlayAdResult(string result)

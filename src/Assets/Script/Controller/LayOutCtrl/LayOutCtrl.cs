@@ -215,9 +215,9 @@ public partial class LayOutCtrl : MonoBehaviour
             case ServingMgr.start://上菜
                 todoOther = true;
                 //上菜时间Text
-                if (currentLevel != curAllMenu * 0.5f)
+                if (currentLevel + 1 != curAllMenu * 0.5f)
                 {
-                    servingTime_Txt.text = string.Format("第{0}次上菜", ChangeChineseNum(currentLevel));
+                    servingTime_Txt.text = string.Format("第{0}次上菜", ChangeChineseNum(currentLevel + 1));
                 }
                 else
                 {
@@ -1864,6 +1864,7 @@ public partial class LayOutCtrl : MonoBehaviour
                         RayCastOnChopsticks(iTems_One);
                     }
                 }
+            }
                 if (!EatChopTwo && !TwoBeatk && !EatSpTwo)
                 {
                     if (Chop_Two_T <= 0 && !pressUp && !pressDown)
@@ -1957,7 +1958,6 @@ public partial class LayOutCtrl : MonoBehaviour
                         }
                     }
                 }
-            }
         }
         #endregion
 

@@ -57,10 +57,9 @@ public class CanvasMgr : MonoBehaviour {
     //更新
     void Update()
     {
-        ResetDailyAds();
-
         if (isLoadingOver)
         {
+            ResetDailyAds();
             if (Input.GetKeyDown(KeyCode.Escape))
             {
                 GotoAndroidExit();

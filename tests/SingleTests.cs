@@ -1,0 +1,483 @@
+// issue 6: 单人对战 (SingleMgr 的启动与 InitAI, Fighter, 结算与之后); 每个工作一个测试, 然后是它们依靠的规则
+// 筷子 (play/SinglePrefab.cs): 轴点距锅心 525, 尖端再朝锅心 260; 推到 T 时尖端距锅心 525(1−T)−260
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SingleTests
+{
+    const string Single = "Canvas/Single/";
+    const string W = "Canvas/Single/WASD/ButtonW";
+
+    static GlobalData GD { get { return GlobalData.Instance; } }
+    static SingleMgr M { get { return TestGame.Find("Canvas/Single").GetComponent<SingleMgr>(); } }
+
+    static T Get<T>(string field)
+    {
+        return (T)typeof(SingleMgr).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(M);
+    }
+
+    static void Set(string field, object value)
+    {
+        typeof(SingleMgr).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(M, value);
+    }
+
+    static string Wait(int frames)
+    {
+        return "wait " + (frames / 60f).ToString(CultureInfo.InvariantCulture);
+    }
+
+    //主界面 (新存档: 登录, 六步引导, 名字)
+    static string ToMenu(string save = null)
+    {
+        bool first = save == null;
+        save = TestGame.Boot(save);
+        TestGame.Run("call Canvas/Loading changeToStart");
+        for (int i = 0; first && i < 6; i++)
+        {
+            TestGame.Run("call Canvas/Guide PressTouch");
+        }
+        if (first)
+        {
+            TestGame.Run("call Canvas/UI PressInputNameConfirm");
+        }
+        Random.InitState(5);
+        return save;
+    }
+
+    //难度 1 的关卡: 食物不动, 对手转速; 在开局前改表
+    static void Levels(int foodMove, float chopSpeed)
+    {
+        foreach (Level level in GD.m_Level_Dic_1.Values)
+        {
+            level.foodMoveChance = foodMove;
+            level.chopSpeed = chopSpeed;
+        }
+    }
+
+    //从主界面开一局, 到第一道菜煮熟
+    static void ToCooked()
+    {
+        TestGame.Run("call Canvas/Start SinglePlay", "wait 7.1", "wait 3.1");
+    }
+
+    static void Hold(string button, int frames)
+    {
+        if (frames > 0)
+        {
+            TestGame.Run("down " + button);
+            if (frames > 1)
+            {
+                TestGame.Run(Wait(frames - 1));
+            }
+            TestGame.Run("up " + button);
+        }
+    }
+
+    //转到对准 cell, 按住 W 让尖端到 cell 上, 松开; 够不到时返回 false
+    static bool Grab(Transform cell)
+    {
+        Vector3 p = cell.localPosition;
+        float r = new Vector2(p.x, p.y).magnitude;
+        float phi = (p.y < 0 ? Mathf.Atan2(p.x, -p.y) : Mathf.Atan2(-p.x, p.y)) * Mathf.Rad2Deg;
+        Vector3 now = TestGame.Find(Single + "ChopsticksOne").localPosition;
+        float speed = GD.m_AI_Dic[GD.curUsingAvatar].moveSpeed;
+        int turn = Mathf.RoundToInt((phi - Mathf.Atan2(now.x, -now.y) * Mathf.Rad2Deg) / speed);
+        int push = Mathf.RoundToInt((1 - (p.y < 0 ? r + 260 : 260 - r) / 525) / 0.02f);
+        if (push < 1 || push > 50 || Mathf.Abs(phi) > 80)
+        {
+            return false;
+        }
+        Hold(turn > 0 ? Single + "WASD/ButtonD" : Single + "WASD/ButtonA", Mathf.Abs(turn));
+        Hold(W, push);
+        return true;
+    }
+
+    //锅里熟了的 (或空的) 格子中第一个够得到、又不是对手目标的, 抓它
+    static Transform GrabCell(bool cooked)
+    {
+        foreach (Transform cell in Get<List<Transform>>("m_foodItem"))
+        {
+            bool full = cell.gameObject.activeSelf && cell.gameObject.layer == 8 && cell.childCount > 0;
+            if (full == cooked && (cooked || !cell.gameObject.activeSelf) && cell != Get<Transform>("cur_food") && Grab(cell))
+            {
+                return cell;
+            }
+        }
+        Assert.Fail("no cell to grab");
+        return null;
+    }
+
+    static Color ButtonColor(string name)
+    {
+        return TestGame.Find(Single + "WASD/" + name).GetComponent<Image>().color;
+    }
+
+    static bool Hooked(string name)
+    {
+        return TestGame.Find(Single + "WASD/" + name).GetComponent<EventTriggerListener>().onDown != null;
+    }
+
+    //等吃的动画 (筷子移出屏幕) 结束
+    static void EatenUp()
+    {
+        for (int i = 0; i < 40 && Get<bool>("EatChopOne"); i++)
+        {
+            TestGame.Run("wait 0.5");
+        }
+    }
+
+    //一局立刻结束: 一方的饱食度满
+    static void End(bool won)
+    {
+        Set(won ? "player_Degree" : "AI_Degree", 10000f);
+        TestGame.Run("wait 1.2");
+        Assert.True(TestGame.Active("Canvas/UI/SingleGameover"));
+    }
+
+    [Fact]
+    public void Job1_SinglePlayRollsRivalThenStartWindowCountdownAndFirstServing()
+    {
+        ToMenu();
+        TestGame.Run("call Canvas/Start SinglePlay");
+        Assert.False(TestGame.Active("Canvas/Start"));
+        Assert.True(TestGame.Active(Single + "Match/BlueAvatar"));
+        Assert.False(TestGame.Active(Single + "ChopsticksOne"));
+        TestGame.Run("wait 1.6");
+        Level level = M.level_Dic[M.currentLevel_ID];
+        Assert.Same(GD.m_AI_Dic[level.rival_ID].fightSpr.icon, TestGame.Find(Single + "Match/BlueAvatar").GetComponent<Image>().sprite);
+        TestGame.Run("wait 1");
+        Assert.True(TestGame.Active(Single + "ChopsticksOne") && TestGame.Active(Single + "WASD/ButtonW"));
+        Assert.Equal(GD.m_Title_Dic[level.title_ID].name, TestGame.Find(Single + "SingleStartWindow/Theme").GetComponent<Text>().text);
+        Assert.Contains(GD.m_Food_Dic[Get<List<int>>("menuFood")[0]].name_CN, TestGame.Find(Single + "SingleStartWindow/Menu").GetComponent<Text>().text);
+        Assert.Equal(TestGame.Find(Single + "Match/BlueName").GetComponent<Text>().text, TestGame.Find(Single + "SingleStartWindow/RivalName").GetComponent<Text>().text);
+        Assert.True(TestGame.Active(Single + "Countdown"));
+        Assert.False(TestGame.Find("Canvas/UI/Pause").GetComponent<Button>().enabled);
+        TestGame.Run("wait 4.05");
+        Assert.False(TestGame.Active(Single + "Countdown"));
+        Assert.Equal("第一次上菜", TestGame.Find(Single + "ServingTime/Text").GetComponent<Text>().text);
+        Assert.True(TestGame.Active(Single + "ServingTime"));
+        TestGame.Run("wait 0.6");
+        List<Transform> served = Get<List<Transform>>("m_foodItem").FindAll(c => c.gameObject.activeSelf);
+        Assert.Equal(GD.m_SettingInfo.GridNum, served.Count);
+        Assert.All(served, c => Assert.Equal("Food(Clone)", c.GetChild(0).name));
+        Assert.All(served, c => Assert.Equal(0, c.gameObject.layer));
+        TestGame.Run("wait 3.1");
+        Assert.Contains(served, c => c.gameObject.layer == 8 && c.GetChild(0).GetChild(c.GetChild(0).childCount - 1).name == "fudong(Clone)");
+    }
+
+    [Fact]
+    public void Job2_TurnPushAndReleaseEatsCooked_CombosCount_EmptyCellShowsKongAndLocksButtons()
+    {
+        ToMenu();
+        Levels(0, 1);
+        ToCooked();
+        for (int bite = 1; bite <= 3; bite++)
+        {
+            float before = M.myDegreeBar.value;
+            Transform cell = GrabCell(true);
+            int id = int.Parse(cell.name);
+            TestGame.Run("wait 0.6");
+            Assert.False(cell.gameObject.activeSelf);
+            Assert.True(M.myDegreeBar.value > before);
+            Assert.Equal(bite, Get<int>("combo_One"));
+            Assert.Equal(id + "1", TestGame.Find(Single + "ChopsticksOne/iTems_One").GetComponent<Image>().sprite.name);
+            Assert.True(GD.m_Food_Dic[id].food_TotalCount >= 1);
+            EatenUp();
+        }
+        Assert.True(TestGame.Active(Single + "ComboOne"));
+
+        GrabCell(false);
+        TestGame.Run("wait 0.6");
+        Transform miss = TestGame.Find(Single + "Miss(Clone)");
+        Assert.True(miss.gameObject.activeSelf);
+        Assert.Equal("kong", miss.GetComponent<Image>().sprite.name);
+        Assert.Equal(0, Get<int>("combo_One"));
+        Assert.Equal(0.5f, ButtonColor("ButtonA").r);
+        Assert.False(Hooked("ButtonA") || Hooked("ButtonD") || Hooked("ButtonW"));
+        TestGame.Run("wait 1");
+        Assert.Equal(1f, ButtonColor("ButtonW").r);
+        Assert.True(Hooked("ButtonA") && Hooked("ButtonD") && Hooked("ButtonW"));
+    }
+
+    [Fact]
+    public void Job3_FullBarWinsAtOnce_ResultsScreenAndSavesKeptByNextStart()
+    {
+        string save = ToMenu();
+        Levels(0, 1);
+        ToCooked();
+        Set("player_Degree", GD.m_AI_Dic[GD.curUsingAvatar].Feed_degree - 1f);
+        Transform cell = GrabCell(true);
+        Food food = GD.m_Food_Dic[int.Parse(cell.name)];
+        TestGame.Run("wait 0.6");
+        Assert.True(TestGame.Active(Single + "LevelResultOne"));
+        Assert.Equal("chibao", TestGame.Find(Single + "LevelResultOne").GetComponent<Image>().sprite.name);
+        TestGame.Run("wait 1.1");
+        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/WinBack"));
+        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/Continue"));
+        Level level = M.level_Dic[M.currentLevel_ID];
+        int gold = Mathf.Min(100, food.money_Create + GD.m_Title_Dic[level.title_ID].gold + GD.m_AI_Dic[level.rival_ID].gold + GD.m_SettingInfo.Gold);
+        int points = Mathf.Min(80, GD.m_SettingInfo.Integral_Win + GD.m_SettingInfo.Integral_Create);
+        Assert.Equal(gold, GD.PlayerGold);
+        Assert.Equal(points, GD.Playerintegral);
+        Assert.Equal(1, GD.curInarow);
+        Assert.Equal(1, GD.singleCount);
+        Assert.Equal("+1", TestGame.Find("Canvas/UI/SingleGameover/MainScroll/Viewport/Content/Food0/PlusNum").GetComponent<Text>().text);
+        TestGame.Run("wait 3");
+        Assert.Equal("img_" + gold % 10, TestGame.Find("Canvas/UI/SingleGameover/GoldNum/Image0").GetComponent<Image>().sprite.name);
+
+        int eaten = food.food_TotalCount;
+        ToMenu(save);
+        Assert.Equal(gold, GD.PlayerGold);
+        Assert.Equal(points, GD.Playerintegral);
+        Assert.Equal(1, GD.curInarow);
+        Assert.Equal(1, GD.singleCount);
+        Assert.Equal(eaten, GD.m_Food_Dic[food.ID].food_TotalCount);
+    }
+
+    [Fact]
+    public void Job3_MenuUsedUpGivesTheFullerBar()
+    {
+        ToMenu();
+        ToCooked();
+        Set("AI_Degree", 1f);
+        for (int i = 0; i < 300 && !TestGame.Active("Canvas/UI/SingleGameover"); i++)
+        {
+            TestGame.Run("wait 1");
+        }
+        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/LoseBack"));
+        Assert.Equal(GD.m_SettingInfo.Integral_Failure, GD.Playerintegral);
+        Assert.Equal(0, GD.curInarow);
+    }
+
+    [Fact]
+    public void Job4_ContinueRestartMainAndTheTwoAds()
+    {
+        ToMenu();
+        ToCooked();
+        End(true);
+        TestGame.Run("call Canvas/UI ContinueGame");
+        Assert.False(TestGame.Active("Canvas/UI/SingleGameover"));
+        Assert.True(TestGame.Active(Single + "Match"));
+        Assert.Equal(0f, M.myDegreeBar.value);
+        Assert.Equal(1, M.Inarow);
+        TestGame.Run("wait 7.1", "wait 3.1");
+        Assert.Contains(Get<List<Transform>>("m_foodItem"), c => c.gameObject.layer == 8);
+
+        //输了: 看广告保连胜; 广告失败什么也不给
+        End(false);
+        Assert.Equal(0, GD.curInarow);
+        TestGame.Run("call Canvas/UI PressStartViewAds", "ad fail", "call Canvas/UI ShowVideo", "wait 0.1");
+        Assert.False(TestGame.Active("Canvas/UI/SingleGameover/ViewAds/AdsResult"));
+        TestGame.Run("ad success", "call Canvas/UI ShowVideo", "wait 0.1");
+        Assert.Equal("lianshen", com.snow.cn.sdk.demo.activity.ADUtil.LastType);
+        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/ViewAds/AdsResult"));
+        TestGame.Run("call Canvas/UI PrtessAdsResultReturn");
+        Assert.Equal(1, GD.curInarow);
+        Assert.True(TestGame.Active(Single + "Match"));
+        TestGame.Run("wait 7.1", "wait 3.1");
+
+        //三倍食材: 这局吃到的食物数再加两倍
+        GrabCell(true);
+        TestGame.Run("wait 0.6");
+        End(false);
+        Dictionary<int, int> eaten = new Dictionary<int, int>(GD.eatCountSort_Dic);
+        int id = 0;
+        foreach (KeyValuePair<int, int> pair in eaten)
+        {
+            id = pair.Value > 0 ? pair.Key : id;
+        }
+        int before = GD.m_Food_Dic[id].food_TotalCount;
+        TestGame.Run("ad fail", "call Canvas/UI PressStartViewAds_Triple", "wait 0.1");
+        Assert.Equal(before, GD.m_Food_Dic[id].food_TotalCount);
+        TestGame.Run("ad success", "call Canvas/UI PressStartViewAds_Triple", "wait 0.1");
+        Assert.Equal("shicai", com.snow.cn.sdk.demo.activity.ADUtil.LastType);
+        Assert.Equal(before + 2 * eaten[id], GD.m_Food_Dic[id].food_TotalCount);
+
+        //重开与回主界面
+        TestGame.Run("call Canvas/UI ReStartSingle");
+        Assert.False(TestGame.Active("Canvas/UI"));
+        Assert.True(TestGame.Active(Single + "Match"));
+        TestGame.Run("wait 7.1");
+        End(true);
+        TestGame.Run("call Canvas/UI ToMainStart");
+        Assert.True(TestGame.Active("Canvas/Start"));
+        Assert.False(TestGame.Active("Canvas/Single"));
+        Assert.Equal("img_" + GD.PlayerGold % 10, TestGame.Find("Canvas/Start/Gold/Image0").GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
+    public void Job5_UnlocksShowAfterTheWinSoundAndAreSaved()
+    {
+        ToMenu();
+        GD.Playerintegral = 100 - GD.m_SettingInfo.Integral_Win - GD.m_SettingInfo.Integral_Create;
+        ToCooked();
+        End(true);
+        Transform trans = TestGame.Find("Canvas/UI/UnlockTrans");
+        Assert.True(trans.childCount > 0);
+        Assert.True(GD.m_Title_Dic[101].unlock);
+        Assert.True(GD.m_AI_Dic[5002].unlockCondition);
+        Assert.Equal("Unlock(Clone)", trans.GetChild(trans.childCount - 1).name);
+        Assert.True(trans.GetChild(trans.childCount - 1).gameObject.activeSelf);
+        Assert.Equal('1', PlayerPrefs.GetString("Titles")[1]);
+        int count = trans.childCount;
+        TestGame.Run("call Canvas/UI/UnlockTrans/Unlock(Clone) WindowClose", "wait 0.1");
+        Assert.Equal(count - 1, trans.childCount);
+    }
+
+    [Theory]
+    [InlineData(new[] { 1, 1, 1 }, 3, 4)]
+    [InlineData(new[] { 1, 1, 1 }, 9, 9)]
+    [InlineData(new[] { 1, 1, 0 }, 5, 3)]
+    [InlineData(new[] { 1, 1, 0 }, 2, 1)]
+    public void Job6_DifficultyAfterMoreThanFiveGames(int[] results, int level, int next)
+    {
+        ToMenu();
+        GD.singleCount = 6;
+        GD.single_Result = new List<int>(results);
+        GD.levelInfo = level;
+        TestGame.Run("call Canvas/Start SinglePlay");
+        Assert.Equal(next, GD.levelInfo);
+        Assert.Equal(next, PlayerPrefs.GetInt("levelinfo"));
+        Assert.Equal(next, M.level_Dic[M.currentLevel_ID].difficulty);
+        //下一局之前没有打完的一局: 不再变
+        TestGame.Run("call Canvas/UI PauseReStartSingle");
+        Assert.Equal(next, GD.levelInfo);
+    }
+
+    [Fact]
+    public void Job7_PauseStopsContinueResumesRestartAndMainMenu()
+    {
+        ToMenu();
+        ToCooked();
+        Transform two = TestGame.Find(Single + "ChopsticksTwo");
+        TestGame.Run("call Canvas/UI PauseBtn");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(TestGame.Active("Canvas/UI/PauseInterface"));
+        Vector3 at = two.position;
+        TestGame.Run("wait 2");
+        Assert.Equal(at, two.position);
+        TestGame.Run("call Canvas/UI PauseContinueBtn");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(TestGame.Active("Canvas/UI/PauseInterface"));
+        TestGame.Run("wait 3");
+        Assert.NotEqual(at, two.position);
+
+        TestGame.Run("call Canvas/UI PauseBtn", "call Canvas/UI PauseReStartSingle");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(TestGame.Active(Single + "Match"));
+        Assert.Equal(0, Get<List<Transform>>("m_foodItem").FindAll(c => c.gameObject.activeSelf).Count);
+
+        TestGame.Run("wait 7.1", "call Canvas/UI PauseBtn", "call Canvas/UI ToMainStart");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(TestGame.Active("Canvas/Start"));
+        Assert.False(TestGame.Active("Canvas/Single"));
+    }
+
+    [Fact]
+    public void AiTurnsPushesAndEatsByItself()
+    {
+        ToMenu();
+        ToCooked();
+        TestGame.Run("wait 15");
+        Assert.True(M.rivalDegreeBar.value > 0);
+        Assert.NotEqual("0%", TestGame.Find(Single + "RivalPercent").GetComponent<Text>().text);
+    }
+
+    //对手先吃特殊食物 (排在 prefer_Food 前面) 扔过来: 10023 呕吐掉饱食度, 10024 冻住, 10026 左右互换
+    [Theory]
+    [InlineData(10023)]
+    [InlineData(10024)]
+    [InlineData(10026)]
+    public void SpecialFoodThrownByTheRivalHitsThePlayer(int special)
+    {
+        ToMenu();
+        for (int id = 10023; id <= 10026; id++)
+        {
+            GD.m_Food_Dic[id].food_probability = id == special ? 1 : 0;
+        }
+        foreach (Level level in GD.m_Level_Dic_1.Values)
+        {
+            level.spFoodCount = level.servingCount;
+        }
+        foreach (PlayerThree ai in GD.m_AI_Dic.Values)
+        {
+            ai.missSp = 0;
+        }
+        Levels(0, 1);
+        ToCooked();
+        Set("player_Degree", 50f);
+        for (int i = 0; i < 200 && Get<object>("spMgr").ToString() == "idle"; i++)
+        {
+            TestGame.Run("wait 0.1");
+        }
+        string effect = Get<object>("spMgr").ToString();
+        if (special == 10026)
+        {
+            Assert.Equal("changeMy", effect);
+            Assert.True(TestGame.Active(Single + "SwitchMy"));
+            float x = TestGame.Find(Single + "ChopsticksOne").position.x;
+            Hold(Single + "WASD/ButtonD", 10);
+            Assert.True(TestGame.Find(Single + "ChopsticksOne").position.x < x);
+        }
+        else
+        {
+            Assert.Equal(special == 10023 ? "vomitMy" : "havoc", effect);
+            Assert.False(Hooked("ButtonW"));
+            Assert.Equal(0.5f, ButtonColor("ButtonW").r);
+            TestGame.Run("wait 1");
+            Assert.Equal(special == 10023, Get<float>("player_Degree") < 50f);
+        }
+        TestGame.Run("wait 5");
+        Assert.Equal("idle", Get<object>("spMgr").ToString());
+        Assert.True(Hooked("ButtonW"));
+        Assert.Equal("ButtonA", Get<Button>("btnA").name);
+    }
+
+    //对手停在锅边推进来的位置, 玩家直推碰到它: beat 100 击退, 否则开对抗; Fighter 决定
+    [Theory]
+    [InlineData(100, 0f, 0, "twoBack")]
+    [InlineData(0, 0f, 3, "two")]
+    [InlineData(0, 0.1f, 0, "one")]
+    public void ClashKnocksBackOrOpensTheFightThatFighterDecides(int beat, float fightClick, int presses, string loser)
+    {
+        ToMenu();
+        GD.m_Chop_Dic[GD.curUsingChop].beat = beat;
+        foreach (Level level in GD.m_Level_Dic_1.Values)
+        {
+            level.fightClick = fightClick;
+        }
+        TestGame.Run("call Canvas/Start SinglePlay", "wait 7.1");
+        Transform two = TestGame.Find(Single + "ChopsticksTwo");
+        Vector3 origin = two.position;
+        two.position = origin - new Vector3(0, 350, 0);
+        Hold(W, 30);
+        if (beat == 100)
+        {
+            Assert.False(TestGame.Active("Canvas/Fight"));
+            TestGame.Run("wait 0.1");
+            Assert.True(Get<bool>("TwoBeatk") || Get<bool>("OneBeatk"));
+            return;
+        }
+        Assert.True(TestGame.Active("Canvas/Fight"));
+        Assert.Equal(0.5f, TestGame.Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value);
+        Assert.Equal(fightClick == 0, TestGame.Active("Canvas/Fight/One") && !TestGame.Active("Canvas/Fight/Two"));
+        for (int i = 0; i < presses; i++)
+        {
+            TestGame.Run("down Canvas/Fight/One", "up Canvas/Fight/One");
+        }
+        TestGame.Run("wait 0.5");
+        float balance = TestGame.Find("Canvas/Fight").GetComponent<Fighter>().sco_value;
+        Assert.True(loser == "two" ? balance < 0.5f : balance > 0.5f);
+        TestGame.Run("wait 3");
+        Assert.False(TestGame.Active("Canvas/Fight"));
+        Assert.True(Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"));
+        TestGame.Run("wait 4");
+        Assert.False(Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"));
+        Vector3 back = TestGame.Find(Single + (loser == "two" ? "ChopsticksTwo" : "ChopsticksOne")).localPosition;
+        Assert.InRange(new Vector2(back.x, back.y).magnitude, 524f, 526f);
+    }
+}
