@@ -158,10 +158,23 @@ public static class Commands
                 next = i + 1;
             }
         }
+        //同一个异常每帧都抛时只打印一次, 带次数
+        List<string> errors = new List<string>();
+        Dictionary<string, int> counts = new Dictionary<string, int>();
         for (int i = next; i < Engine.Exceptions.Count; i++)
         {
             s_Shown = Engine.Exceptions[i];
-            Error(s_Shown, output);
+            string error = Describe(s_Shown);
+            if (!counts.ContainsKey(error))
+            {
+                errors.Add(error);
+                counts[error] = 0;
+            }
+            counts[error]++;
+        }
+        foreach (string error in errors)
+        {
+            output.WriteLine(counts[error] == 1 ? error : error + " x" + counts[error]);
         }
         return !Engine.QuitRequested;
     }
@@ -171,7 +184,23 @@ public static class Commands
 
     static void Error(Exception e, TextWriter output)
     {
-        output.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (e.TargetSite == null ? "" : " (in " + e.TargetSite.DeclaringType.Name + "." + e.TargetSite.Name + ")"));
+        output.WriteLine(Describe(e));
+    }
+
+    //异常与抛出它的游戏方法 (跳过 .NET 自己的帧)
+    static string Describe(Exception e)
+    {
+        string where = "";
+        foreach (System.Diagnostics.StackFrame frame in new System.Diagnostics.StackTrace(e).GetFrames())
+        {
+            MethodBase method = frame.GetMethod();
+            if (method != null && method.DeclaringType != null && method.DeclaringType.Assembly != typeof(object).Assembly)
+            {
+                where = " (in " + method.DeclaringType.Name + "." + method.Name + ")";
+                break;
+            }
+        }
+        return "error: " + e.GetType().Name + ": " + e.Message + where;
     }
 
     //按名字找场景里的物体 (不像 Transform.Find 那样创建缺少的子物体); 同名时优先激活的

@@ -9,15 +9,21 @@ public class BootTests
 {
     const string NameInput = "type Canvas/UI/InputName/Input/NameInput ";
 
+    //这些启动的步骤里不应有任何错误
+    static void Run(params string[] commands)
+    {
+        Assert.DoesNotContain("error:", TestGame.Run(commands));
+    }
+
     static string FirstStart(string name)
     {
         string save = TestGame.Boot();
-        TestGame.Run("call Canvas/Loading changeToStart");
+        Run("call Canvas/Loading changeToStart");
         for (int i = 0; i < 6; i++)
         {
-            TestGame.Run("call Canvas/Guide PressTouch");
+            Run("call Canvas/Guide PressTouch");
         }
-        TestGame.Run(NameInput + name, "call Canvas/UI PressInputNameConfirm");
+        Run(NameInput + name, "call Canvas/UI PressInputNameConfirm");
         return save;
     }
 
@@ -36,26 +42,29 @@ public class BootTests
         Assert.False(TestGame.Active("Canvas/Loading/Text"));
         Assert.True(TestGame.Active("Canvas/Loading/ChangeToStart"));
 
-        TestGame.Run("call Canvas/Loading changeToStart");
+        Run("call Canvas/Loading changeToStart");
         for (int step = 0; step < 6; step++)
         {
             Assert.True(TestGame.Active("Canvas/Guide/Lead0" + step));
-            TestGame.Run("call Canvas/Guide PressTouch");
+            Run("call Canvas/Guide PressTouch");
         }
         Assert.False(TestGame.Active("Canvas/Guide"));
         Assert.True(TestGame.Active("Canvas/Start"));
         Assert.True(TestGame.Active("Canvas/UI/InputName"));
         Assert.Equal("1", File.ReadAllText(Path.Combine(save, "Login.txt")));
+        //新存档里是默认的筷子与人物
+        Assert.Equal(1000, PlayerPrefs.GetInt("curUsingChop"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("curUsingAvatar"));
         Assert.Equal("img_0", Digit("Canvas/Start/Gold/Image0"));
         Assert.Equal("-", Digit("Canvas/Start/Gold/Image1"));
 
-        TestGame.Run(NameInput + "小明 二", "call Canvas/UI PressInputNameConfirm");
+        Run(NameInput + "小明 二", "call Canvas/UI PressInputNameConfirm");
         Assert.False(TestGame.Active("Canvas/UI/InputName"));
         Assert.Equal("小明 二", GlobalData.Instance.playerName);
         Assert.Equal("小明 二", PlayerPrefs.GetString("Name"));
 
         //P: 金币和积分各加 1000, 按位显示
-        TestGame.Run("key P");
+        Run("key P");
         Assert.Equal("img_0 img_0 img_0 img_1 -", string.Join(" ", Digit("Canvas/Start/Gold/Image0"), Digit("Canvas/Start/Gold/Image1"),
             Digit("Canvas/Start/Gold/Image2"), Digit("Canvas/Start/Gold/Image3"), Digit("Canvas/Start/Gold/Image4")));
         Assert.Equal("img_1", Digit("Canvas/Start/Point/Image3"));
@@ -73,10 +82,10 @@ public class BootTests
     public void SecondStartGoesStraightToTheMenuWithNameGoldAndPointsKept()
     {
         string save = FirstStart("小明");
-        TestGame.Run("key P");
+        Run("key P");
 
         TestGame.Boot(save);
-        TestGame.Run("call Canvas/Loading changeToStart");
+        Run("call Canvas/Loading changeToStart");
         Assert.True(TestGame.Active("Canvas/Start"));
         Assert.False(TestGame.Active("Canvas/Loading"));
         Assert.False(TestGame.Active("Canvas/Guide"));
@@ -92,14 +101,14 @@ public class BootTests
     public void FailedSignInShowsTipsAndReturnClosesThem()
     {
         TestGame.Boot();
-        TestGame.Run("signin fail", "call Canvas/Loading changeToStart");
+        Run("signin fail", "call Canvas/Loading changeToStart");
         Assert.True(TestGame.Active("Canvas/Loading/Tips"));
         Assert.Equal("登录失败", TestGame.Find("Canvas/Loading/Tips/TipsAnima/TipsResult/TipsResultText").GetComponent<Text>().text);
         Assert.False(TestGame.Active("Canvas/Guide"));
 
-        TestGame.Run("call Canvas/Loading PrtessTipsReturn");
+        Run("call Canvas/Loading PrtessTipsReturn");
         Assert.False(TestGame.Active("Canvas/Loading/Tips"));
-        TestGame.Run("signin success", "call Canvas/Loading changeToStart");
+        Run("signin success", "call Canvas/Loading changeToStart");
         Assert.True(TestGame.Active("Canvas/Guide"));
     }
 
@@ -107,7 +116,7 @@ public class BootTests
     public void SaveFromAnotherDayKeepsProgressAndResetsDailyAds()
     {
         string save = FirstStart("小明");
-        TestGame.Run("key P");
+        Run("key P");
         PlayerPrefs.SetInt("todayDate", DateTime.Now.Day % 28 + 1);
         PlayerPrefs.SetInt("dailyAdsCount", 5);
 
@@ -119,6 +128,7 @@ public class BootTests
         Assert.False(GlobalData.Instance.isDailyAds);
         Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("todayDate"));
         Assert.Equal(1000, PlayerPrefs.GetInt("Glods"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("curUsingChop"));
         Assert.Equal(0, PlayerPrefs.GetInt("dailyAdsCount"));
     }
 }

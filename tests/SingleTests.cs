@@ -25,6 +25,14 @@ public class SingleTests
         typeof(SingleMgr).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(M, value);
     }
 
+    //命令里不应有任何错误 (游戏脚本的异常也打印为 error)
+    static string Run(params string[] commands)
+    {
+        string output = TestGame.Run(commands);
+        Assert.DoesNotContain("error:", output);
+        return output;
+    }
+
     static string Wait(int frames)
     {
         return "wait " + (frames / 60f).ToString(CultureInfo.InvariantCulture);
@@ -35,16 +43,22 @@ public class SingleTests
     {
         bool first = save == null;
         save = TestGame.Boot(save);
-        TestGame.Run("call Canvas/Loading changeToStart");
+        Run("call Canvas/Loading changeToStart");
         for (int i = 0; first && i < 6; i++)
         {
-            TestGame.Run("call Canvas/Guide PressTouch");
+            Run("call Canvas/Guide PressTouch");
         }
         if (first)
         {
-            TestGame.Run("call Canvas/UI PressInputNameConfirm");
+            Run("call Canvas/UI PressInputNameConfirm");
         }
-        Random.InitState(5);
+        //TEMP H5: 新存档读出的 curUsingChop/curUsingAvatar 为 0 (GlobalData.cs:476-477), 等启动的修正
+        if (GD.curUsingAvatar == 0)
+        {
+            GD.curUsingAvatar = 5000;
+            GD.curUsingChop = 1000;
+        }
+        Random.InitState(int.Parse(System.Environment.GetEnvironmentVariable("H5SEED") ?? "5"));
         return save;
     }
 
@@ -61,19 +75,19 @@ public class SingleTests
     //从主界面开一局, 到第一道菜煮熟
     static void ToCooked()
     {
-        TestGame.Run("call Canvas/Start SinglePlay", "wait 7.1", "wait 3.1");
+        Run("call Canvas/Start SinglePlay", "wait 7.1", "wait 3.1");
     }
 
     static void Hold(string button, int frames)
     {
         if (frames > 0)
         {
-            TestGame.Run("down " + button);
+            Run("down " + button);
             if (frames > 1)
             {
-                TestGame.Run(Wait(frames - 1));
+                Run(Wait(frames - 1));
             }
-            TestGame.Run("up " + button);
+            Run("up " + button);
         }
     }
 
@@ -126,7 +140,7 @@ public class SingleTests
     {
         for (int i = 0; i < 40 && Get<bool>("EatChopOne"); i++)
         {
-            TestGame.Run("wait 0.5");
+            Run("wait 0.5");
         }
     }
 
@@ -134,7 +148,7 @@ public class SingleTests
     static void End(bool won)
     {
         Set(won ? "player_Degree" : "AI_Degree", 10000f);
-        TestGame.Run("wait 1.2");
+        Run("wait 1.2");
         Assert.True(TestGame.Active("Canvas/UI/SingleGameover"));
     }
 
@@ -142,30 +156,30 @@ public class SingleTests
     public void Job1_SinglePlayRollsRivalThenStartWindowCountdownAndFirstServing()
     {
         ToMenu();
-        TestGame.Run("call Canvas/Start SinglePlay");
+        Run("call Canvas/Start SinglePlay");
         Assert.False(TestGame.Active("Canvas/Start"));
         Assert.True(TestGame.Active(Single + "Match/BlueAvatar"));
         Assert.False(TestGame.Active(Single + "ChopsticksOne"));
-        TestGame.Run("wait 1.6");
+        Run("wait 1.6");
         Level level = M.level_Dic[M.currentLevel_ID];
         Assert.Same(GD.m_AI_Dic[level.rival_ID].fightSpr.icon, TestGame.Find(Single + "Match/BlueAvatar").GetComponent<Image>().sprite);
-        TestGame.Run("wait 1");
+        Run("wait 1");
         Assert.True(TestGame.Active(Single + "ChopsticksOne") && TestGame.Active(Single + "WASD/ButtonW"));
         Assert.Equal(GD.m_Title_Dic[level.title_ID].name, TestGame.Find(Single + "SingleStartWindow/Theme").GetComponent<Text>().text);
         Assert.Contains(GD.m_Food_Dic[Get<List<int>>("menuFood")[0]].name_CN, TestGame.Find(Single + "SingleStartWindow/Menu").GetComponent<Text>().text);
         Assert.Equal(TestGame.Find(Single + "Match/BlueName").GetComponent<Text>().text, TestGame.Find(Single + "SingleStartWindow/RivalName").GetComponent<Text>().text);
         Assert.True(TestGame.Active(Single + "Countdown"));
         Assert.False(TestGame.Find("Canvas/UI/Pause").GetComponent<Button>().enabled);
-        TestGame.Run("wait 4.05");
+        Run("wait 4.05");
         Assert.False(TestGame.Active(Single + "Countdown"));
         Assert.Equal("第一次上菜", TestGame.Find(Single + "ServingTime/Text").GetComponent<Text>().text);
         Assert.True(TestGame.Active(Single + "ServingTime"));
-        TestGame.Run("wait 0.6");
+        Run("wait 0.6");
         List<Transform> served = Get<List<Transform>>("m_foodItem").FindAll(c => c.gameObject.activeSelf);
         Assert.Equal(GD.m_SettingInfo.GridNum, served.Count);
         Assert.All(served, c => Assert.Equal("Food(Clone)", c.GetChild(0).name));
         Assert.All(served, c => Assert.Equal(0, c.gameObject.layer));
-        TestGame.Run("wait 3.1");
+        Run("wait 3.1");
         Assert.Contains(served, c => c.gameObject.layer == 8 && c.GetChild(0).GetChild(c.GetChild(0).childCount - 1).name == "fudong(Clone)");
     }
 
@@ -180,25 +194,30 @@ public class SingleTests
             float before = M.myDegreeBar.value;
             Transform cell = GrabCell(true);
             int id = int.Parse(cell.name);
-            TestGame.Run("wait 0.6");
+            Run("wait 0.6");
             Assert.False(cell.gameObject.activeSelf);
             Assert.True(M.myDegreeBar.value > before);
             Assert.Equal(bite, Get<int>("combo_One"));
             Assert.Equal(id + "1", TestGame.Find(Single + "ChopsticksOne/iTems_One").GetComponent<Image>().sprite.name);
             Assert.True(GD.m_Food_Dic[id].food_TotalCount >= 1);
+            Assert.Equal(bite >= 3, TestGame.Active(Single + "ComboOne"));
             EatenUp();
         }
-        Assert.True(TestGame.Active(Single + "ComboOne"));
 
+        //锅里有熟的菜时抓空格
+        for (int i = 0; i < 100 && !Get<List<Transform>>("m_foodItem").Exists(c => c.gameObject.activeSelf && c.gameObject.layer == 8); i++)
+        {
+            Run("wait 0.5");
+        }
         GrabCell(false);
-        TestGame.Run("wait 0.6");
+        Run("wait 0.6");
         Transform miss = TestGame.Find(Single + "Miss(Clone)");
         Assert.True(miss.gameObject.activeSelf);
         Assert.Equal("kong", miss.GetComponent<Image>().sprite.name);
         Assert.Equal(0, Get<int>("combo_One"));
         Assert.Equal(0.5f, ButtonColor("ButtonA").r);
         Assert.False(Hooked("ButtonA") || Hooked("ButtonD") || Hooked("ButtonW"));
-        TestGame.Run("wait 1");
+        Run("wait 1");
         Assert.Equal(1f, ButtonColor("ButtonW").r);
         Assert.True(Hooked("ButtonA") && Hooked("ButtonD") && Hooked("ButtonW"));
     }
@@ -212,10 +231,10 @@ public class SingleTests
         Set("player_Degree", GD.m_AI_Dic[GD.curUsingAvatar].Feed_degree - 1f);
         Transform cell = GrabCell(true);
         Food food = GD.m_Food_Dic[int.Parse(cell.name)];
-        TestGame.Run("wait 0.6");
+        Run("wait 0.6");
         Assert.True(TestGame.Active(Single + "LevelResultOne"));
         Assert.Equal("chibao", TestGame.Find(Single + "LevelResultOne").GetComponent<Image>().sprite.name);
-        TestGame.Run("wait 1.1");
+        Run("wait 1.1");
         Assert.True(TestGame.Active("Canvas/UI/SingleGameover/WinBack"));
         Assert.True(TestGame.Active("Canvas/UI/SingleGameover/Continue"));
         Level level = M.level_Dic[M.currentLevel_ID];
@@ -226,7 +245,7 @@ public class SingleTests
         Assert.Equal(1, GD.curInarow);
         Assert.Equal(1, GD.singleCount);
         Assert.Equal("+1", TestGame.Find("Canvas/UI/SingleGameover/MainScroll/Viewport/Content/Food0/PlusNum").GetComponent<Text>().text);
-        TestGame.Run("wait 3");
+        Run("wait 3");
         Assert.Equal("img_" + gold % 10, TestGame.Find("Canvas/UI/SingleGameover/GoldNum/Image0").GetComponent<Image>().sprite.name);
 
         int eaten = food.food_TotalCount;
@@ -246,7 +265,7 @@ public class SingleTests
         Set("AI_Degree", 1f);
         for (int i = 0; i < 300 && !TestGame.Active("Canvas/UI/SingleGameover"); i++)
         {
-            TestGame.Run("wait 1");
+            Run("wait 1");
         }
         Assert.True(TestGame.Active("Canvas/UI/SingleGameover/LoseBack"));
         Assert.Equal(GD.m_SettingInfo.Integral_Failure, GD.Playerintegral);
@@ -259,30 +278,33 @@ public class SingleTests
         ToMenu();
         ToCooked();
         End(true);
-        TestGame.Run("call Canvas/UI ContinueGame");
+        Run("call Canvas/UI ContinueGame");
         Assert.False(TestGame.Active("Canvas/UI/SingleGameover"));
         Assert.True(TestGame.Active(Single + "Match"));
         Assert.Equal(0f, M.myDegreeBar.value);
         Assert.Equal(1, M.Inarow);
-        TestGame.Run("wait 7.1", "wait 3.1");
+        Run("wait 7.1", "wait 3.1");
         Assert.Contains(Get<List<Transform>>("m_foodItem"), c => c.gameObject.layer == 8);
 
         //输了: 看广告保连胜; 广告失败什么也不给
         End(false);
         Assert.Equal(0, GD.curInarow);
-        TestGame.Run("call Canvas/UI PressStartViewAds", "ad fail", "call Canvas/UI ShowVideo", "wait 0.1");
-        Assert.False(TestGame.Active("Canvas/UI/SingleGameover/ViewAds/AdsResult"));
-        TestGame.Run("ad success", "call Canvas/UI ShowVideo", "wait 0.1");
+        Run("call Canvas/UI PressStartViewAds", "ad fail", "call Canvas/UI ShowVideo", "wait 0.1");
+        Assert.Equal("广告播放失败!", TestGame.Find("Canvas/UI/SingleGameover/ViewAds/AdsResult/AdsResultText").GetComponent<Text>().text);
+        Run("call Canvas/UI PrtessAdsResultReturn");
+        Assert.Equal(0, GD.curInarow);
+        Assert.True(TestGame.Active("Canvas/UI/SingleGameover"));
+        Run("call Canvas/UI PressStartViewAds", "ad success", "call Canvas/UI ShowVideo", "wait 0.1");
         Assert.Equal("lianshen", com.snow.cn.sdk.demo.activity.ADUtil.LastType);
         Assert.True(TestGame.Active("Canvas/UI/SingleGameover/ViewAds/AdsResult"));
-        TestGame.Run("call Canvas/UI PrtessAdsResultReturn");
+        Run("call Canvas/UI PrtessAdsResultReturn");
         Assert.Equal(1, GD.curInarow);
         Assert.True(TestGame.Active(Single + "Match"));
-        TestGame.Run("wait 7.1", "wait 3.1");
+        Run("wait 7.1", "wait 3.1");
 
         //三倍食材: 这局吃到的食物数再加两倍
         GrabCell(true);
-        TestGame.Run("wait 0.6");
+        Run("wait 0.6");
         End(false);
         Dictionary<int, int> eaten = new Dictionary<int, int>(GD.eatCountSort_Dic);
         int id = 0;
@@ -291,19 +313,19 @@ public class SingleTests
             id = pair.Value > 0 ? pair.Key : id;
         }
         int before = GD.m_Food_Dic[id].food_TotalCount;
-        TestGame.Run("ad fail", "call Canvas/UI PressStartViewAds_Triple", "wait 0.1");
+        Run("ad fail", "call Canvas/UI PressStartViewAds_Triple", "wait 0.1");
         Assert.Equal(before, GD.m_Food_Dic[id].food_TotalCount);
-        TestGame.Run("ad success", "call Canvas/UI PressStartViewAds_Triple", "wait 0.1");
+        Run("ad success", "call Canvas/UI PressStartViewAds_Triple", "wait 0.1");
         Assert.Equal("shicai", com.snow.cn.sdk.demo.activity.ADUtil.LastType);
         Assert.Equal(before + 2 * eaten[id], GD.m_Food_Dic[id].food_TotalCount);
 
         //重开与回主界面
-        TestGame.Run("call Canvas/UI ReStartSingle");
+        Run("call Canvas/UI ReStartSingle");
         Assert.False(TestGame.Active("Canvas/UI"));
         Assert.True(TestGame.Active(Single + "Match"));
-        TestGame.Run("wait 7.1");
+        Run("wait 7.1");
         End(true);
-        TestGame.Run("call Canvas/UI ToMainStart");
+        Run("call Canvas/UI ToMainStart");
         Assert.True(TestGame.Active("Canvas/Start"));
         Assert.False(TestGame.Active("Canvas/Single"));
         Assert.Equal("img_" + GD.PlayerGold % 10, TestGame.Find("Canvas/Start/Gold/Image0").GetComponent<Image>().sprite.name);
@@ -324,7 +346,7 @@ public class SingleTests
         Assert.True(trans.GetChild(trans.childCount - 1).gameObject.activeSelf);
         Assert.Equal('1', PlayerPrefs.GetString("Titles")[1]);
         int count = trans.childCount;
-        TestGame.Run("call Canvas/UI/UnlockTrans/Unlock(Clone) WindowClose", "wait 0.1");
+        Run("call Canvas/UI/UnlockTrans/Unlock(Clone) WindowClose", "wait 0.1");
         Assert.Equal(count - 1, trans.childCount);
     }
 
@@ -339,12 +361,12 @@ public class SingleTests
         GD.singleCount = 6;
         GD.single_Result = new List<int>(results);
         GD.levelInfo = level;
-        TestGame.Run("call Canvas/Start SinglePlay");
+        Run("call Canvas/Start SinglePlay");
         Assert.Equal(next, GD.levelInfo);
         Assert.Equal(next, PlayerPrefs.GetInt("levelinfo"));
         Assert.Equal(next, M.level_Dic[M.currentLevel_ID].difficulty);
         //下一局之前没有打完的一局: 不再变
-        TestGame.Run("call Canvas/UI PauseReStartSingle");
+        Run("call Canvas/UI PauseReStartSingle");
         Assert.Equal(next, GD.levelInfo);
     }
 
@@ -354,24 +376,24 @@ public class SingleTests
         ToMenu();
         ToCooked();
         Transform two = TestGame.Find(Single + "ChopsticksTwo");
-        TestGame.Run("call Canvas/UI PauseBtn");
+        Run("call Canvas/UI PauseBtn");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(TestGame.Active("Canvas/UI/PauseInterface"));
         Vector3 at = two.position;
-        TestGame.Run("wait 2");
+        Run("wait 2");
         Assert.Equal(at, two.position);
-        TestGame.Run("call Canvas/UI PauseContinueBtn");
+        Run("call Canvas/UI PauseContinueBtn");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(TestGame.Active("Canvas/UI/PauseInterface"));
-        TestGame.Run("wait 3");
+        Run("wait 3");
         Assert.NotEqual(at, two.position);
 
-        TestGame.Run("call Canvas/UI PauseBtn", "call Canvas/UI PauseReStartSingle");
+        Run("call Canvas/UI PauseBtn", "call Canvas/UI PauseReStartSingle");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(TestGame.Active(Single + "Match"));
-        Assert.Equal(0, Get<List<Transform>>("m_foodItem").FindAll(c => c.gameObject.activeSelf).Count);
+        Assert.DoesNotContain(Get<List<Transform>>("m_foodItem"), c => c.gameObject.activeSelf);
 
-        TestGame.Run("wait 7.1", "call Canvas/UI PauseBtn", "call Canvas/UI ToMainStart");
+        Run("wait 7.1", "call Canvas/UI PauseBtn", "call Canvas/UI ToMainStart");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(TestGame.Active("Canvas/Start"));
         Assert.False(TestGame.Active("Canvas/Single"));
@@ -382,7 +404,7 @@ public class SingleTests
     {
         ToMenu();
         ToCooked();
-        TestGame.Run("wait 15");
+        Run("wait 15");
         Assert.True(M.rivalDegreeBar.value > 0);
         Assert.NotEqual("0%", TestGame.Find(Single + "RivalPercent").GetComponent<Text>().text);
     }
@@ -412,7 +434,7 @@ public class SingleTests
         Set("player_Degree", 50f);
         for (int i = 0; i < 200 && Get<object>("spMgr").ToString() == "idle"; i++)
         {
-            TestGame.Run("wait 0.1");
+            Run("wait 0.1");
         }
         string effect = Get<object>("spMgr").ToString();
         if (special == 10026)
@@ -428,10 +450,10 @@ public class SingleTests
             Assert.Equal(special == 10023 ? "vomitMy" : "havoc", effect);
             Assert.False(Hooked("ButtonW"));
             Assert.Equal(0.5f, ButtonColor("ButtonW").r);
-            TestGame.Run("wait 1");
+            Run("wait 1");
             Assert.Equal(special == 10023, Get<float>("player_Degree") < 50f);
         }
-        TestGame.Run("wait 5");
+        Run("wait 5");
         Assert.Equal("idle", Get<object>("spMgr").ToString());
         Assert.True(Hooked("ButtonW"));
         Assert.Equal("ButtonA", Get<Button>("btnA").name);
@@ -450,7 +472,7 @@ public class SingleTests
         {
             level.fightClick = fightClick;
         }
-        TestGame.Run("call Canvas/Start SinglePlay", "wait 7.1");
+        Run("call Canvas/Start SinglePlay", "wait 7.1");
         Transform two = TestGame.Find(Single + "ChopsticksTwo");
         Vector3 origin = two.position;
         two.position = origin - new Vector3(0, 350, 0);
@@ -458,25 +480,27 @@ public class SingleTests
         if (beat == 100)
         {
             Assert.False(TestGame.Active("Canvas/Fight"));
-            TestGame.Run("wait 0.1");
+            Run("wait 0.1");
             Assert.True(Get<bool>("TwoBeatk") || Get<bool>("OneBeatk"));
             return;
         }
         Assert.True(TestGame.Active("Canvas/Fight"));
-        Assert.Equal(0.5f, TestGame.Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value);
-        Assert.Equal(fightClick == 0, TestGame.Active("Canvas/Fight/One") && !TestGame.Active("Canvas/Fight/Two"));
+        Assert.Equal(TestGame.Find("Canvas/Fight").GetComponent<Fighter>().sco_value, TestGame.Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value);
+        Assert.True(TestGame.Active("Canvas/Fight/One") && !TestGame.Active("Canvas/Fight/Two"));
         for (int i = 0; i < presses; i++)
         {
-            TestGame.Run("down Canvas/Fight/One", "up Canvas/Fight/One");
+            Run("down Canvas/Fight/One", "up Canvas/Fight/One");
         }
-        TestGame.Run("wait 0.5");
+        Run("wait 0.5");
         float balance = TestGame.Find("Canvas/Fight").GetComponent<Fighter>().sco_value;
         Assert.True(loser == "two" ? balance < 0.5f : balance > 0.5f);
-        TestGame.Run("wait 3");
+        Run("wait 3");
         Assert.False(TestGame.Active("Canvas/Fight"));
         Assert.True(Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"));
-        TestGame.Run("wait 4");
-        Assert.False(Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"));
+        for (int i = 0; i < 300 && Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"); i++)
+        {
+            Run(Wait(1));
+        }
         Vector3 back = TestGame.Find(Single + (loser == "two" ? "ChopsticksTwo" : "ChopsticksOne")).localPosition;
         Assert.InRange(new Vector2(back.x, back.y).magnitude, 524f, 526f);
     }

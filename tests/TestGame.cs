@@ -15,7 +15,7 @@ static class TestGame
         return save;
     }
 
-    //依次执行命令; 任何一行 error 都让测试失败; 返回输出
+    //依次执行命令, 返回输出 (show 的屏幕, 以及 "error: ..." 行: 坏的命令或游戏脚本抛出的异常)
     public static string Run(params string[] commands)
     {
         StringWriter output = new StringWriter();
@@ -23,7 +23,6 @@ static class TestGame
         {
             Commands.Execute(command, output);
         }
-        Assert.DoesNotContain("error:", output.ToString());
         return output.ToString();
     }
 

@@ -1252,7 +1252,7 @@ public partial class LayOutCtrl : MonoBehaviour
                                 combo_Two = 0;
                                 comboTwo.gameObject.SetActive(false);
                             }
-                            Transform miss = m_PoorMgr.SpawnMiss("Single");
+                            Transform miss = m_PoorMgr.SpawnMiss("Game");
                             miss.transform.localScale = Vector3.one;
                             miss.transform.position = iTems_Two.transform.position;
                             miss.gameObject.SetActive(true);

@@ -57,9 +57,14 @@ public class CanvasMgr : MonoBehaviour {
     //更新
     void Update()
     {
-        if (isLoadingOver)
+        //读档之前只在还没有存档时写入 (默认存档), 以免新的一天里覆盖旧存档
+        if (isLoadingOver || PlayerPrefs.GetInt("todayDate") == 0)
         {
             ResetDailyAds();
+        }
+
+        if (isLoadingOver)
+        {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
                 GotoAndroidExit();
