@@ -92,8 +92,9 @@ public static class Screens
         On<Image>(gameover, "Image");
         for (int i = 0; i < 2; i++)
         {
-            On<Image>(gameover, "RedCount/Image" + i);
-            On<Image>(gameover, "BlueCount/Image" + i);
+            //十位数字只在 10 胜以上时显示
+            On<Image>(gameover, "RedCount/Image" + i).gameObject.SetActive(i == 0);
+            On<Image>(gameover, "BlueCount/Image" + i).gameObject.SetActive(i == 0);
         }
         On<Text>(gameover, "DiceText");
         gameover.gameObject.SetActive(false);
