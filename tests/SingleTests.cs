@@ -52,23 +52,18 @@ public class SingleTests
         {
             Run("call Canvas/UI PressInputNameConfirm");
         }
-        //TEMP H5: 新存档读出的 curUsingChop/curUsingAvatar 为 0 (GlobalData.cs:476-477), 等启动的修正
-        if (GD.curUsingAvatar == 0)
-        {
-            GD.curUsingAvatar = 5000;
-            GD.curUsingChop = 1000;
-        }
-        Random.InitState(int.Parse(System.Environment.GetEnvironmentVariable("H5SEED") ?? "5"));
+        Random.InitState(5);
         return save;
     }
 
-    //难度 1 的关卡: 食物不动, 对手转速; 在开局前改表
-    static void Levels(int foodMove, float chopSpeed)
+    //难度 1 的关卡在开局前改表: 食物不动; still 时对手也不转不失手 (于是不动)
+    static void Levels(bool still)
     {
         foreach (Level level in GD.m_Level_Dic_1.Values)
         {
-            level.foodMoveChance = foodMove;
-            level.chopSpeed = chopSpeed;
+            level.foodMoveChance = 0;
+            level.chopSpeed = still ? 0 : level.chopSpeed;
+            level.miss = still ? 0 : level.miss;
         }
     }
 
@@ -110,15 +105,19 @@ public class SingleTests
         return true;
     }
 
-    //锅里熟了的 (或空的) 格子中第一个够得到、又不是对手目标的, 抓它
+    //锅里熟了的 (或空的) 格子中第一个够得到、又不是对手目标的, 抓它; 先找近半边的 (推得浅, 不易碰到对手)
     static Transform GrabCell(bool cooked)
     {
-        foreach (Transform cell in Get<List<Transform>>("m_foodItem"))
+        for (int pass = 0; pass < 2; pass++)
         {
-            bool full = cell.gameObject.activeSelf && cell.gameObject.layer == 8 && cell.childCount > 0;
-            if (full == cooked && (cooked || !cell.gameObject.activeSelf) && cell != Get<Transform>("cur_food") && Grab(cell))
+            foreach (Transform cell in Get<List<Transform>>("m_foodItem"))
             {
-                return cell;
+                bool full = cell.gameObject.activeSelf && cell.gameObject.layer == 8 && cell.childCount > 0;
+                if (full == cooked && (cooked || !cell.gameObject.activeSelf) && cell != Get<Transform>("cur_food")
+                    && (pass == 1 || cell.localPosition.y < 0) && Grab(cell))
+                {
+                    return cell;
+                }
             }
         }
         Assert.Fail("no cell to grab");
@@ -187,7 +186,7 @@ public class SingleTests
     public void Job2_TurnPushAndReleaseEatsCooked_CombosCount_EmptyCellShowsKongAndLocksButtons()
     {
         ToMenu();
-        Levels(0, 1);
+        Levels(true);
         ToCooked();
         for (int bite = 1; bite <= 3; bite++)
         {
@@ -226,7 +225,7 @@ public class SingleTests
     public void Job3_FullBarWinsAtOnce_ResultsScreenAndSavesKeptByNextStart()
     {
         string save = ToMenu();
-        Levels(0, 1);
+        Levels(true);
         ToCooked();
         Set("player_Degree", GD.m_AI_Dic[GD.curUsingAvatar].Feed_degree - 1f);
         Transform cell = GrabCell(true);
@@ -276,6 +275,7 @@ public class SingleTests
     public void Job4_ContinueRestartMainAndTheTwoAds()
     {
         ToMenu();
+        Levels(false);
         ToCooked();
         End(true);
         Run("call Canvas/UI ContinueGame");
@@ -429,7 +429,7 @@ public class SingleTests
         {
             ai.missSp = 0;
         }
-        Levels(0, 1);
+        Levels(false);
         ToCooked();
         Set("player_Degree", 50f);
         for (int i = 0; i < 200 && Get<object>("spMgr").ToString() == "idle"; i++)

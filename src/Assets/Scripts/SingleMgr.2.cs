@@ -333,7 +333,8 @@ public partial class SingleMgr : MonoBehaviour
 				}
 			}
 
-			LevelChange();
+			if (isLevelChange)
+				LevelChange();
 		}
 	}
 
