@@ -24,7 +24,6 @@ public static class Boot
 
         GameObject canvas = Engine.LoadScene(Resources.Load(Scene.AssetPath) as GameObject);
         canvas.transform.position = new Vector3(0, 0, 100);
-        canvas.transform.localScale = Vector3.one;
 
         //Loading 动画播放 1 秒, 其动画事件调用 AnimaOver
         Engine.Run(1f);

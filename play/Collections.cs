@@ -2,6 +2,7 @@
 // 只建代码需要的: 组件, 初始隐藏, 子物体顺序, 个数; 其余子物体由 Transform.Find 在运行时生成
 using UnityEngine;
 using UnityEngine.UI;
+using static Prefab;
 
 public static class Collections
 {
@@ -77,8 +78,6 @@ public static class Collections
             //角色与筷子的提示由代码写入 (CollectionCtrl.cs:1183, 1233)
             goldText.Find("UnlockText").GetComponent<Text>().text = "是否解锁新的主题？\n花费：";
         }
-        unlockBack.Find("Cancel");
-        unlockBack.Find("Confirm");
         if (tag == "Rival" || tag == "Chopsticks")
         {
             Off(unlockBack, "LockConfirm");
@@ -104,7 +103,6 @@ public static class Collections
         item.gameObject.AddComponent<Button>();
         On<Text>(item, "Text");
         On<Image>(item, tag == "Chopsticks" ? "Image/BtnImage" : "BtnImage");
-        item.Find("UnlockFrameImage");
         Hidden(item, "IntroText");
         Hidden(item, "GoldText");
         if (tag == "Menu")
@@ -140,21 +138,9 @@ public static class Collections
         }
     }
 
-    static Transform On<T>(Transform root, string path) where T : Component
-    {
-        Transform t = root.Find(path);
-        t.gameObject.AddComponent<T>();
-        return t;
-    }
-
-    static void Off(Transform root, string path)
-    {
-        root.Find(path).gameObject.SetActive(false);
-    }
-
     //只存数据的隐藏文字
     static void Hidden(Transform root, string path)
     {
-        On<Text>(root, path).gameObject.SetActive(false);
+        Off(On<Text>(root, path));
     }
 }

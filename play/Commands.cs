@@ -1,4 +1,4 @@
-// 玩家输入的命令, 每行一个; 每个命令之后运行一帧 (show 与 quit 除外)
+// 玩家输入的命令, 每行一个; 每个命令之后运行一帧 (show, ad, signin 与 quit 除外)
 //   wait SECONDS | call PATH METHOD [ARG] | click PATH | down PATH | up PATH | key NAME | type PATH TEXT
 //   show [PATH] | ad success|fail|skip | signin success|fail | quit
 using System;
@@ -100,15 +100,13 @@ public static class Commands
                     break;
                 case "type":
                     {
-                        int cut = rest.IndexOf(' ');
-                        string path = Arg(new List<string> { cut < 0 ? rest : rest.Substring(0, cut) }, 0);
-                        string text = cut < 0 ? "" : rest.Substring(cut + 1);
-                        if (Need(path, output) is GameObject field)
+                        List<string> parts = new List<string>(rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries));
+                        if (Need(Arg(parts, 0), output) is GameObject field)
                         {
-                            field.GetComponent<InputField>().text = text;
+                            field.GetComponent<InputField>().text = parts.Count > 1 ? parts[1] : "";
                             for (int i = 0; i < InputHandlers.GetLength(0); i++)
                             {
-                                if (Regex.IsMatch(path, InputHandlers[i, 0]))
+                                if (Regex.IsMatch(parts[0], InputHandlers[i, 0]))
                                 {
                                     CallAbove(field.transform, InputHandlers[i, 1]);
                                 }
@@ -146,7 +144,7 @@ public static class Commands
             }
             else
             {
-                Error(e, output);
+                output.WriteLine(Describe(e));
             }
         }
         //游戏脚本在帧里抛出的异常 (引擎记下并继续, 同 Unity 的日志)
@@ -181,11 +179,6 @@ public static class Commands
 
     //已经打印过的最后一个异常
     static Exception s_Shown;
-
-    static void Error(Exception e, TextWriter output)
-    {
-        output.WriteLine(Describe(e));
-    }
 
     //异常与抛出它的游戏方法 (跳过 .NET 自己的帧)
     static string Describe(Exception e)
@@ -267,7 +260,7 @@ public static class Commands
                 }
                 catch (TargetInvocationException e)
                 {
-                    Error(e.InnerException, output);
+                    output.WriteLine(Describe(e.InnerException));
                 }
             }
         }

@@ -6,6 +6,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
+using static Prefab;
 
 public static class GamePrefab
 {
@@ -30,9 +31,9 @@ public static class GamePrefab
         Transform match = g.Find("Match");
         foreach (string side in new[] { "Red", "Blue" })
         {
-            On<Button>(On<Image>(match, side + "Avatar"), "");
+            On<Button>(On<Image>(match, side + "Avatar"));
             On<Text>(match, side + "Name");
-            On<Button>(On<Image>(match, side + "Ready"), "");
+            On<Button>(On<Image>(match, side + "Ready"));
         }
 
         //两套 A、D、W 按键, 准备好之前隐藏
@@ -40,34 +41,34 @@ public static class GamePrefab
         {
             foreach (string name in new[] { "ButtonA", "ButtonD", "ButtonW" })
             {
-                Off(On<Button>(On<Image>(g, wasd + "/" + name), ""), "");
+                Off(On<Button>(On<Image>(g, wasd + "/" + name)));
             }
         }
 
         //饱腹度条与百分比
         foreach (string name in new[] { "RedDegree", "BlueDegree" })
         {
-            On<Slider>(Off(On<Animator>(g, name), ""), "Slider");
+            On<Slider>(Off(On<Animator>(g, name)), "Slider");
         }
         foreach (string name in new[] { "MyPercent", "RivalPercent" })
         {
-            Off(On<Text>(g, name), "");
+            Off(On<Text>(g, name));
         }
 
         //开场窗口、倒计时、上菜提示、结果
         Transform window = Off(g, "TwoPlayerStartWindow");
         On<Text>(window, "StartTheme");
         On<Text>(window, "StartMenu");
-        Off(On<Image>(g, "Countdown"), "");
+        Off(On<Image>(g, "Countdown"));
         Off(g, "Qipao");
         On<Text>(Off(g, "ServingTime"), "Text");
         foreach (string name in new[] { "LevelResultOne", "LevelResultTwo", "StopOne", "StopTwo" })
         {
-            Off(On<Image>(g, name), "");
+            Off(On<Image>(g, name));
         }
         foreach (string name in new[] { "ComboOne", "ComboTwo" })
         {
-            On<Image>(Off(On<Animator>(g, name), ""), "Image");
+            On<Image>(Off(On<Animator>(g, name)), "Image");
         }
         foreach (string name in new[] { "SwitchMy", "SwitchRival" })
         {
@@ -79,7 +80,7 @@ public static class GamePrefab
         //特效
         foreach (string name in new[] { "Fire", "Bowen1", "Bowen2", "ParticleOne", "ParticleTwo", "LvMy", "HeiMy", "LvRival", "HeiRival" })
         {
-            Off(On<ParticleSystem>(g, name), "");
+            Off(On<ParticleSystem>(g, name));
         }
         game.SetActive(false);
     }
@@ -97,20 +98,5 @@ public static class GamePrefab
         On<Image>(chop, "One").localPosition = new Vector3(-50, 5, 0);
         On<Image>(chop, "Two").localPosition = new Vector3(50, 5, 0);
         chop.gameObject.SetActive(false);
-    }
-
-    //path 为空时就是 root 本身
-    static Transform On<T>(Transform root, string path) where T : Component
-    {
-        Transform t = path == "" ? root : root.Find(path);
-        t.gameObject.AddComponent<T>();
-        return t;
-    }
-
-    static Transform Off(Transform root, string path)
-    {
-        Transform t = path == "" ? root : root.Find(path);
-        t.gameObject.SetActive(false);
-        return t;
     }
 }

@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
+using static Prefab;
 
 public static class Scene
 {
@@ -17,20 +18,16 @@ public static class Scene
         canvas.AddComponent<PoolMgr>();
 
         //加载界面
-        Transform loading = canvas.transform.Find("Loading");
-        loading.gameObject.AddComponent<LoadingMgr>();
-        loading.gameObject.AddComponent<Animator>();
-        loading.Find("Slider").gameObject.AddComponent<Slider>();
-        loading.Find("Text").gameObject.AddComponent<Text>();
-        Transform changeToStart = loading.Find("ChangeToStart");
-        changeToStart.gameObject.AddComponent<Button>();
-        changeToStart.Find("Image").gameObject.AddComponent<Image>();
-        changeToStart.gameObject.SetActive(false);
+        Transform loading = On<Animator>(On<LoadingMgr>(canvas.transform, "Loading"));
+        On<Slider>(loading, "Slider");
+        On<Text>(loading, "Text");
+        Transform changeToStart = Off(On<Button>(loading, "ChangeToStart"));
+        On<Image>(changeToStart, "Image");
 
         //登录提示
         Transform tips = loading.Find("Tips");
-        tips.Find("TipsAnima").gameObject.AddComponent<Animator>();
-        tips.Find("TipsAnima/TipsResult/TipsResultText").gameObject.AddComponent<Text>();
+        On<Animator>(tips, "TipsAnima");
+        On<Text>(tips, "TipsAnima/TipsResult/TipsResultText");
         tips.gameObject.SetActive(false);
     }
 }

@@ -3,6 +3,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
+using static Prefab;
 
 public static class Screens
 {
@@ -74,8 +75,8 @@ public static class Screens
         //数字开始隐藏 (同 ResetNumImage), 积分只打开用到的位
         for (int i = 0; i < 5; i++)
         {
-            On<Image>(s, "Gold/Image" + i).gameObject.SetActive(false);
-            On<Image>(s, "Point/Image" + i).gameObject.SetActive(false);
+            Off(On<Image>(s, "Gold/Image" + i));
+            Off(On<Image>(s, "Point/Image" + i));
         }
         start.SetActive(false);
     }
@@ -106,7 +107,7 @@ public static class Screens
         On<InputField>(dice, "DiceInput");
         dice.gameObject.SetActive(false);
 
-        //单人结算
+        //单人结算: Panel 在最前
         Transform single = u.Find("SingleGameover");
         single.Find("Panel");
         On<Image>(single, "Image");
@@ -114,16 +115,12 @@ public static class Screens
         //数字开始隐藏 (同 UICtrl.ResetNumImage)
         for (int i = 0; i < 4; i++)
         {
-            On<Image>(single, "GoldNum/Image" + i).gameObject.SetActive(false);
-            On<Image>(single, "PointNum/Image" + i).gameObject.SetActive(false);
+            Off(On<Image>(single, "GoldNum/Image" + i));
+            Off(On<Image>(single, "PointNum/Image" + i));
         }
         for (int i = 0; i < 2; i++)
         {
-            On<Image>(single, "VictoryNum/Image" + i).gameObject.SetActive(false);
-        }
-        foreach (string name in new[] { "WinBack", "LoseBack", "Continue", "Restart", "RestartAds", "ViewAdsBtn" })
-        {
-            single.Find(name);
+            Off(On<Image>(single, "VictoryNum/Image" + i));
         }
         Transform ads = single.Find("ViewAds");
         On<Text>(ads, "Background/AdsText");
@@ -131,7 +128,7 @@ public static class Screens
         Off(ads, "AdsResult");
         ads.gameObject.SetActive(false);
         On<Image>(single, "AvatarBack/Avatar");
-        single.Find("Exp").gameObject.AddComponent<SliderCtrl>();
+        On<SliderCtrl>(single, "Exp");
         On<Slider>(single, "Exp/Slider");
         On<Image>(single, "Exp/LevelNum");
         On<Text>(single, "Exp/ExpNum");
@@ -201,8 +198,6 @@ public static class Screens
         Transform inputName = u.Find("InputName");
         On<InputField>(inputName, "Input/NameInput");
         inputName.gameObject.SetActive(false);
-
-        u.Find("UnlockTrans");
         ui.SetActive(false);
     }
 
@@ -224,19 +219,5 @@ public static class Screens
         Off(g, "Lead02/Image");
         Off(g, "Lead02/Image1");
         guide.SetActive(false);
-    }
-
-    static Transform On<T>(Transform root, string path) where T : Component
-    {
-        Transform t = root.Find(path);
-        t.gameObject.AddComponent<T>();
-        return t;
-    }
-
-    static Transform Off(Transform root, string path)
-    {
-        Transform t = root.Find(path);
-        t.gameObject.SetActive(false);
-        return t;
     }
 }

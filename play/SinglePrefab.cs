@@ -5,6 +5,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
+using static Prefab;
 
 public static class SinglePrefab
 {
@@ -32,7 +33,7 @@ public static class SinglePrefab
         //两双筷子: 玩家在下, 对手在上转 180°
         Chopsticks(s, "ChopsticksOne", "iTems_One", "Chopone", -ChopRadius, 0);
         Chopsticks(s, "ChopsticksTwo", "iTems_Two", "Choptwo", ChopRadius, 180);
-        Off(s, "ChopsticksOne/Fuzhuxian").gameObject.AddComponent<Image>();
+        Off(On<Image>(s, "ChopsticksOne/Fuzhuxian"));
 
         //匹配转盘与开始界面
         Transform match = On<Animator>(s, "Match");
@@ -45,7 +46,7 @@ public static class SinglePrefab
         On<Text>(window, "RivalName");
         On<Text>(window, "RivalText");
         Off(s, "SingleStartBackground");
-        Off(s, "Countdown").gameObject.AddComponent<Image>();
+        Off(On<Image>(s, "Countdown"));
 
         //饱食度条与名字
         foreach (string name in new[] { "MyDegree", "RivalDegree" })
@@ -58,14 +59,13 @@ public static class SinglePrefab
         }
         foreach (string name in new[] { "ComboOne", "ComboTwo" })
         {
-            On<Image>(Off(s, name), "Image");
-            s.Find(name).gameObject.AddComponent<Animator>();
+            On<Image>(Off(On<Animator>(s, name)), "Image");
         }
         On<Text>(Off(s, "ServingTime"), "Text");
         Off(s, "Qipao");
         foreach (string name in new[] { "LevelResultOne", "LevelResultTwo", "StopOne", "StopTwo" })
         {
-            Off(s, name).gameObject.AddComponent<Image>();
+            Off(On<Image>(s, name));
         }
         foreach (string name in new[] { "SwitchMy", "SwitchRival" })
         {
@@ -78,34 +78,33 @@ public static class SinglePrefab
         Transform gold = On<Animator>(s, "Gold");
         for (int i = 0; i < 5; i++)
         {
-            Off(gold, "Image" + i).gameObject.AddComponent<Image>();
+            Off(On<Image>(gold, "Image" + i));
         }
         for (int i = 0; i < 3; i++)
         {
-            Off(s, "Victory/Image" + i).gameObject.AddComponent<Image>();
+            Off(On<Image>(s, "Victory/Image" + i));
         }
 
         //A、D、W 按键
         foreach (string name in new[] { "ButtonA", "ButtonD", "ButtonW" })
         {
-            On<Image>(s, "WASD/" + name).gameObject.AddComponent<Button>();
+            On<Button>(On<Image>(s, "WASD/" + name));
         }
 
         //特效
         foreach (string name in new[] { "Fire", "ParticleOne", "ParticleTwo", "Bowen1", "Bowen2", "LvMy", "HeiMy", "LvRival", "HeiRival", "Kinpika" })
         {
-            Off(s, name).gameObject.AddComponent<ParticleSystem>();
+            Off(On<ParticleSystem>(s, name));
         }
         single.SetActive(false);
     }
 
     static void Chopsticks(Transform s, string name, string tip, string tag, float y, float angle)
     {
-        Transform chop = s.Find(name);
+        Transform chop = On<Animator>(s, name);
         chop.localPosition = new Vector3(0, y, 0);
         chop.localEulerAngles = new Vector3(0, 0, angle);
         chop.gameObject.tag = tag;
-        chop.gameObject.AddComponent<Animator>();
         BoxCollider box = chop.gameObject.AddComponent<BoxCollider>();
         box.center = new Vector3(0, 90, -1);
         box.size = new Vector3(60, 180, 0);
@@ -134,7 +133,7 @@ public static class SinglePrefab
         GameObject food = Engine.NewAsset("Prefeb/Food");
         food.AddComponent<Image>();
         food.AddComponent<Animator>();
-        Off(food.transform, "Panel").gameObject.AddComponent<Image>();
+        Off(On<Image>(food.transform, "Panel"));
 
         //熟了的浮动效果
         foreach (string path in new[] { "Prefeb/fudong", "Prefeb/fudong2" })
@@ -156,25 +155,9 @@ public static class SinglePrefab
         unlock.AddComponent<UnlockWindowCtrl>();
         unlock.AddComponent<Animator>();
         Transform u = unlock.transform;
-        u.Find("ImageBack");
-        u.Find("ImageFront");
         On<Text>(u, "TitleText");
         On<Image>(u, "IntroImage");
         On<Image>(u, "ConditionImage");
         On<Text>(u, "UnlockText");
-    }
-
-    static Transform On<T>(Transform root, string path) where T : Component
-    {
-        Transform t = root.Find(path);
-        t.gameObject.AddComponent<T>();
-        return t;
-    }
-
-    static Transform Off(Transform root, string path)
-    {
-        Transform t = root.Find(path);
-        t.gameObject.SetActive(false);
-        return t;
     }
 }

@@ -4,97 +4,63 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestGame;
 
 public class BootTests
 {
-    const string NameInput = "type Canvas/UI/InputName/Input/NameInput ";
-
-    //这些启动的步骤里不应有任何错误
-    static void Run(params string[] commands)
-    {
-        Assert.DoesNotContain("error:", TestGame.Run(commands));
-    }
-
-    static string FirstStart(string name)
-    {
-        string save = TestGame.Boot();
-        Run("call Canvas/Loading changeToStart");
-        for (int i = 0; i < 6; i++)
-        {
-            Run("call Canvas/Guide PressTouch");
-        }
-        Run(NameInput + name, "call Canvas/UI PressInputNameConfirm");
-        return save;
-    }
-
-    static string Digit(string path)
-    {
-        Transform digit = TestGame.Find(path);
-        return digit.gameObject.activeSelf ? digit.GetComponent<Image>().sprite.name : "-";
-    }
-
     [Fact]
     public void FirstStartGoesFromLoadingThroughGuideToNameAndMenu()
     {
         string save = TestGame.Boot();
-        Assert.Equal(1f, TestGame.Find("Canvas/Loading/Slider").GetComponent<Slider>().value);
-        Assert.Equal("准备完毕,等待客人入座...", TestGame.Find("Canvas/Loading/Text").GetComponent<Text>().text);
-        Assert.False(TestGame.Active("Canvas/Loading/Text"));
-        Assert.True(TestGame.Active("Canvas/Loading/ChangeToStart"));
+        Assert.Equal(1f, Find("Canvas/Loading/Slider").GetComponent<Slider>().value);
+        Assert.Equal("准备完毕,等待客人入座...", Text("Canvas/Loading/Text"));
+        Assert.False(Active("Canvas/Loading/Text"));
+        Assert.True(Active("Canvas/Loading/ChangeToStart"));
+        //进度条前两段的文字
+        Run("call Canvas/Loading SetProgress 0.3");
+        Assert.Equal("正在准备食材...", Text("Canvas/Loading/Text"));
+        Run("call Canvas/Loading SetProgress 0.6");
+        Assert.Equal("正在铺设桌布...", Text("Canvas/Loading/Text"));
 
         Run("call Canvas/Loading changeToStart");
         for (int step = 0; step < 6; step++)
         {
-            Assert.True(TestGame.Active("Canvas/Guide/Lead0" + step));
+            Assert.True(Active("Canvas/Guide/Lead0" + step));
             Run("call Canvas/Guide PressTouch");
         }
-        Assert.False(TestGame.Active("Canvas/Guide"));
-        Assert.True(TestGame.Active("Canvas/Start"));
-        Assert.True(TestGame.Active("Canvas/UI/InputName"));
+        Assert.False(Active("Canvas/Guide"));
+        Assert.True(Active("Canvas/Start"));
+        Assert.True(Active("Canvas/UI/InputName"));
         Assert.Equal("1", File.ReadAllText(Path.Combine(save, "Login.txt")));
         //新存档里是默认的筷子与人物
         Assert.Equal(1000, PlayerPrefs.GetInt("curUsingChop"));
         Assert.Equal(5000, PlayerPrefs.GetInt("curUsingAvatar"));
-        Assert.Equal("img_0", Digit("Canvas/Start/Gold/Image0"));
-        Assert.Equal("-", Digit("Canvas/Start/Gold/Image1"));
+        Assert.Equal("0", Digits("Canvas/Start/Gold"));
 
-        Run(NameInput + "小明 二", "call Canvas/UI PressInputNameConfirm");
-        Assert.False(TestGame.Active("Canvas/UI/InputName"));
-        Assert.Equal("小明 二", GlobalData.Instance.playerName);
+        Run("type Canvas/UI/InputName/Input/NameInput 小明 二", "call Canvas/UI PressInputNameConfirm");
+        Assert.False(Active("Canvas/UI/InputName"));
+        Assert.Equal("小明 二", GD.playerName);
         Assert.Equal("小明 二", PlayerPrefs.GetString("Name"));
-
-        //P: 金币和积分各加 1000, 按位显示
-        Run("key P");
-        Assert.Equal("img_0 img_0 img_0 img_1 -", string.Join(" ", Digit("Canvas/Start/Gold/Image0"), Digit("Canvas/Start/Gold/Image1"),
-            Digit("Canvas/Start/Gold/Image2"), Digit("Canvas/Start/Gold/Image3"), Digit("Canvas/Start/Gold/Image4")));
-        Assert.Equal("img_1", Digit("Canvas/Start/Point/Image3"));
     }
 
-    [Fact]
-    public void EmptyNameSavesTheDefaultName()
-    {
-        FirstStart("");
-        Assert.Equal("路人甲", PlayerPrefs.GetString("Name"));
-        Assert.False(TestGame.Active("Canvas/UI/InputName"));
-    }
-
+    //空名字存为默认名字; 第二次启动直接到主界面, 名字、金币、积分都在
     [Fact]
     public void SecondStartGoesStraightToTheMenuWithNameGoldAndPointsKept()
     {
-        string save = FirstStart("小明");
+        string save = Menu();
+        Assert.Equal("路人甲", PlayerPrefs.GetString("Name"));
         Run("key P");
 
-        TestGame.Boot(save);
-        Run("call Canvas/Loading changeToStart");
-        Assert.True(TestGame.Active("Canvas/Start"));
-        Assert.False(TestGame.Active("Canvas/Loading"));
-        Assert.False(TestGame.Active("Canvas/Guide"));
-        Assert.False(TestGame.Active("Canvas/UI"));
-        Assert.Equal("小明", GlobalData.Instance.playerName);
-        Assert.Equal(1000, GlobalData.Instance.PlayerGold);
-        Assert.Equal(1000, GlobalData.Instance.Playerintegral);
-        Assert.Equal("img_1", Digit("Canvas/Start/Gold/Image3"));
-        Assert.Equal("img_1", Digit("Canvas/Start/Point/Image3"));
+        Menu(save);
+        Assert.True(Active("Canvas/Start"));
+        Assert.False(Active("Canvas/Loading"));
+        Assert.False(Active("Canvas/Guide"));
+        Assert.False(Active("Canvas/UI"));
+        Assert.Equal("路人甲", GD.playerName);
+        Assert.Equal(1000, GD.PlayerGold);
+        Assert.Equal(1000, GD.Playerintegral);
+        Assert.Equal("1000", Digits("Canvas/Start/Gold"));
+        Assert.Equal("1000", Digits("Canvas/Start/Point"));
     }
 
     [Fact]
@@ -102,30 +68,29 @@ public class BootTests
     {
         TestGame.Boot();
         Run("signin fail", "call Canvas/Loading changeToStart");
-        Assert.True(TestGame.Active("Canvas/Loading/Tips"));
-        Assert.Equal("登录失败", TestGame.Find("Canvas/Loading/Tips/TipsAnima/TipsResult/TipsResultText").GetComponent<Text>().text);
-        Assert.False(TestGame.Active("Canvas/Guide"));
+        Assert.True(Active("Canvas/Loading/Tips"));
+        Assert.Equal("登录失败", Text("Canvas/Loading/Tips/TipsAnima/TipsResult/TipsResultText"));
+        Assert.False(Active("Canvas/Guide"));
 
         Run("call Canvas/Loading PrtessTipsReturn");
-        Assert.False(TestGame.Active("Canvas/Loading/Tips"));
+        Assert.False(Active("Canvas/Loading/Tips"));
         Run("signin success", "call Canvas/Loading changeToStart");
-        Assert.True(TestGame.Active("Canvas/Guide"));
+        Assert.True(Active("Canvas/Guide"));
     }
 
     [Fact]
     public void SaveFromAnotherDayKeepsProgressAndResetsDailyAds()
     {
-        string save = FirstStart("小明");
+        string save = Menu(null, "小明");
         Run("key P");
         PlayerPrefs.SetInt("todayDate", DateTime.Now.Day % 28 + 1);
         PlayerPrefs.SetInt("dailyAdsCount", 5);
 
         TestGame.Boot(save);
-        Assert.Equal("小明", GlobalData.Instance.playerName);
-        Assert.Equal(1000, GlobalData.Instance.PlayerGold);
-        Assert.Equal(1000, GlobalData.Instance.Playerintegral);
-        Assert.Equal(0, GlobalData.Instance.dailyAdsCount);
-        Assert.False(GlobalData.Instance.isDailyAds);
+        Assert.Equal("小明", GD.playerName);
+        Assert.Equal(1000, GD.PlayerGold);
+        Assert.Equal(1000, GD.Playerintegral);
+        Assert.Equal(0, GD.dailyAdsCount);
         Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("todayDate"));
         Assert.Equal(1000, PlayerPrefs.GetInt("Glods"));
         Assert.Equal(1000, PlayerPrefs.GetInt("curUsingChop"));

@@ -1,19 +1,19 @@
 // issue 7: 双人对战 (LayOutCtrl 的启动, 骰子, 胜负计数); 每个工作一个测试, 然后是它们依靠的规则
 // 筷子 (play/GamePrefab.cs): 锅宽 700; 红方轴点距锅心 R1 = 700·31/40, 蓝方 R2 = 700·31/43.5; 尖端再朝锅心 200
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestGame;
 
 public class DoubleTests
 {
     const string Game = "Canvas/Game/";
 
-    static LayOutCtrl M { get { return TestGame.Find("Canvas/Game").GetComponent<LayOutCtrl>(); } }
+    static LayOutCtrl M { get { return Find("Canvas/Game").GetComponent<LayOutCtrl>(); } }
 
     static T Get<T>(string field)
     {
@@ -25,60 +25,43 @@ public class DoubleTests
         typeof(LayOutCtrl).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(M, value);
     }
 
-    static string Wait(int frames)
-    {
-        return "wait " + (frames / 60f).ToString(CultureInfo.InvariantCulture);
-    }
-
-    static string Sprite(string path)
-    {
-        Sprite sprite = TestGame.Find(path).GetComponent<Image>().sprite;
-        return sprite == null ? "" : sprite.name;
-    }
-
     static float Bar(string name)
     {
-        return TestGame.Find(Game + name + "/Slider").GetComponent<Slider>().value;
+        return Find(Game + name + "/Slider").GetComponent<Slider>().value;
     }
 
     //新存档, 主界面, 双人对战; 随机数从 seed 开始
     static string ToDouble(int seed)
     {
-        string save = TestGame.Boot();
-        TestGame.Run("call Canvas/Loading changeToStart");
-        for (int i = 0; i < 6; i++)
-        {
-            TestGame.Run("call Canvas/Guide PressTouch");
-        }
-        TestGame.Run("call Canvas/UI PressInputNameConfirm");
+        string save = Menu();
         UnityEngine.Random.InitState(seed);
-        TestGame.Run("call Canvas/Start DefenPlay");
+        Run("call Canvas/Start DefenPlay");
         return save;
     }
 
     //两边都摇头像 (新存档的 curUsingAvatar 读出为 0, 见报告), 准备, 倒计时 3 秒, 上菜 1 秒, 煮熟 3 秒
     static void Ready()
     {
-        TestGame.Run("call Canvas/Game StartRedRivalInvoke", "call Canvas/Game StartBlueRivalInvoke", Wait(126),
+        Run("call Canvas/Game StartRedRivalInvoke", "call Canvas/Game StartBlueRivalInvoke", Wait(126),
             "call Canvas/Game RedReady", "call Canvas/Game BlueReady", Wait(480));
     }
 
     //按住 frames 帧 (每个命令之后都运行一帧, "wait 0" 也是一帧)
     static void Hold(string button, int frames)
     {
-        TestGame.Run("down " + button);
+        Run("down " + button);
         if (frames > 1)
         {
-            TestGame.Run(Wait(frames - 2));
+            Run(Wait(frames - 2));
         }
-        TestGame.Run("up " + button);
+        Run("up " + button);
     }
 
     //玩家 1 (红, 下) 或 2 (蓝, 上) 用 A/D 转到一个熟了的格子, 按住 W 推到尖端在格子上, 松开; 返回格子名
     static string Grab(int player, string only = null)
     {
-        Transform pot = TestGame.Find(Game + "Pot");
-        Transform chop = TestGame.Find(Game + (player == 1 ? "ChopsticksOne" : "ChopsticksTwo"));
+        Transform pot = Find(Game + "Pot");
+        Transform chop = Find(Game + (player == 1 ? "ChopsticksOne" : "ChopsticksTwo"));
         string wasd = Game + (player == 1 ? "WASD/" : "WASD_2P/");
         float r = player == 1 ? 700 * 31f / 40f : 700 * 31f / 43.5f;
         Transform best = null;
@@ -102,7 +85,7 @@ public class DoubleTests
         {
             Hold(wasd + (turn > 0 ? "ButtonD" : "ButtonA"), Math.Abs(turn));
         }
-        TestGame.Run("wait 0");
+        Run("wait 0");
         Hold(wasd + "ButtonW", (int)Math.Round((1 - (200 + (nearSide ? 1 : -1) * p.magnitude) / r) / 0.02f));
         return best.name;
     }
@@ -111,52 +94,50 @@ public class DoubleTests
     public void Job1_DiceRivalsReadyCountdownServing()
     {
         ToDouble(1);
-        Assert.True(TestGame.Active(Game + "Match"));
-        Assert.True(TestGame.Active("Canvas/UI/Dice"));
-        Assert.False(TestGame.Active(Game + "ChopsticksOne"));
-        Assert.Equal("请输入惩罚", TestGame.Find("Canvas/UI/Dice/DiceInput/Placeholder").GetComponent<Text>().text);
+        Assert.True(Active(Game + "Match"));
+        Assert.True(Active("Canvas/UI/Dice"));
+        Assert.False(Active(Game + "ChopsticksOne"));
+        Assert.Equal("请输入惩罚", Text("Canvas/UI/Dice/DiceInput/Placeholder"));
 
         //骰子: 2 秒后从奖励 500..505 中选一条
-        TestGame.Run("call Canvas/UI PressDice", Wait(150));
-        string dice = TestGame.Find("Canvas/UI/Dice/DiceInput").GetComponent<InputField>().text;
-        Assert.Contains(dice, GlobalData.Instance.m_Reward_Dic.Values.Select(r => r.description));
-        //自己写的惩罚
-        TestGame.Run("type Canvas/UI/Dice/DiceInput 输家跳舞");
+        Run("call Canvas/UI PressDice", Wait(150));
+        string dice = Find("Canvas/UI/Dice/DiceInput").GetComponent<InputField>().text;
+        Assert.Contains(dice, GD.m_Reward_Dic.Values.Select(r => r.description));
 
         //摇头像 2 秒, 选一个已解锁的头像和筷子 (新存档只有 5000 与 1000)
-        TestGame.Run("call Canvas/Game StartRedRivalInvoke", "call Canvas/Game StartBlueRivalInvoke", Wait(126));
-        Assert.Equal("小胖", TestGame.Find(Game + "Match/RedName").GetComponent<Text>().text);
+        Run("call Canvas/Game StartRedRivalInvoke", "call Canvas/Game StartBlueRivalInvoke", Wait(126));
+        Assert.Equal("小胖", Text(Game + "Match/RedName"));
         Assert.Equal("5000", Sprite(Game + "Match/BlueAvatar"));
         Assert.Equal("1000spr", Sprite(Game + "ChopsticksTwo/One"));
 
-        TestGame.Run("call Canvas/Game RedReady");
+        Run("call Canvas/Game RedReady");
         Assert.Equal("btn_zhunbei1", Sprite(Game + "Match/RedReady"));
         Assert.Equal("btn_zhunbei0", Sprite(Game + "Match/BlueReady"));
-        Assert.True(TestGame.Active(Game + "Match"));
-        TestGame.Run("call Canvas/Game BlueReady");
-        Assert.False(TestGame.Active(Game + "Match"));
-        Assert.False(TestGame.Active("Canvas/UI/Dice"));
-        Assert.True(TestGame.Active(Game + "ChopsticksOne"));
-        Assert.True(TestGame.Active(Game + "WASD_2P/ButtonW"));
-        Assert.True(TestGame.Active(Game + "TwoPlayerStartWindow"));
-        Assert.False(string.IsNullOrEmpty(TestGame.Find(Game + "TwoPlayerStartWindow/StartTheme").GetComponent<Text>().text));
-        Assert.False(TestGame.Find("Canvas/UI/2PPause").GetComponent<Button>().enabled);
+        Assert.True(Active(Game + "Match"));
+        Run("call Canvas/Game BlueReady");
+        Assert.False(Active(Game + "Match"));
+        Assert.False(Active("Canvas/UI/Dice"));
+        Assert.True(Active(Game + "ChopsticksOne"));
+        Assert.True(Active(Game + "WASD_2P/ButtonW"));
+        Assert.True(Active(Game + "TwoPlayerStartWindow"));
+        Assert.False(string.IsNullOrEmpty(Text(Game + "TwoPlayerStartWindow/StartTheme")));
+        Assert.False(Find("Canvas/UI/2PPause").GetComponent<Button>().enabled);
 
         //倒计时 3 → 0, 然后第一次上菜
-        TestGame.Run(Wait(30));
+        Run(Wait(30));
         Assert.Equal("img_2", Sprite(Game + "Countdown"));
-        TestGame.Run(Wait(150));
-        Assert.False(TestGame.Active(Game + "TwoPlayerStartWindow"));
-        Assert.True(TestGame.Find("Canvas/UI/2PPause").GetComponent<Button>().enabled);
-        Assert.Equal("第一次上菜", TestGame.Find(Game + "ServingTime/Text").GetComponent<Text>().text);
-        TestGame.Run(Wait(62));
-        Assert.Equal(GlobalData.Instance.m_SettingInfo.GridNum, Foods());
+        Run(Wait(150));
+        Assert.False(Active(Game + "TwoPlayerStartWindow"));
+        Assert.True(Find("Canvas/UI/2PPause").GetComponent<Button>().enabled);
+        Assert.Equal("第一次上菜", Text(Game + "ServingTime/Text"));
+        Run(Wait(62));
+        Assert.Equal(GD.m_SettingInfo.GridNum, Foods());
     }
 
     //锅里有食物的格子
     static int Foods()
     {
-        Transform pot = TestGame.Find(Game + "Pot");
+        Transform pot = Find(Game + "Pot");
         int foods = 0;
         for (int i = 0; i < pot.childCount; i++)
         {
@@ -171,39 +152,39 @@ public class DoubleTests
         ToDouble(5);
         Ready();
         //两边同时推到相碰: 打退一方, 或者打开对抗界面由两人连点决定
-        TestGame.Run("down " + Game + "WASD/ButtonW", "down " + Game + "WASD_2P/ButtonW", Wait(36));
-        TestGame.Run("up " + Game + "WASD/ButtonW", "up " + Game + "WASD_2P/ButtonW");
+        Run("down " + Game + "WASD/ButtonW", "down " + Game + "WASD_2P/ButtonW", Wait(36));
+        Run("up " + Game + "WASD/ButtonW", "up " + Game + "WASD_2P/ButtonW");
         Assert.True(Get<bool>("isHit"));
-        if (TestGame.Active("Canvas/Fight"))
+        if (Active("Canvas/Fight"))
         {
             for (int i = 0; i < 3; i++)
             {
-                TestGame.Run("down Canvas/Fight/Two", "up Canvas/Fight/Two");
+                Run("down Canvas/Fight/Two", "up Canvas/Fight/Two");
             }
-            Assert.Equal(0.65f, TestGame.Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value, 3);
-            TestGame.Run(Wait(180));
-            Assert.False(TestGame.Active("Canvas/Fight"));
+            Assert.Equal(0.65f, Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value, 3);
+            Run(Wait(180));
+            Assert.False(Active("Canvas/Fight"));
             Assert.True(Get<bool>("OneBeatk"));
         }
         else
         {
-            TestGame.Run(Wait(40));
+            Run(Wait(40));
             Assert.True(Get<bool>("OneBeatk") || Get<bool>("TwoBeatk"));
         }
-        TestGame.Run(Wait(480));
+        Run(Wait(480));
         Assert.False(Get<bool>("isHit"));
 
         //玩家一吃: 红条 = 饱腹度 / 头像的 Feed_degree
         string one = Grab(1);
-        TestGame.Run(Wait(40));
+        Run(Wait(40));
         float degree = Get<float>("OneDegree");
-        Assert.True(degree >= GlobalData.Instance.m_Food_Dic[int.Parse(one)].Feed_degree);
-        Assert.Equal(degree / GlobalData.Instance.m_AI_Dic[5000].Feed_degree, Bar("RedDegree"), 3);
-        Assert.Equal((int)(Bar("RedDegree") * 100) + "%", TestGame.Find(Game + "MyPercent").GetComponent<Text>().text);
+        Assert.True(degree >= GD.m_Food_Dic[int.Parse(one)].Feed_degree);
+        Assert.Equal(degree / GD.m_AI_Dic[5000].Feed_degree, Bar("RedDegree"), 3);
+        Assert.Equal((int)(Bar("RedDegree") * 100) + "%", Text(Game + "MyPercent"));
         //玩家一吃的时候玩家二照样能夹
         Assert.True(Get<bool>("EatChopOne"));
         Grab(2);
-        TestGame.Run(Wait(40));
+        Run(Wait(40));
         Assert.True(Bar("BlueDegree") > 0);
     }
 
@@ -211,36 +192,36 @@ public class DoubleTests
     public void Job3_EndTallyRestartAndMenu()
     {
         string save = ToDouble(2);
-        TestGame.Run("type Canvas/UI/Dice/DiceInput 输家跳舞");
+        Run("type Canvas/UI/Dice/DiceInput 输家跳舞");
         Ready();
         string prefs = File.ReadAllText(Path.Combine(save, "PlayerPrefs.txt"));
         //蓝方吃一口, 菜吃完时蓝条高, 蓝方赢
         Grab(2);
-        TestGame.Run(Wait(300 * 60));
-        Assert.True(TestGame.Active("Canvas/UI/Gameover"));
+        Run(Wait(300 * 60));
+        Assert.True(Active("Canvas/UI/Gameover"));
         Assert.Equal("img_win_lan", Sprite("Canvas/UI/Gameover/Image"));
         Assert.Equal("img_0", Sprite("Canvas/UI/Gameover/RedCount/Image0"));
         Assert.Equal("img_1", Sprite("Canvas/UI/Gameover/BlueCount/Image0"));
-        Assert.Equal("输家跳舞", TestGame.Find("Canvas/UI/Gameover/DiceText").GetComponent<Text>().text);
+        Assert.Equal("输家跳舞", Text("Canvas/UI/Gameover/DiceText"));
         Assert.Equal(prefs, File.ReadAllText(Path.Combine(save, "PlayerPrefs.txt")));
 
         //再来一局: 计数保留, 没有吃的平局算红方赢
-        TestGame.Run("call Canvas/UI ReStartDouble");
-        Assert.False(TestGame.Active("Canvas/UI/Gameover"));
-        Assert.True(TestGame.Active("Canvas/UI/Dice"));
-        Assert.True(TestGame.Active(Game + "Match"));
+        Run("call Canvas/UI ReStartDouble");
+        Assert.False(Active("Canvas/UI/Gameover"));
+        Assert.True(Active("Canvas/UI/Dice"));
+        Assert.True(Active(Game + "Match"));
         Assert.Equal(0f, Bar("RedDegree"));
         Ready();
-        TestGame.Run(Wait(300 * 60));
+        Run(Wait(300 * 60));
         Assert.Equal("img_win_hong", Sprite("Canvas/UI/Gameover/Image"));
         Assert.Equal("img_1", Sprite("Canvas/UI/Gameover/RedCount/Image0"));
         Assert.Equal("img_1", Sprite("Canvas/UI/Gameover/BlueCount/Image0"));
-        Assert.Equal("未选择惩罚", TestGame.Find("Canvas/UI/Gameover/DiceText").GetComponent<Text>().text);
+        Assert.Equal("未选择惩罚", Text("Canvas/UI/Gameover/DiceText"));
 
         //回主界面清零
-        TestGame.Run("call Canvas/UI ToMainStart");
-        Assert.True(TestGame.Active("Canvas/Start"));
-        Assert.False(TestGame.Active("Canvas/Game"));
+        Run("call Canvas/UI ToMainStart");
+        Assert.True(Active("Canvas/Start"));
+        Assert.False(Active("Canvas/Game"));
         Assert.Equal(0, M.vectory_One + M.vectory_Two);
     }
 
@@ -249,28 +230,28 @@ public class DoubleTests
     {
         ToDouble(3);
         Ready();
-        TestGame.Run("down " + Game + "WASD/ButtonD", "call Canvas/UI DoublePauseBtn", Wait(60));
-        Assert.True(TestGame.Active("Canvas/UI/2PPauseInterface"));
+        Run("down " + Game + "WASD/ButtonD", "call Canvas/UI DoublePauseBtn", Wait(60));
+        Assert.True(Active("Canvas/UI/2PPauseInterface"));
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(1f, TestGame.Find(Game + "ChopsticksOne").localEulerAngles.z, 2);
+        Assert.Equal(1f, Find(Game + "ChopsticksOne").localEulerAngles.z, 2);
         //继续的那一帧与之后的 11 帧又在转
-        TestGame.Run("call Canvas/UI DoublePauseContinueBtn", Wait(10), "up " + Game + "WASD/ButtonD");
-        Assert.False(TestGame.Active("Canvas/UI/2PPauseInterface"));
+        Run("call Canvas/UI DoublePauseContinueBtn", Wait(10), "up " + Game + "WASD/ButtonD");
+        Assert.False(Active("Canvas/UI/2PPauseInterface"));
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(13f, TestGame.Find(Game + "ChopsticksOne").localEulerAngles.z, 2);
+        Assert.Equal(13f, Find(Game + "ChopsticksOne").localEulerAngles.z, 2);
 
         Grab(1);
-        TestGame.Run(Wait(40), "call Canvas/UI DoublePauseBtn", "call Canvas/UI PauseReStartDouble");
+        Run(Wait(40), "call Canvas/UI DoublePauseBtn", "call Canvas/UI PauseReStartDouble");
         Assert.Equal(1f, Time.timeScale);
-        Assert.False(TestGame.Active("Canvas/UI/2PPauseInterface"));
-        Assert.True(TestGame.Active("Canvas/UI/Dice"));
-        Assert.True(TestGame.Active(Game + "Match"));
-        Assert.False(TestGame.Active(Game + "ChopsticksOne"));
+        Assert.False(Active("Canvas/UI/2PPauseInterface"));
+        Assert.True(Active("Canvas/UI/Dice"));
+        Assert.True(Active(Game + "Match"));
+        Assert.False(Active(Game + "ChopsticksOne"));
         Assert.Equal(0f, Bar("RedDegree"));
-        Assert.Equal(new Vector3(0, -542.5f, 0), TestGame.Find(Game + "ChopsticksOne").localPosition);
+        Assert.Equal(new Vector3(0, -542.5f, 0), Find(Game + "ChopsticksOne").localPosition);
         Ready();
         Assert.Equal(0f, Bar("RedDegree"));
-        Assert.Equal(GlobalData.Instance.m_SettingInfo.GridNum, Foods());
+        Assert.Equal(GD.m_SettingInfo.GridNum, Foods());
     }
 
     //上菜提示: 第二次起按下一次编号, 第四次 (菜单 Serving_Max = 4) 为最后一次
@@ -281,11 +262,11 @@ public class DoubleTests
         Ready();
         Set("currentLevel", 1);
         Set("servingMgr", Enum.Parse(typeof(LayOutCtrl).GetNestedType("ServingMgr", BindingFlags.NonPublic), "start"));
-        TestGame.Run("wait 0");
-        Assert.Equal("第二次上菜", TestGame.Find(Game + "ServingTime/Text").GetComponent<Text>().text);
+        Run("wait 0");
+        Assert.Equal("第二次上菜", Text(Game + "ServingTime/Text"));
         Set("currentLevel", 3);
-        TestGame.Run("wait 0");
-        Assert.Equal("最后一次上菜", TestGame.Find(Game + "ServingTime/Text").GetComponent<Text>().text);
+        Run("wait 0");
+        Assert.Equal("最后一次上菜", Text(Game + "ServingTime/Text"));
     }
 
     //夹空: 两边的 Miss 都出现在 Game 下, 按键锁 1 秒
@@ -296,22 +277,12 @@ public class DoubleTests
         Ready();
         Hold(Game + "WASD_2P/ButtonA", 80);
         Hold(Game + "WASD_2P/ButtonW", 2);
-        TestGame.Run(Wait(40));
-        Assert.True(TestGame.Active(Game + "Miss(Clone)"));
+        Run(Wait(40));
+        Assert.True(Active(Game + "Miss(Clone)"));
         Assert.True(Commands.Find("Canvas/Single/Miss(Clone)") == null);
-        Assert.Equal("808080FF", ColorOf(Game + "WASD_2P/ButtonW"));
-        TestGame.Run(Wait(60));
-        Assert.Equal("FFFFFFFF", ColorOf(Game + "WASD_2P/ButtonW"));
-    }
-
-    static string ColorOf(string path)
-    {
-        return ColorUtility(TestGame.Find(path).GetComponent<Image>().color);
-    }
-
-    static string ColorUtility(Color c)
-    {
-        return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", (int)Math.Round(c.r * 255), (int)Math.Round(c.g * 255), (int)Math.Round(c.b * 255), (int)Math.Round(c.a * 255));
+        Assert.Equal(0.5f, Shade(Game + "WASD_2P/ButtonW"));
+        Run(Wait(60));
+        Assert.Equal(1f, Shade(Game + "WASD_2P/ButtonW"));
     }
 
     //吃满 (饱腹度 ≥ 头像 Feed_degree) 先赢: "吃饱" 1 秒, 然后结算
@@ -322,11 +293,11 @@ public class DoubleTests
         Ready();
         Set("TwoDegree", 118f);
         Grab(2);
-        TestGame.Run(Wait(40));
-        Assert.True(TestGame.Active(Game + "LevelResultTwo"));
+        Run(Wait(40));
+        Assert.True(Active(Game + "LevelResultTwo"));
         Assert.Equal(1f, Bar("BlueDegree"));
-        TestGame.Run(Wait(62));
-        Assert.True(TestGame.Active("Canvas/UI/Gameover"));
+        Run(Wait(62));
+        Assert.True(Active("Canvas/UI/Gameover"));
         Assert.Equal("img_win_lan", Sprite("Canvas/UI/Gameover/Image"));
         Assert.Equal(1, M.vectory_Two);
     }
@@ -336,9 +307,9 @@ public class DoubleTests
     public void SidesThatDidNotRollUseEquipped()
     {
         ToDouble(6);
-        GlobalData.Instance.curUsingAvatar = 5000;
-        GlobalData.Instance.curUsingChop = 1000;
-        TestGame.Run("call Canvas/Game RedReady", "call Canvas/Game BlueReady");
+        GD.curUsingAvatar = 5000;
+        GD.curUsingChop = 1000;
+        Run("call Canvas/Game RedReady", "call Canvas/Game BlueReady");
         Assert.Equal(5000, Get<int>("redId"));
         Assert.Equal(1000, M.blueChopId);
         Assert.Equal("1000spr", Sprite(Game + "ChopsticksOne/Two"));
@@ -357,19 +328,19 @@ public class DoubleTests
             special = sp != null && sp.localPosition.y < 0 ? sp.name : null;
         }
         Assert.Equal(special, Grab(1, special));
-        TestGame.Run(Wait(75));
+        Run(Wait(75));
         Assert.True(Get<bool>("isGetSpMiss"));
-        bool hit = Get<int>("SpMissValue_One") < 100 - GlobalData.Instance.m_AI_Dic[5000].missSp;
+        bool hit = Get<int>("SpMissValue_One") < 100 - GD.m_AI_Dic[5000].missSp;
         Assert.Equal(hit, Get<bool>("isRivalEatsp"));
         if (hit && special == "10026")
         {
-            Assert.True(TestGame.Active(Game + "SwitchRival"));
+            Assert.True(Active(Game + "SwitchRival"));
         }
         else if (hit)
         {
-            Assert.Equal("808080FF", ColorOf(Game + "WASD_2P/ButtonW"));
+            Assert.Equal(0.5f, Shade(Game + "WASD_2P/ButtonW"));
         }
-        TestGame.Run(Wait(330));
+        Run(Wait(330));
         Assert.False(Get<bool>("isRivalEatsp"));
     }
 }

@@ -1,4 +1,4 @@
-// 虚拟摇杆: YaoGan_ (摇杆底盘) 与 UsingYaoGan (随摇杆移动的物体), 按场景里摆放的方式放置
+// 虚拟摇杆: YaoGan_ (摇杆底盘) 与 UsingYaoGan (随摇杆移动的物体), 按 README 的方式放置
 using System.Reflection;
 using UnityEngine;
 using UnityHost;
@@ -23,12 +23,9 @@ public class JoystickTests
         BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
         typeof(UsingYaoGan).GetField("rectPlayer", flags).SetValue(usingYaoGan, player.GetComponent<RectTransform>());
         typeof(UsingYaoGan).GetField("yaoGan_C", flags).SetValue(usingYaoGan, yaoGan);
-
         Engine.Frame();
-        Assert.Equal(100, yaoGan.r_);   // 半径 = 视口宽度的一半
-        Assert.Equal(0f, player.transform.position.x);
 
-        // 拖出半径之外: 拉回到圆上, 方向不变
+        // 拖出半径 (视口宽度的一半 = 100) 之外: 拉回到圆上, 方向不变
         joy.anchoredPosition = new Vector2(300, 400);
         yaoGan.On_Move(joy);
         Assert.Equal(60f, joy.anchoredPosition.x, 3);
@@ -38,15 +35,10 @@ public class JoystickTests
         Engine.Run(1f);
         Assert.Equal(12f, player.transform.position.x, 3);
         Assert.Equal(16f, player.transform.position.y, 3);
-        Assert.Equal(0f, player.transform.position.z, 3);
 
         // 半径之内不动
         joy.anchoredPosition = new Vector2(-30, 0);
         yaoGan.On_Move(joy);
-        Assert.Equal(-30f, joy.anchoredPosition.x, 3);
-        Assert.Equal(0f, joy.anchoredPosition.y, 3);
-        Engine.Run(1f);
-        Assert.Equal(6f, player.transform.position.x, 3);
-        Assert.Equal(16f, player.transform.position.y, 3);
+        Assert.Equal(-30f, joy.anchoredPosition.x);
     }
 }

@@ -1,19 +1,18 @@
 // issue 6: 单人对战 (SingleMgr 的启动与 InitAI, Fighter, 结算与之后); 每个工作一个测试, 然后是它们依靠的规则
 // 筷子 (play/SinglePrefab.cs): 轴点距锅心 525, 尖端再朝锅心 260; 推到 T 时尖端距锅心 525(1−T)−260
 using System.Collections.Generic;
-using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestGame;
 
 public class SingleTests
 {
     const string Single = "Canvas/Single/";
     const string W = "Canvas/Single/WASD/ButtonW";
 
-    static GlobalData GD { get { return GlobalData.Instance; } }
-    static SingleMgr M { get { return TestGame.Find("Canvas/Single").GetComponent<SingleMgr>(); } }
+    static SingleMgr M { get { return Find("Canvas/Single").GetComponent<SingleMgr>(); } }
 
     static T Get<T>(string field)
     {
@@ -25,33 +24,10 @@ public class SingleTests
         typeof(SingleMgr).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(M, value);
     }
 
-    //命令里不应有任何错误 (游戏脚本的异常也打印为 error)
-    static string Run(params string[] commands)
+    //新存档的主界面; 随机数从 5 开始
+    static string ToMenu()
     {
-        string output = TestGame.Run(commands);
-        Assert.DoesNotContain("error:", output);
-        return output;
-    }
-
-    static string Wait(int frames)
-    {
-        return "wait " + (frames / 60f).ToString(CultureInfo.InvariantCulture);
-    }
-
-    //主界面 (新存档: 登录, 六步引导, 名字)
-    static string ToMenu(string save = null)
-    {
-        bool first = save == null;
-        save = TestGame.Boot(save);
-        Run("call Canvas/Loading changeToStart");
-        for (int i = 0; first && i < 6; i++)
-        {
-            Run("call Canvas/Guide PressTouch");
-        }
-        if (first)
-        {
-            Run("call Canvas/UI PressInputNameConfirm");
-        }
+        string save = Menu();
         Random.InitState(5);
         return save;
     }
@@ -92,7 +68,7 @@ public class SingleTests
         Vector3 p = cell.localPosition;
         float r = new Vector2(p.x, p.y).magnitude;
         float phi = (p.y < 0 ? Mathf.Atan2(p.x, -p.y) : Mathf.Atan2(-p.x, p.y)) * Mathf.Rad2Deg;
-        Vector3 now = TestGame.Find(Single + "ChopsticksOne").localPosition;
+        Vector3 now = Find(Single + "ChopsticksOne").localPosition;
         float speed = GD.m_AI_Dic[GD.curUsingAvatar].moveSpeed;
         int turn = Mathf.RoundToInt((phi - Mathf.Atan2(now.x, -now.y) * Mathf.Rad2Deg) / speed);
         int push = Mathf.RoundToInt((1 - (p.y < 0 ? r + 260 : 260 - r) / 525) / 0.02f);
@@ -100,7 +76,7 @@ public class SingleTests
         {
             return false;
         }
-        Hold(turn > 0 ? Single + "WASD/ButtonD" : Single + "WASD/ButtonA", Mathf.Abs(turn));
+        Hold(turn > 0 ? Single + "WASD/ButtonD" : Single + "WASD/ButtonA", System.Math.Abs(turn));
         Hold(W, push);
         return true;
     }
@@ -124,14 +100,9 @@ public class SingleTests
         return null;
     }
 
-    static Color ButtonColor(string name)
-    {
-        return TestGame.Find(Single + "WASD/" + name).GetComponent<Image>().color;
-    }
-
     static bool Hooked(string name)
     {
-        return TestGame.Find(Single + "WASD/" + name).GetComponent<EventTriggerListener>().onDown != null;
+        return Find(Single + "WASD/" + name).GetComponent<EventTriggerListener>().onDown != null;
     }
 
     //等吃的动画 (筷子移出屏幕) 结束
@@ -148,7 +119,7 @@ public class SingleTests
     {
         Set(won ? "player_Degree" : "AI_Degree", 10000f);
         Run("wait 1.2");
-        Assert.True(TestGame.Active("Canvas/UI/SingleGameover"));
+        Assert.True(Active("Canvas/UI/SingleGameover"));
     }
 
     [Fact]
@@ -156,23 +127,23 @@ public class SingleTests
     {
         ToMenu();
         Run("call Canvas/Start SinglePlay");
-        Assert.False(TestGame.Active("Canvas/Start"));
-        Assert.True(TestGame.Active(Single + "Match/BlueAvatar"));
-        Assert.False(TestGame.Active(Single + "ChopsticksOne"));
+        Assert.False(Active("Canvas/Start"));
+        Assert.True(Active(Single + "Match/BlueAvatar"));
+        Assert.False(Active(Single + "ChopsticksOne"));
         Run("wait 1.6");
         Level level = M.level_Dic[M.currentLevel_ID];
-        Assert.Same(GD.m_AI_Dic[level.rival_ID].fightSpr.icon, TestGame.Find(Single + "Match/BlueAvatar").GetComponent<Image>().sprite);
+        Assert.Same(GD.m_AI_Dic[level.rival_ID].fightSpr.icon, Find(Single + "Match/BlueAvatar").GetComponent<Image>().sprite);
         Run("wait 1");
-        Assert.True(TestGame.Active(Single + "ChopsticksOne") && TestGame.Active(Single + "WASD/ButtonW"));
-        Assert.Equal(GD.m_Title_Dic[level.title_ID].name, TestGame.Find(Single + "SingleStartWindow/Theme").GetComponent<Text>().text);
-        Assert.Contains(GD.m_Food_Dic[Get<List<int>>("menuFood")[0]].name_CN, TestGame.Find(Single + "SingleStartWindow/Menu").GetComponent<Text>().text);
-        Assert.Equal(TestGame.Find(Single + "Match/BlueName").GetComponent<Text>().text, TestGame.Find(Single + "SingleStartWindow/RivalName").GetComponent<Text>().text);
-        Assert.True(TestGame.Active(Single + "Countdown"));
-        Assert.False(TestGame.Find("Canvas/UI/Pause").GetComponent<Button>().enabled);
+        Assert.True(Active(Single + "ChopsticksOne") && Active(Single + "WASD/ButtonW"));
+        Assert.Equal(GD.m_Title_Dic[level.title_ID].name, Text(Single + "SingleStartWindow/Theme"));
+        Assert.Contains(GD.m_Food_Dic[Get<List<int>>("menuFood")[0]].name_CN, Text(Single + "SingleStartWindow/Menu"));
+        Assert.Equal(Text(Single + "Match/BlueName"), Text(Single + "SingleStartWindow/RivalName"));
+        Assert.True(Active(Single + "Countdown"));
+        Assert.False(Find("Canvas/UI/Pause").GetComponent<Button>().enabled);
         Run("wait 4.05");
-        Assert.False(TestGame.Active(Single + "Countdown"));
-        Assert.Equal("第一次上菜", TestGame.Find(Single + "ServingTime/Text").GetComponent<Text>().text);
-        Assert.True(TestGame.Active(Single + "ServingTime"));
+        Assert.False(Active(Single + "Countdown"));
+        Assert.Equal("第一次上菜", Text(Single + "ServingTime/Text"));
+        Assert.True(Active(Single + "ServingTime"));
         Run("wait 0.6");
         List<Transform> served = Get<List<Transform>>("m_foodItem").FindAll(c => c.gameObject.activeSelf);
         Assert.Equal(GD.m_SettingInfo.GridNum, served.Count);
@@ -197,9 +168,9 @@ public class SingleTests
             Assert.False(cell.gameObject.activeSelf);
             Assert.True(M.myDegreeBar.value > before);
             Assert.Equal(bite, Get<int>("combo_One"));
-            Assert.Equal(id + "1", TestGame.Find(Single + "ChopsticksOne/iTems_One").GetComponent<Image>().sprite.name);
+            Assert.Equal(id + "1", Sprite(Single + "ChopsticksOne/iTems_One"));
             Assert.True(GD.m_Food_Dic[id].food_TotalCount >= 1);
-            Assert.Equal(bite >= 3, TestGame.Active(Single + "ComboOne"));
+            Assert.Equal(bite >= 3, Active(Single + "ComboOne"));
             EatenUp();
         }
 
@@ -210,14 +181,14 @@ public class SingleTests
         }
         GrabCell(false);
         Run("wait 0.6");
-        Transform miss = TestGame.Find(Single + "Miss(Clone)");
+        Transform miss = Find(Single + "Miss(Clone)");
         Assert.True(miss.gameObject.activeSelf);
         Assert.Equal("kong", miss.GetComponent<Image>().sprite.name);
         Assert.Equal(0, Get<int>("combo_One"));
-        Assert.Equal(0.5f, ButtonColor("ButtonA").r);
+        Assert.Equal(0.5f, Shade(Single + "WASD/ButtonA"));
         Assert.False(Hooked("ButtonA") || Hooked("ButtonD") || Hooked("ButtonW"));
         Run("wait 1");
-        Assert.Equal(1f, ButtonColor("ButtonW").r);
+        Assert.Equal(1f, Shade(Single + "WASD/ButtonW"));
         Assert.True(Hooked("ButtonA") && Hooked("ButtonD") && Hooked("ButtonW"));
     }
 
@@ -231,11 +202,11 @@ public class SingleTests
         Transform cell = GrabCell(true);
         Food food = GD.m_Food_Dic[int.Parse(cell.name)];
         Run("wait 0.6");
-        Assert.True(TestGame.Active(Single + "LevelResultOne"));
-        Assert.Equal("chibao", TestGame.Find(Single + "LevelResultOne").GetComponent<Image>().sprite.name);
+        Assert.True(Active(Single + "LevelResultOne"));
+        Assert.Equal("chibao", Sprite(Single + "LevelResultOne"));
         Run("wait 1.1");
-        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/WinBack"));
-        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/Continue"));
+        Assert.True(Active("Canvas/UI/SingleGameover/WinBack"));
+        Assert.True(Active("Canvas/UI/SingleGameover/Continue"));
         Level level = M.level_Dic[M.currentLevel_ID];
         int gold = Mathf.Min(100, food.money_Create + GD.m_Title_Dic[level.title_ID].gold + GD.m_AI_Dic[level.rival_ID].gold + GD.m_SettingInfo.Gold);
         int points = Mathf.Min(80, GD.m_SettingInfo.Integral_Win + GD.m_SettingInfo.Integral_Create);
@@ -243,12 +214,12 @@ public class SingleTests
         Assert.Equal(points, GD.Playerintegral);
         Assert.Equal(1, GD.curInarow);
         Assert.Equal(1, GD.singleCount);
-        Assert.Equal("+1", TestGame.Find("Canvas/UI/SingleGameover/MainScroll/Viewport/Content/Food0/PlusNum").GetComponent<Text>().text);
+        Assert.Equal("+1", Text("Canvas/UI/SingleGameover/MainScroll/Viewport/Content/Food0/PlusNum"));
         Run("wait 3");
-        Assert.Equal("img_" + gold % 10, TestGame.Find("Canvas/UI/SingleGameover/GoldNum/Image0").GetComponent<Image>().sprite.name);
+        Assert.Equal("img_" + gold % 10, Sprite("Canvas/UI/SingleGameover/GoldNum/Image0"));
 
         int eaten = food.food_TotalCount;
-        ToMenu(save);
+        Menu(save);
         Assert.Equal(gold, GD.PlayerGold);
         Assert.Equal(points, GD.Playerintegral);
         Assert.Equal(1, GD.curInarow);
@@ -256,17 +227,21 @@ public class SingleTests
         Assert.Equal(eaten, GD.m_Food_Dic[food.ID].food_TotalCount);
     }
 
+    //对手自己转、推、吃; 玩家不动, 菜上完时对手的条高 (没满), 对手赢
     [Fact]
-    public void Job3_MenuUsedUpGivesTheFullerBar()
+    public void Job3_AiEatsByItself_MenuUsedUpGivesTheFullerBar()
     {
         ToMenu();
         ToCooked();
-        Set("AI_Degree", 1f);
-        for (int i = 0; i < 300 && !TestGame.Active("Canvas/UI/SingleGameover"); i++)
+        Run("wait 15");
+        Assert.True(M.rivalDegreeBar.value > 0);
+        Assert.NotEqual("0%", Text(Single + "RivalPercent"));
+        for (int i = 0; i < 300 && !Active("Canvas/UI/SingleGameover"); i++)
         {
             Run("wait 1");
         }
-        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/LoseBack"));
+        Assert.True(Active("Canvas/UI/SingleGameover/LoseBack"));
+        Assert.True(M.rivalDegreeBar.value < 1);
         Assert.Equal(GD.m_SettingInfo.Integral_Failure, GD.Playerintegral);
         Assert.Equal(0, GD.curInarow);
     }
@@ -279,8 +254,8 @@ public class SingleTests
         ToCooked();
         End(true);
         Run("call Canvas/UI ContinueGame");
-        Assert.False(TestGame.Active("Canvas/UI/SingleGameover"));
-        Assert.True(TestGame.Active(Single + "Match"));
+        Assert.False(Active("Canvas/UI/SingleGameover"));
+        Assert.True(Active(Single + "Match"));
         Assert.Equal(0f, M.myDegreeBar.value);
         Assert.Equal(1, M.Inarow);
         Run("wait 7.1", "wait 3.1");
@@ -290,16 +265,16 @@ public class SingleTests
         End(false);
         Assert.Equal(0, GD.curInarow);
         Run("call Canvas/UI PressStartViewAds", "ad fail", "call Canvas/UI ShowVideo", "wait 0.1");
-        Assert.Equal("广告播放失败!", TestGame.Find("Canvas/UI/SingleGameover/ViewAds/AdsResult/AdsResultText").GetComponent<Text>().text);
+        Assert.Equal("广告播放失败!", Text("Canvas/UI/SingleGameover/ViewAds/AdsResult/AdsResultText"));
         Run("call Canvas/UI PrtessAdsResultReturn");
         Assert.Equal(0, GD.curInarow);
-        Assert.True(TestGame.Active("Canvas/UI/SingleGameover"));
+        Assert.True(Active("Canvas/UI/SingleGameover"));
         Run("call Canvas/UI PressStartViewAds", "ad success", "call Canvas/UI ShowVideo", "wait 0.1");
         Assert.Equal("lianshen", com.snow.cn.sdk.demo.activity.ADUtil.LastType);
-        Assert.True(TestGame.Active("Canvas/UI/SingleGameover/ViewAds/AdsResult"));
+        Assert.True(Active("Canvas/UI/SingleGameover/ViewAds/AdsResult"));
         Run("call Canvas/UI PrtessAdsResultReturn");
         Assert.Equal(1, GD.curInarow);
-        Assert.True(TestGame.Active(Single + "Match"));
+        Assert.True(Active(Single + "Match"));
         Run("wait 7.1", "wait 3.1");
 
         //三倍食材: 这局吃到的食物数再加两倍
@@ -321,14 +296,14 @@ public class SingleTests
 
         //重开与回主界面
         Run("call Canvas/UI ReStartSingle");
-        Assert.False(TestGame.Active("Canvas/UI"));
-        Assert.True(TestGame.Active(Single + "Match"));
+        Assert.False(Active("Canvas/UI"));
+        Assert.True(Active(Single + "Match"));
         Run("wait 7.1");
         End(true);
         Run("call Canvas/UI ToMainStart");
-        Assert.True(TestGame.Active("Canvas/Start"));
-        Assert.False(TestGame.Active("Canvas/Single"));
-        Assert.Equal("img_" + GD.PlayerGold % 10, TestGame.Find("Canvas/Start/Gold/Image0").GetComponent<Image>().sprite.name);
+        Assert.True(Active("Canvas/Start"));
+        Assert.False(Active("Canvas/Single"));
+        Assert.Equal(GD.PlayerGold.ToString(), Digits("Canvas/Start/Gold"));
     }
 
     [Fact]
@@ -338,7 +313,7 @@ public class SingleTests
         GD.Playerintegral = 100 - GD.m_SettingInfo.Integral_Win - GD.m_SettingInfo.Integral_Create;
         ToCooked();
         End(true);
-        Transform trans = TestGame.Find("Canvas/UI/UnlockTrans");
+        Transform trans = Find("Canvas/UI/UnlockTrans");
         Assert.True(trans.childCount > 0);
         Assert.True(GD.m_Title_Dic[101].unlock);
         Assert.True(GD.m_AI_Dic[5002].unlockCondition);
@@ -375,38 +350,28 @@ public class SingleTests
     {
         ToMenu();
         ToCooked();
-        Transform two = TestGame.Find(Single + "ChopsticksTwo");
+        Transform two = Find(Single + "ChopsticksTwo");
         Run("call Canvas/UI PauseBtn");
         Assert.Equal(0f, Time.timeScale);
-        Assert.True(TestGame.Active("Canvas/UI/PauseInterface"));
+        Assert.True(Active("Canvas/UI/PauseInterface"));
         Vector3 at = two.position;
         Run("wait 2");
         Assert.Equal(at, two.position);
         Run("call Canvas/UI PauseContinueBtn");
         Assert.Equal(1f, Time.timeScale);
-        Assert.False(TestGame.Active("Canvas/UI/PauseInterface"));
+        Assert.False(Active("Canvas/UI/PauseInterface"));
         Run("wait 3");
         Assert.NotEqual(at, two.position);
 
         Run("call Canvas/UI PauseBtn", "call Canvas/UI PauseReStartSingle");
         Assert.Equal(1f, Time.timeScale);
-        Assert.True(TestGame.Active(Single + "Match"));
+        Assert.True(Active(Single + "Match"));
         Assert.DoesNotContain(Get<List<Transform>>("m_foodItem"), c => c.gameObject.activeSelf);
 
         Run("wait 7.1", "call Canvas/UI PauseBtn", "call Canvas/UI ToMainStart");
         Assert.Equal(1f, Time.timeScale);
-        Assert.True(TestGame.Active("Canvas/Start"));
-        Assert.False(TestGame.Active("Canvas/Single"));
-    }
-
-    [Fact]
-    public void AiTurnsPushesAndEatsByItself()
-    {
-        ToMenu();
-        ToCooked();
-        Run("wait 15");
-        Assert.True(M.rivalDegreeBar.value > 0);
-        Assert.NotEqual("0%", TestGame.Find(Single + "RivalPercent").GetComponent<Text>().text);
+        Assert.True(Active("Canvas/Start"));
+        Assert.False(Active("Canvas/Single"));
     }
 
     //对手先吃特殊食物 (排在 prefer_Food 前面) 扔过来: 10023 呕吐掉饱食度, 10024 冻住, 10026 左右互换
@@ -440,16 +405,16 @@ public class SingleTests
         if (special == 10026)
         {
             Assert.Equal("changeMy", effect);
-            Assert.True(TestGame.Active(Single + "SwitchMy"));
-            float x = TestGame.Find(Single + "ChopsticksOne").position.x;
+            Assert.True(Active(Single + "SwitchMy"));
+            float x = Find(Single + "ChopsticksOne").position.x;
             Hold(Single + "WASD/ButtonD", 10);
-            Assert.True(TestGame.Find(Single + "ChopsticksOne").position.x < x);
+            Assert.True(Find(Single + "ChopsticksOne").position.x < x);
         }
         else
         {
             Assert.Equal(special == 10023 ? "vomitMy" : "havoc", effect);
             Assert.False(Hooked("ButtonW"));
-            Assert.Equal(0.5f, ButtonColor("ButtonW").r);
+            Assert.Equal(0.5f, Shade(Single + "WASD/ButtonW"));
             Run("wait 1");
             Assert.Equal(special == 10023, Get<float>("player_Degree") < 50f);
         }
@@ -473,35 +438,35 @@ public class SingleTests
             level.fightClick = fightClick;
         }
         Run("call Canvas/Start SinglePlay", "wait 7.1");
-        Transform two = TestGame.Find(Single + "ChopsticksTwo");
+        Transform two = Find(Single + "ChopsticksTwo");
         Vector3 origin = two.position;
         two.position = origin - new Vector3(0, 350, 0);
         Hold(W, 30);
         if (beat == 100)
         {
-            Assert.False(TestGame.Active("Canvas/Fight"));
+            Assert.False(Active("Canvas/Fight"));
             Run("wait 0.1");
             Assert.True(Get<bool>("TwoBeatk") || Get<bool>("OneBeatk"));
             return;
         }
-        Assert.True(TestGame.Active("Canvas/Fight"));
-        Assert.Equal(TestGame.Find("Canvas/Fight").GetComponent<Fighter>().sco_value, TestGame.Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value);
-        Assert.True(TestGame.Active("Canvas/Fight/One") && !TestGame.Active("Canvas/Fight/Two"));
+        Assert.True(Active("Canvas/Fight"));
+        Assert.Equal(Find("Canvas/Fight").GetComponent<Fighter>().sco_value, Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value);
+        Assert.True(Active("Canvas/Fight/One") && !Active("Canvas/Fight/Two"));
         for (int i = 0; i < presses; i++)
         {
             Run("down Canvas/Fight/One", "up Canvas/Fight/One");
         }
         Run("wait 0.5");
-        float balance = TestGame.Find("Canvas/Fight").GetComponent<Fighter>().sco_value;
+        float balance = Find("Canvas/Fight").GetComponent<Fighter>().sco_value;
         Assert.True(loser == "two" ? balance < 0.5f : balance > 0.5f);
         Run("wait 3");
-        Assert.False(TestGame.Active("Canvas/Fight"));
+        Assert.False(Active("Canvas/Fight"));
         Assert.True(Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"));
         for (int i = 0; i < 300 && Get<bool>(loser == "two" ? "TwoBeatk" : "OneBeatk"); i++)
         {
             Run(Wait(1));
         }
-        Vector3 back = TestGame.Find(Single + (loser == "two" ? "ChopsticksTwo" : "ChopsticksOne")).localPosition;
+        Vector3 back = Find(Single + (loser == "two" ? "ChopsticksTwo" : "ChopsticksOne")).localPosition;
         Assert.InRange(new Vector2(back.x, back.y).magnitude, 524f, 526f);
     }
 }
