@@ -1,5 +1,5 @@
 // Stand-in for PoolManager's PrefabPool (PathologicalGames): the instances of one prefab and its limits.
-// Culling is left out: the game's cullAbove equals limitAmount, so it never culls.
+// Culling and limitFIFO are left out: the game's cullAbove equals limitAmount (it never culls) and limitFIFO is false.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,22 +30,12 @@ namespace PathologicalGames
         {
             while (spawned.Count + m_Despawned.Count < preloadAmount)
             {
-                Transform inst = SpawnNew();
-                if (inst == null)
-                {
-                    break;
-                }
-                DespawnInstance(inst);
+                DespawnInstance(SpawnNew());
             }
         }
 
         internal Transform SpawnInstance()
         {
-            // At the limit with limitFIFO on, the oldest spawned instance is recycled.
-            if (limitInstances && limitFIFO && spawned.Count >= limitAmount)
-            {
-                DespawnInstance(spawned[0]);
-            }
             if (m_Despawned.Count == 0)
             {
                 return SpawnNew();
@@ -57,6 +47,7 @@ namespace PathologicalGames
             return inst;
         }
 
+        // A new instance within the limit (null at the limit).
         private Transform SpawnNew()
         {
             if (limitInstances && spawned.Count + m_Despawned.Count >= limitAmount)

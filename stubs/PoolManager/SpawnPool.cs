@@ -10,14 +10,10 @@ namespace PathologicalGames
         public string poolName = "";
         public List<PrefabPool> _perPrefabPoolOptions = new List<PrefabPool>();
 
-        [System.NonSerialized] private readonly List<PrefabPool> m_PrefabPools = new List<PrefabPool>();
+        private readonly List<PrefabPool> m_PrefabPools = new List<PrefabPool>();
 
         public void CreatePrefabPool(PrefabPool prefabPool)
         {
-            if (m_PrefabPools.Exists(p => p.prefab == prefabPool.prefab))
-            {
-                throw new System.Exception(string.Format("Prefab '{0}' is already in SpawnPool '{1}'.", prefabPool.prefab.name, poolName));
-            }
             prefabPool.spawnPool = this;
             m_PrefabPools.Add(prefabPool);
             prefabPool.PreloadInstances();
@@ -25,27 +21,17 @@ namespace PathologicalGames
 
         public Transform Spawn(string prefabName, Transform parent)
         {
-            PrefabPool prefabPool = m_PrefabPools.Find(p => p.prefab.name == prefabName);
-            if (prefabPool == null)
+            Transform inst = m_PrefabPools.Find(p => p.prefab.name == prefabName).SpawnInstance();
+            if (inst != null)
             {
-                throw new KeyNotFoundException(string.Format("SpawnPool '{0}' has no prefab '{1}'.", poolName, prefabName));
+                inst.SetParent(parent);
             }
-            Transform inst = prefabPool.SpawnInstance();
-            if (inst == null)
-            {
-                return null;
-            }
-            inst.SetParent(parent != null ? parent : transform);
             return inst;
         }
 
         public void Despawn(Transform instance)
         {
-            PrefabPool prefabPool = m_PrefabPools.Find(p => p.spawned.Contains(instance));
-            if (prefabPool != null)
-            {
-                prefabPool.DespawnInstance(instance);
-            }
+            m_PrefabPools.Find(p => p.spawned.Contains(instance)).DespawnInstance(instance);
         }
 
         public void DespawnAll()

@@ -1,30 +1,13 @@
-// Stand-in for Unity's UnityEngine.EventSystems: the pointer event types and EventTrigger that the game's
+// Stand-in for Unity's UnityEngine.EventSystems: PointerEventData and EventTrigger, which the game's
 // EventTriggerListener derives from; Engine.PointerDown/PointerUp play the part of a finger on an object.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour
+    public class PointerEventData
     {
-    }
-
-    public class EventSystem : UIBehaviour
-    {
-    }
-
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem)
-        {
-        }
-    }
-
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
-        {
-        }
     }
 
     public class EventTrigger : MonoBehaviour
@@ -43,12 +26,11 @@ namespace UnityHost
 {
     public static partial class Engine
     {
-        // Like the event system: only active, enabled EventTriggers receive the event.
         public static void PointerDown(GameObject go)
         {
             foreach (EventTrigger trigger in Triggers(go))
             {
-                trigger.OnPointerDown(new PointerEventData(null));
+                trigger.OnPointerDown(new PointerEventData());
             }
         }
 
@@ -56,26 +38,20 @@ namespace UnityHost
         {
             foreach (EventTrigger trigger in Triggers(go))
             {
-                trigger.OnPointerUp(new PointerEventData(null));
+                trigger.OnPointerUp(new PointerEventData());
             }
         }
 
-        private static System.Collections.Generic.List<EventTrigger> Triggers(GameObject go)
+        // Like the event system: only active, enabled EventTriggers receive the event.
+        private static IEnumerable<EventTrigger> Triggers(GameObject go)
         {
-            var list = new System.Collections.Generic.List<EventTrigger>();
-            if (!go.activeInHierarchy)
+            foreach (Component c in go.m_Components.ToArray())
             {
-                return list;
-            }
-            foreach (Component c in GetComponents(go))
-            {
-                EventTrigger trigger = c as EventTrigger;
-                if (trigger != null && trigger.enabled)
+                if (go.activeInHierarchy && c is EventTrigger trigger && trigger.enabled)
                 {
-                    list.Add(trigger);
+                    yield return trigger;
                 }
             }
-            return list;
         }
     }
 }

@@ -22,46 +22,27 @@ namespace UnityHost
             public bool Done;
         }
 
-        enum FieldKind { Value, Obj, List, Array }
-
-        sealed class FieldSpec
-        {
-            public FieldInfo Field;
-            public FieldKind Kind;
-            public bool Serialized;   // 游戏脚本的序列化字段：null 的 List/数组/字符串被填成空
-        }
-
         const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly string[] s_MessageNames = { "Awake", "Start", "Update", "FixedUpdate", "OnEnable", "OnDisable" };
 
-        static readonly List<GameObject> s_Roots = new List<GameObject>();
-        static readonly Dictionary<string, GameObject> s_Assets = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
-        static readonly List<Object> s_DestroyQueue = new List<Object>();
+        internal static readonly List<GameObject> s_Roots = new List<GameObject>();
+        static readonly Dictionary<string, GameObject> s_Assets = new Dictionary<string, GameObject>();
+        static readonly List<GameObject> s_DestroyQueue = new List<GameObject>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-        static List<Action> s_Queued = new List<Action>(), s_Running = new List<Action>();
+        static readonly List<Action> s_Queued = new List<Action>();
         static readonly HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>(), s_Keys = new HashSet<KeyCode>();
         static readonly List<MonoBehaviour> s_Frame = new List<MonoBehaviour>();
         static readonly List<Exception> s_Exceptions = new List<Exception>();
         internal static readonly List<BoxCollider> s_Colliders = new List<BoxCollider>();
         static readonly Dictionary<Type, MethodInfo[]> s_Messages = new Dictionary<Type, MethodInfo[]>();
-        static readonly Dictionary<Type, FieldSpec[]> s_Fields = new Dictionary<Type, FieldSpec[]>();
+        static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 
         internal static double s_Time;
         internal static float s_TimeScale = 1f;
-        static string s_ResourcesRoot, s_SaveFolder;
+        static string s_SaveFolder;
 
         // ---------------- host API ----------------
-
-        public static string ResourcesRoot
-        {
-            get { return s_ResourcesRoot ?? Path.Combine(AppContext.BaseDirectory, "Assets", "Resources"); }
-            set
-            {
-                s_ResourcesRoot = value;
-                Resources.ClearCache();
-            }
-        }
 
         public static string SaveFolder
         {
@@ -74,7 +55,6 @@ namespace UnityHost
             }
         }
 
-        public static TextWriter LogWriter { get; set; }
         public static bool QuitRequested { get; internal set; }
         public static int FrameCount { get; private set; }
         public static IReadOnlyList<GameObject> SceneRoots { get { return s_Roots; } }
@@ -114,7 +94,7 @@ namespace UnityHost
             return go;
         }
 
-        public static GameObject LoadScene(GameObject asset) { return (GameObject)Clone(asset, null, true); }
+        public static GameObject LoadScene(GameObject asset) { return Clone(asset, null, true); }
 
         public static void PressKey(KeyCode key) { s_PendingKeys.Add(key); }
 
@@ -129,12 +109,10 @@ namespace UnityHost
 
         public static void Frame()
         {
-            List<Action> run = s_Queued;
-            s_Queued = s_Running;
-            s_Running = run;
+            Action[] run = s_Queued.ToArray();
+            s_Queued.Clear();
             foreach (Action a in run)
                 Call(a);
-            run.Clear();
 
             s_Keys.Clear();
             s_Keys.UnionWith(s_PendingKeys);
@@ -176,90 +154,36 @@ namespace UnityHost
             FrameCount++;
         }
 
-        // UnitySendMessage：场景中第一个（广度优先）激活的同名物体，调用其脚本上的同名方法
-        public static bool SendMessage(string objectName, string method, object arg)
+        // UnitySendMessage：场景中第一个（广度优先）激活的同名物体，调用其组件上的同名单参数方法
+        public static void SendMessage(string objectName, string method, object arg)
         {
-            Queue<Transform> queue = new Queue<Transform>();
-            foreach (GameObject root in s_Roots)
-            {
-                if (root.m_Live)
-                    queue.Enqueue(root.m_Transform);
-            }
+            Queue<Transform> queue = new Queue<Transform>(s_Roots.ConvertAll(g => g.m_Transform));
             GameObject target = null;
             while (queue.Count > 0 && target == null)
             {
                 Transform t = queue.Dequeue();
+                if (!t.m_GameObject.m_Live)
+                    continue;
                 if (t.m_GameObject.m_Name == objectName)
                     target = t.m_GameObject;
                 foreach (Transform c in t.m_Children)
-                {
-                    if (c.m_GameObject.m_Live)
-                        queue.Enqueue(c);
-                }
+                    queue.Enqueue(c);
             }
             if (target == null)
-                return false;
-            bool received = false;
+                return;
             foreach (Component c in target.m_Components.ToArray())
             {
-                if (!(c is MonoBehaviour))
-                    continue;
                 MethodInfo mi = FindMethod(c.GetType(), method, 1);
-                object[] args = { arg };
-                if (mi == null)
-                {
-                    mi = FindMethod(c.GetType(), method, 0);
-                    args = null;
-                }
-                if (mi == null)
-                    continue;
-                received = true;
-                try
-                {
-                    mi.Invoke(c, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    LogException(e.InnerException);
-                }
-                catch (ArgumentException e)
-                {
-                    LogException(e);
-                }
+                if (mi != null)
+                    Call(() => mi.Invoke(c, BindingFlags.DoNotWrapExceptions, null, new[] { arg }, null));
             }
-            return received;
         }
 
         // ---------------- 内部：场景树 ----------------
 
-        internal static void AddRoot(GameObject go)
-        {
-            s_Roots.Add(go);
-            go.m_SceneRoot = true;
-        }
+        internal static GameObject GetAsset(string path) { return s_Assets.GetValueOrDefault(path); }
 
-        internal static void RemoveRoot(GameObject go)
-        {
-            if (!go.m_SceneRoot)
-                return;
-            s_Roots.Remove(go);
-            go.m_SceneRoot = false;
-        }
-
-        internal static int RootIndex(GameObject go) { return s_Roots.IndexOf(go); }
-
-        internal static GameObject GetAsset(string path)
-        {
-            GameObject go;
-            return s_Assets.TryGetValue(path, out go) ? go : null;
-        }
-
-        internal static void RaiseTriggered(Animator a, string name)
-        {
-            Action<Animator, string> h = Triggered;
-            if (h != null)
-                h(a, name);
-        }
+        internal static void RaiseTriggered(Animator a, string name) { Triggered?.Invoke(a, name); }
 
         internal static bool KeyDown(KeyCode key) { return s_Keys.Contains(key); }
 
@@ -267,7 +191,7 @@ namespace UnityHost
         internal static void Refresh(GameObject go)
         {
             Transform p = go.m_Transform.m_Parent;
-            bool live = !go.m_Destroyed && go.m_ActiveSelf && (p != null ? p.m_GameObject.m_Live : go.m_SceneRoot);
+            bool live = !go.m_Destroyed && go.m_ActiveSelf && (p != null ? p.m_GameObject.m_Live : s_Roots.Contains(go));
             if (live == go.m_Live)
                 return;
             go.m_Live = live;
@@ -281,7 +205,7 @@ namespace UnityHost
                 if (live)
                     mb.Activate();
                 else
-                    mb.Deactivate(true);
+                    mb.Deactivate();
             }
             foreach (Transform child in go.m_Transform.m_Children.ToArray())
             {
@@ -295,12 +219,6 @@ namespace UnityHost
         {
             string ns = t.Namespace;
             return ns != null && (ns.StartsWith("UnityEngine", StringComparison.Ordinal) || ns.StartsWith("PathologicalGames", StringComparison.Ordinal));
-        }
-
-        internal static bool IsAutoAdded(Type t)
-        {
-            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && IsEngineType(t) && t != typeof(Component)
-                && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Collider);
         }
 
         internal static Component CreateComponent(GameObject go, Type type)
@@ -317,13 +235,6 @@ namespace UnityHost
             return c;
         }
 
-        internal static void Attached(Component c)
-        {
-            MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null && c.m_GameObject.m_Live)
-                mb.Activate();
-        }
-
         static void Bind(MonoBehaviour mb)
         {
             Type t = mb.GetType();
@@ -332,10 +243,7 @@ namespace UnityHost
             {
                 ms = new MethodInfo[s_MessageNames.Length];
                 for (int i = 0; i < ms.Length; i++)
-                {
-                    MethodInfo mi = FindMethod(t, s_MessageNames[i], 0);
-                    ms[i] = mi != null && mi.ReturnType == typeof(void) ? mi : null;
-                }
+                    ms[i] = FindMethod(t, s_MessageNames[i], 0);
                 s_Messages[t] = ms;
             }
             mb.m_Awake = Bound(ms[0], mb);
@@ -351,11 +259,11 @@ namespace UnityHost
         // 按名字找实例方法（任意可见性，含基类里的私有方法），只看脚本自己的类
         internal static MethodInfo FindMethod(Type t, string name, int paramCount)
         {
-            for (; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+            for (; t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(kAll))
                 {
-                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == paramCount)
+                    if (m.Name == name && m.GetParameters().Length == paramCount)
                         return m;
                 }
             }
@@ -376,18 +284,7 @@ namespace UnityHost
             }
         }
 
-        internal static void LogException(Exception e)
-        {
-            s_Exceptions.Add(e);
-            Log("Exception: " + e);
-        }
-
-        internal static void Log(string s)
-        {
-            TextWriter w = LogWriter;
-            if (w != null)
-                w.WriteLine(s);
-        }
+        internal static void LogException(Exception e) { s_Exceptions.Add(e); }
 
         // ---------------- 内部：帧 ----------------
 
@@ -419,11 +316,6 @@ namespace UnityHost
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (!owner.m_GameObject.m_Live)
-            {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
-                return null;
-            }
             Coroutine co = new Coroutine { m_Owner = owner, m_Routine = routine };
             Step(co);
             if (!co.m_Done)
@@ -486,7 +378,6 @@ namespace UnityHost
                 if (co.m_Owner == (object)owner)
                     co.m_Done = true;
             }
-            CancelInvokes(owner, null);
         }
 
         // 每个 invoke 每帧至多调用一次（同 Unity）
@@ -496,12 +387,11 @@ namespace UnityHost
             for (int i = 0; i < n; i++)
             {
                 InvokeEntry e = s_Invokes[i];
+                // 同 Unity：物体失活时 invoke 照常进行，销毁后才停
+                e.Done |= e.Owner.m_Destroyed;
                 if (e.Done || s_Time + 1e-6 < e.Next)
                     continue;
-                if (e.Rate > 0)
-                    e.Next += e.Rate;
-                else
-                    e.Done = true;
+                e.Next += e.Rate;
                 Call(e.Act);
             }
             s_Invokes.RemoveAll(e => e.Done);
@@ -509,34 +399,21 @@ namespace UnityHost
 
         // ---------------- 内部：销毁 ----------------
 
-        internal static void QueueDestroy(Object obj)
+        // 游戏只销毁 GameObject
+        internal static void QueueDestroy(GameObject go)
         {
-            if ((object)obj != null && !obj.m_Destroyed)
-                s_DestroyQueue.Add(obj);
+            if ((object)go != null && !go.m_Destroyed)
+                s_DestroyQueue.Add(go);
         }
 
-        static void DestroyNow(Object obj)
+        static void DestroyNow(GameObject go)
         {
-            if (obj.m_Destroyed)
+            if (go.m_Destroyed)
                 return;
-            GameObject go = obj as GameObject;
-            if (go != null)
-            {
-                go.m_Destroyed = true;
-                Refresh(go);
-                go.m_Transform.Detach();
-                MarkDestroyed(go);
-                return;
-            }
-            Component c = obj as Component;
-            if (c != null && !(c is Transform))
-            {
-                MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null)
-                    mb.Deactivate(true);
-                c.m_GameObject.m_Components.Remove(c);
-            }
-            obj.m_Destroyed = true;
+            go.m_Destroyed = true;
+            Refresh(go);
+            go.m_Transform.Detach();
+            MarkDestroyed(go);
         }
 
         static void MarkDestroyed(GameObject go)
@@ -551,14 +428,8 @@ namespace UnityHost
 
         // ---------------- 内部：Instantiate ----------------
 
-        internal static Object Clone(Object original, Transform parent, bool keepName)
+        internal static GameObject Clone(GameObject src, Transform parent, bool keepName)
         {
-            GameObject src = original as GameObject;
-            if (src == null && original is Component)
-                src = ((Component)original).m_GameObject;
-            if (src == null)
-                return original.CloneAsset();
-
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<Component> sources = new List<Component>();
             GameObject dst = CloneTree(src, map, sources);
@@ -574,16 +445,9 @@ namespace UnityHost
                 parent.m_Children.Add(dt);
             }
             else
-            {
-                if (src.m_Transform.m_Parent != null)
-                {
-                    dt.m_LocalPosition = src.m_Transform.position;
-                    dt.m_LocalRotation = src.m_Transform.rotation;
-                }
-                AddRoot(dst);
-            }
+                s_Roots.Add(dst);
             Refresh(dst);
-            return original is GameObject ? dst : (Object)map[original];
+            return dst;
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<Component> sources)
@@ -616,42 +480,24 @@ namespace UnityHost
 
         static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
         {
-            foreach (FieldSpec f in FieldsOf(src.GetType()))
+            foreach (FieldInfo f in FieldsOf(src.GetType()))
             {
-                object v = f.Field.GetValue(src);
-                switch (f.Kind)
+                object v = f.GetValue(src);
+                // Unity 的序列化：游戏脚本里 null 的 List/字符串被填成空
+                bool serialized = !IsEngineType(f.DeclaringType);
+                if (IsList(f.FieldType) && (v != null || serialized))
                 {
-                    case FieldKind.Value:
-                        if (v == null && f.Serialized)
-                            v = "";
-                        break;
-                    case FieldKind.Obj:
-                        v = Remap(v, map);
-                        break;
-                    case FieldKind.List:
-                        if (v != null || f.Serialized)
-                        {
-                            IList copy = (IList)Activator.CreateInstance(f.Field.FieldType);
-                            if (v != null)
-                            {
-                                foreach (object e in (IList)v)
-                                    copy.Add(Remap(e, map));
-                            }
-                            v = copy;
-                        }
-                        break;
-                    case FieldKind.Array:
-                        if (v != null || f.Serialized)
-                        {
-                            Array a = (Array)v;
-                            Array copy = Array.CreateInstance(f.Field.FieldType.GetElementType(), a == null ? 0 : a.Length);
-                            for (int i = 0; i < copy.Length; i++)
-                                copy.SetValue(Remap(a.GetValue(i), map), i);
-                            v = copy;
-                        }
-                        break;
+                    IList copy = (IList)Activator.CreateInstance(f.FieldType);
+                    if (v != null)
+                    {
+                        foreach (object e in (IList)v)
+                            copy.Add(Remap(e, map));
+                    }
+                    v = copy;
                 }
-                f.Field.SetValue(dst, v);
+                else if (v == null && serialized && f.FieldType == typeof(string))
+                    v = "";
+                f.SetValue(dst, Remap(v, map));
             }
             Behaviour b = src as Behaviour;
             if (b != null)
@@ -664,42 +510,28 @@ namespace UnityHost
             return v is Object && map.TryGetValue(v, out m) ? m : v;
         }
 
-        // 要复制的字段：引擎组件复制全部内部状态（委托与其它引用对象除外，如监听器）；
+        static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+
+        // 要复制的字段：引擎组件复制全部内部状态（值、Object 引用、List；监听器等其它引用对象除外）；
         // 游戏脚本复制 public 或 [SerializeField] 字段（同 Unity 的序列化）
-        static FieldSpec[] FieldsOf(Type type)
+        static FieldInfo[] FieldsOf(Type type)
         {
-            FieldSpec[] specs;
-            if (s_Fields.TryGetValue(type, out specs))
-                return specs;
-            List<FieldSpec> list = new List<FieldSpec>();
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            FieldInfo[] fields;
+            if (s_Fields.TryGetValue(type, out fields))
+                return fields;
+            List<FieldInfo> list = new List<FieldInfo>();
+            for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
                 bool engine = IsEngineType(t);
                 foreach (FieldInfo f in t.GetFields(kAll))
                 {
-                    if (!engine && (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly))
-                        continue;
                     Type ft = f.FieldType;
-                    FieldKind kind;
-                    if (typeof(Delegate).IsAssignableFrom(ft))
-                        continue;
-                    if (ft.IsValueType || ft == typeof(string))
-                        kind = FieldKind.Value;
-                    else if (typeof(Object).IsAssignableFrom(ft))
-                        kind = FieldKind.Obj;
-                    else if (ft.IsArray && ft.GetArrayRank() == 1 && !typeof(Delegate).IsAssignableFrom(ft.GetElementType()))
-                        kind = FieldKind.Array;
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)
-                        && !typeof(Delegate).IsAssignableFrom(ft.GetGenericArguments()[0]))
-                        kind = FieldKind.List;
-                    else
-                        continue;
-                    list.Add(new FieldSpec { Field = f, Kind = kind, Serialized = !engine && (kind != FieldKind.Value || ft == typeof(string)) });
+                    if ((engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+                        && (ft.IsValueType || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft) || IsList(ft)))
+                        list.Add(f);
                 }
             }
-            specs = list.ToArray();
-            s_Fields[type] = specs;
-            return specs;
+            return s_Fields[type] = list.ToArray();
         }
     }
 }

@@ -1,8 +1,6 @@
 // Stand-in for Unity's MonoBehaviour (messages found by name, coroutines by name, InvokeRepeating) and yield types.
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityHost;
 
 namespace UnityEngine
@@ -11,16 +9,6 @@ namespace UnityEngine
     {
         internal Action m_Awake, m_Start, m_Update, m_FixedUpdate, m_OnEnable, m_OnDisable;
         internal bool m_Awoken, m_Started, m_EnableCalled;
-
-        internal override void OnEnabledChanged()
-        {
-            if (m_GameObject == null || !m_GameObject.m_Live || !m_Awoken)
-                return;
-            if (m_Enabled)
-                Activate();
-            else
-                Deactivate(false);
-        }
 
         // Awake（第一次）再 OnEnable
         internal void Activate()
@@ -37,10 +25,10 @@ namespace UnityEngine
             }
         }
 
-        internal void Deactivate(bool stopRoutines)
+        // 物体失活或销毁：协程停止，再 OnDisable
+        internal void Deactivate()
         {
-            if (stopRoutines)
-                Engine.StopRoutines(this);
+            Engine.StopRoutines(this);
             if (m_EnableCalled)
             {
                 m_EnableCalled = false;
@@ -50,26 +38,12 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo mi = Engine.FindMethod(GetType(), methodName, 0);
-            if (mi == null || !typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            return Engine.StartRoutine(this, (IEnumerator)mi.Invoke(this, null));
+            return Engine.StartRoutine(this, (IEnumerator)Engine.FindMethod(GetType(), methodName, 0).Invoke(this, null));
         }
-
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            MethodInfo mi = Engine.FindMethod(GetType(), methodName, 0);
-            if (mi == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
-                return;
-            }
-            Engine.AddInvoke(this, methodName, mi.CreateDelegate<Action>(this), time, repeatRate);
+            Engine.AddInvoke(this, methodName, Engine.FindMethod(GetType(), methodName, 0).CreateDelegate<Action>(this), time, repeatRate);
         }
 
         public void CancelInvoke() { Engine.CancelInvokes(this, null); }
@@ -78,16 +52,14 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float m_Seconds;
 
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
@@ -96,9 +68,5 @@ namespace UnityEngine
         internal bool m_Done;
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-    }
+    public class AsyncOperation { }
 }

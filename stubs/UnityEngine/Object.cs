@@ -25,12 +25,9 @@ namespace UnityEngine
         // 同 Unity：已销毁的对象与 null 相等
         public static bool operator ==(Object a, Object b)
         {
-            bool aNull = (object)a == null, bNull = (object)b == null;
-            if (aNull && bNull)
-                return true;
-            if (aNull)
-                return b.m_Destroyed;
-            if (bNull)
+            if ((object)a == null)
+                return (object)b == null || b.m_Destroyed;
+            if ((object)b == null)
                 return a.m_Destroyed;
             return ReferenceEquals(a, b);
         }
@@ -45,16 +42,12 @@ namespace UnityEngine
         }
 
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static void Destroy(Object obj) { Engine.QueueDestroy(obj); }
+        public static void Destroy(Object obj) { Engine.QueueDestroy((GameObject)obj); }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, false); }
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent, false); }
-
-        internal Object CloneAsset() { return (Object)MemberwiseClone(); }
+        // 游戏只复制 GameObject
+        public static T Instantiate<T>(T original) where T : Object { return (T)(Object)Engine.Clone(original as GameObject, null, false); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)(Object)Engine.Clone(original as GameObject, parent, false); }
     }
 
     public class Component : Object
@@ -73,21 +66,8 @@ namespace UnityEngine
     {
         internal bool m_Enabled = true;
 
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value)
-                    return;
-                m_Enabled = value;
-                OnEnabledChanged();
-            }
-        }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.m_Live; } }
-
-        internal virtual void OnEnabledChanged() { }
+        // 游戏只开关 UI 组件（它们没有 OnEnable/OnDisable）
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
     }
 
     public sealed class GameObject : Object
@@ -99,7 +79,6 @@ namespace UnityEngine
         internal readonly RectTransform m_Transform;
         internal bool m_ActiveSelf = true;
         internal bool m_Live;        // 在场景中且 activeInHierarchy
-        internal bool m_SceneRoot;   // 在 Engine 的场景根列表中
         internal string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -114,7 +93,7 @@ namespace UnityEngine
             m_Components.Add(m_Transform);
             if (sceneRoot)
             {
-                Engine.AddRoot(this);
+                Engine.s_Roots.Add(this);
                 m_Live = true;
             }
         }
@@ -148,25 +127,23 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            Type t = typeof(T);
             foreach (Component c in m_Components)
             {
                 if (c is T found)
                     return found;
             }
-            if (Engine.IsAutoAdded(t))
-                return (T)(object)AddComponent(t);
+            if (Engine.IsEngineType(typeof(T)))
+                return (T)(object)AddComponent(typeof(T));
             return default(T);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
-            if (typeof(Transform).IsAssignableFrom(type))
-                return m_Transform;
             Component c = Engine.CreateComponent(this, type);
-            Engine.Attached(c);
+            if (c is MonoBehaviour mb && m_Live)
+                mb.Activate();
             return c;
         }
     }

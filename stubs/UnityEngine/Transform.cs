@@ -5,8 +5,6 @@ using UnityHost;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component
     {
         internal Vector3 m_LocalPosition;
@@ -18,11 +16,7 @@ namespace UnityEngine
         internal Transform() { }
 
         // ---- 层级 ----
-        public Transform parent
-        {
-            get { return m_Parent; }
-            set { SetParent(value, true); }
-        }
+        public Transform parent { get { return m_Parent; } }
 
         public int childCount { get { return m_Children.Count; } }
 
@@ -34,26 +28,16 @@ namespace UnityEngine
         {
             if (p == m_Parent)
                 return;
-            for (Transform t = p; t != null; t = t.m_Parent)
-            {
-                if (t == this)
-                    return;
-            }
             Vector3 wp = position, ws = lossyScale;
             Quaternion wr = rotation;
             Detach();
-            if (p == null)
-                Engine.AddRoot(m_GameObject);
-            else
-            {
-                m_Parent = p;
-                p.m_Children.Add(this);
-            }
+            m_Parent = p;
+            p.m_Children.Add(this);
             if (worldPositionStays)
             {
                 position = wp;
                 rotation = wr;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                Vector3 ps = p.lossyScale;
                 m_LocalScale = new Vector3(SafeDiv(ws.x, ps.x), SafeDiv(ws.y, ps.y), SafeDiv(ws.z, ps.z));
             }
             Engine.Refresh(m_GameObject);
@@ -64,7 +48,7 @@ namespace UnityEngine
             if (m_Parent != null)
                 m_Parent.m_Children.Remove(this);
             else
-                Engine.RemoveRoot(m_GameObject);
+                Engine.s_Roots.Remove(m_GameObject);
             m_Parent = null;
         }
 
@@ -95,18 +79,11 @@ namespace UnityEngine
             return cur;
         }
 
-        List<Transform> Siblings { get { return m_Parent != null ? m_Parent.m_Children : null; } }
-
-        public int GetSiblingIndex()
-        {
-            return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : Engine.RootIndex(m_GameObject);
-        }
+        public int GetSiblingIndex() { return m_Parent.m_Children.IndexOf(this); }
 
         public void SetSiblingIndex(int index)
         {
-            List<Transform> list = Siblings;
-            if (list == null)
-                return;
+            List<Transform> list = m_Parent.m_Children;
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
@@ -116,7 +93,6 @@ namespace UnityEngine
 
         // ---- 局部量 ----
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
-        public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = Quaternion.NormalizeSafe(value); } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
         public Vector3 localEulerAngles
         {
@@ -134,7 +110,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
-            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+            set { m_LocalRotation = Quaternion.NormalizeSafe(m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value); }
         }
 
         public Vector3 eulerAngles
@@ -143,39 +119,30 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
         }
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 q = m_LocalPosition + m_LocalRotation * Vector3.Scale(m_LocalScale, p);
             return m_Parent == null ? q : m_Parent.TransformPoint(q);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             if (m_Parent != null)
                 p = m_Parent.InverseTransformPoint(p);
             return InvScale(Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition));
         }
 
-        public Vector3 TransformVector(Vector3 v)
-        {
-            Vector3 q = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
-            return m_Parent == null ? q : m_Parent.TransformVector(q);
-        }
-
-        public Vector3 InverseTransformVector(Vector3 v)
+        internal Vector3 InverseTransformVector(Vector3 v)
         {
             if (m_Parent != null)
                 v = m_Parent.InverseTransformVector(v);
             return InvScale(Quaternion.Inverse(m_LocalRotation) * v);
         }
-
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         Vector3 InvScale(Vector3 v)
         {
@@ -185,11 +152,10 @@ namespace UnityEngine
         static float SafeDiv(float a, float s) { return Math.Abs(s) < Vector3.kEpsilon ? 0f : a / s; }
 
         // ---- 运动（同 Unity 源码） ----
-        public void Translate(Vector3 translation) { position += TransformDirection(translation); }
+        public void Translate(Vector3 translation) { position += rotation * translation; }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-        public void Rotate(Vector3 eulers) { localRotation = m_LocalRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 eulers) { m_LocalRotation = Quaternion.NormalizeSafe(m_LocalRotation * Quaternion.Euler(eulers)); }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
@@ -198,7 +164,7 @@ namespace UnityEngine
             Vector3 dif = q * (worldPos - point);
             position = point + dif;
             // RotateAroundInternal：局部轴上转 angle
-            Vector3 localAxis = InverseTransformDirection(axis);
+            Vector3 localAxis = Quaternion.Inverse(rotation) * axis;
             if (localAxis.sqrMagnitude > Vector3.kEpsilon)
             {
                 localAxis = localAxis.normalized;
@@ -219,6 +185,6 @@ namespace UnityEngine
 
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
 
-        public Rect rect { get { return new Rect(-m_SizeDelta.x / 2, -m_SizeDelta.y / 2, m_SizeDelta.x, m_SizeDelta.y); } }
+        public Rect rect { get { return new Rect { width = m_SizeDelta.x, height = m_SizeDelta.y }; } }
     }
 }

@@ -2,54 +2,25 @@
 // no input); Engine.Click plays the part of a tap on a Button.
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
-        [SerializeField] private Color m_Color = new Color(1f, 1f, 1f, 1f);
-
-        public Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
-        }
+        public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 
         public RectTransform rectTransform
         {
-            get { return transform as RectTransform; }
+            get { return (RectTransform)transform; }
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
+    public class Image : Graphic
     {
-    }
-
-    public class Image : MaskableGraphic
-    {
-        [SerializeField] private Sprite m_Sprite;
-        [SerializeField] private bool m_PreserveAspect;
-        [SerializeField] private float m_FillAmount = 1f;
-
-        public Sprite sprite
-        {
-            get { return m_Sprite; }
-            set { m_Sprite = value; }
-        }
-
-        public bool preserveAspect
-        {
-            get { return m_PreserveAspect; }
-            set { m_PreserveAspect = value; }
-        }
-
-        public float fillAmount
-        {
-            get { return m_FillAmount; }
-            set { m_FillAmount = System.Math.Clamp(value, 0f, 1f); }
-        }
+        public Sprite sprite { get; set; }
+        public bool preserveAspect { get; set; }
+        public float fillAmount { get; set; }
 
         // The placeholder sprites carry no pixel size, so the rect keeps its size.
         public void SetNativeSize()
@@ -57,9 +28,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
-        [SerializeField] private string m_Text = "";
+        private string m_Text = "";
 
         public string text
         {
@@ -68,36 +39,18 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : UIBehaviour
+    public class Button : MonoBehaviour
     {
-        [SerializeField] private bool m_Interactable = true;
-
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
-    }
-
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
         // Listeners are added at run time only, so a copy starts without them.
-        [System.NonSerialized] private ButtonClickedEvent m_OnClick;
+        public UnityEvent onClick { get; } = new UnityEvent();
 
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
-        }
+        public bool interactable { get; set; } = true;
     }
 
     // Range fixed at 0..1 (minValue..maxValue of every slider in the game).
-    public class Slider : Selectable
+    public class Slider : MonoBehaviour
     {
-        [SerializeField] private float m_Value;
+        private float m_Value;
 
         public float value
         {
@@ -106,9 +59,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : Selectable
+    public class Scrollbar : MonoBehaviour
     {
-        [SerializeField] private float m_Value;
+        private float m_Value;
 
         public float value
         {
@@ -117,35 +70,22 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : MonoBehaviour
     {
-        [SerializeField] private RectTransform m_Content;
-        [SerializeField] private float m_VerticalNormalizedPosition = 1f;
+        private RectTransform m_Content;
 
         public RectTransform content
         {
-            get
-            {
-                if (m_Content == null)
-                {
-                    m_Content = transform.Find("Viewport/Content") as RectTransform;
-                }
-                return m_Content;
-            }
-            set { m_Content = value; }
+            get { return m_Content ?? (m_Content = (RectTransform)transform.Find("Viewport/Content")); }
         }
 
-        public float verticalNormalizedPosition
-        {
-            get { return m_VerticalNormalizedPosition; }
-            set { m_VerticalNormalizedPosition = value; }
-        }
+        public float verticalNormalizedPosition { get; set; } = 1f;
     }
 
-    public class InputField : Selectable
+    public class InputField : MonoBehaviour
     {
-        [SerializeField] private string m_Text = "";
-        [SerializeField] private Graphic m_Placeholder;
+        private string m_Text = "";
+        private Graphic m_Placeholder;
 
         public string text
         {
@@ -155,19 +95,11 @@ namespace UnityEngine.UI
 
         public Graphic placeholder
         {
-            get
-            {
-                if (m_Placeholder == null)
-                {
-                    m_Placeholder = transform.Find("Placeholder").GetComponent<Text>();
-                }
-                return m_Placeholder;
-            }
-            set { m_Placeholder = value; }
+            get { return m_Placeholder ?? (m_Placeholder = transform.Find("Placeholder").GetComponent<Text>()); }
         }
     }
 
-    public class CanvasScaler : UIBehaviour
+    public class CanvasScaler : MonoBehaviour
     {
         public enum ScaleMode
         {
@@ -175,20 +107,8 @@ namespace UnityEngine.UI
             ScaleWithScreenSize
         }
 
-        [SerializeField] private ScaleMode m_UiScaleMode = ScaleMode.ConstantPixelSize;
-        [SerializeField] private float m_MatchWidthOrHeight;
-
-        public ScaleMode uiScaleMode
-        {
-            get { return m_UiScaleMode; }
-            set { m_UiScaleMode = value; }
-        }
-
-        public float matchWidthOrHeight
-        {
-            get { return m_MatchWidthOrHeight; }
-            set { m_MatchWidthOrHeight = value; }
-        }
+        public ScaleMode uiScaleMode { get; set; }
+        public float matchWidthOrHeight { get; set; }
     }
 }
 
@@ -199,18 +119,10 @@ namespace UnityHost
         // A tap: like Unity, only an active, enabled and interactable Button reacts.
         public static void Click(GameObject go)
         {
-            if (!go.activeInHierarchy)
+            Button button = go.activeInHierarchy ? go.m_Components.Find(c => c is Button) as Button : null;
+            if (button != null && button.enabled && button.interactable)
             {
-                return;
-            }
-            foreach (Component c in GetComponents(go))
-            {
-                Button button = c as Button;
-                if (button != null && button.enabled && button.interactable)
-                {
-                    button.onClick.Invoke();
-                    return;
-                }
+                button.onClick.Invoke();
             }
         }
     }
