@@ -397,6 +397,10 @@ public static class Commands
         {
             line.Append(button.interactable ? " (button)" : " (button, not interactable)");
         }
+        else if (component is AudioSource source && source.isPlaying)
+        {
+            line.Append(" playing ").Append(source.clip.name);
+        }
         if (line.Length > start && behaviour != null && !behaviour.enabled)
         {
             line.Append(" off");
