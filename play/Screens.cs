@@ -112,6 +112,8 @@ public static class Screens
         single.Find("Panel");
         On<Image>(single, "Image");
         On<Button>(single, "Image/Button");
+        //连胜广告看满三次才显示的重来按钮
+        Off(single, "RestartAds");
         //数字开始隐藏 (同 UICtrl.ResetNumImage)
         for (int i = 0; i < 4; i++)
         {

@@ -11,8 +11,10 @@ public class JoystickTests
     {
         Engine.Reset();
         GameObject pad = new GameObject("YaoGan");
-        RectTransform viewport = pad.transform.Find("Viewport").GetComponent<RectTransform>();
-        RectTransform joy = viewport.Find("Joy").GetComponent<RectTransform>();
+        RectTransform viewport = new GameObject("Viewport").GetComponent<RectTransform>();
+        viewport.SetParent(pad.transform);
+        RectTransform joy = new GameObject("Joy").GetComponent<RectTransform>();
+        joy.SetParent(viewport);
         viewport.sizeDelta = new Vector2(200, 120);
         YaoGan_ yaoGan = pad.AddComponent<YaoGan_>();
         yaoGan.rectT_Viewport = viewport;

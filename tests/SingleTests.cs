@@ -207,6 +207,7 @@ public class SingleTests
         Run("wait 1.1");
         Assert.True(Active("Canvas/UI/SingleGameover/WinBack"));
         Assert.True(Active("Canvas/UI/SingleGameover/Continue"));
+        Assert.False(Active("Canvas/UI/SingleGameover/RestartAds"));
         Level level = M.level_Dic[M.currentLevel_ID];
         int gold = Mathf.Min(100, food.money_Create + GD.m_Title_Dic[level.title_ID].gold + GD.m_AI_Dic[level.rival_ID].gold + GD.m_SettingInfo.Gold);
         int points = Mathf.Min(80, GD.m_SettingInfo.Integral_Win + GD.m_SettingInfo.Integral_Create);
