@@ -1,4 +1,4 @@
-// 主界面的四个收藏界面 Start/Menus (Menu), Theme, Rival, Chopsticks 的内部 (scene.md §3 "Each collection", §4)
+// 主界面的四个收藏界面 Start/Menus (Menu), Theme, Rival, Chopsticks 的内部
 // 只建代码需要的: 组件, 初始隐藏, 子物体顺序, 个数; 其余子物体由 Transform.Find 在运行时生成
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// 双人对战预制体 Prefeb/Game (LayOutCtrl), 场景里 Game 下的物体 (match.md §7, scene.md §2)
+// 双人对战预制体 Prefeb/Game (LayOutCtrl), 场景里 Game 下的物体
 // 坐标: Game 在画布原点 (世界 (0,0,100)), 锅在 Game 的原点, 宽 700;
 // 筷子一的轴点在下方锅边 Pot_Width·31/40 处, 筷子二在上方 Pot_Width·31/43.5 处转 180° (与 A/D 的限位一致),
 // 尖端 iTems 朝锅心 200; 碰撞盒 (层 ChopOne 9 / ChopTwo 10) 只盖筷身, 不盖尖端, 稍靠镜头 (z −1) 以先于锅中格子被射线打到。

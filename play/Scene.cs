@@ -1,4 +1,4 @@
-// 唯一的场景: Canvas (CanvasScaler, CanvasMgr, AudioMgr, SpawnPool + PoolMgr) 和其子物体 Loading (scene.md §1)
+// 唯一的场景: Canvas (CanvasScaler, CanvasMgr, AudioMgr, SpawnPool + PoolMgr) 和其子物体 Loading
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;

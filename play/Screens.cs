@@ -1,4 +1,4 @@
-// 界面预制体 Prefeb/Start, UI, Guide, RankMember, CollectionUnlock 与对象池的 7 个预制体 (scene.md §2-§5)
+// 界面预制体 Prefeb/Start, UI, Guide, RankMember, CollectionUnlock 与对象池的 7 个预制体
 // 只建代码需要的: 组件, 标签, 初始隐藏, 子物体顺序; 其余子物体由 Transform.Find 在运行时生成
 using UnityEngine;
 using UnityEngine.UI;

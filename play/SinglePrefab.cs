@@ -1,5 +1,5 @@
 // 单人对战预制体 Prefeb/Single (SingleMgr)、对抗界面 Prefeb/Fight (Fighter),
-// 以及两种对战共用的 Food, fudong, fudong2, MoveFood, Unlock (scene.md §2, match.md §7)
+// 以及两种对战共用的 Food, fudong, fudong2, MoveFood, Unlock
 // 坐标: Single 在画布原点 (世界 (0,0,100)), 锅在 Single 的原点; 筷子的轴点在锅边 Pot_Width·30/40 处,
 // 尖端 iTems 朝锅心 260, 按 W 推到底时尖端越过锅心 260; 碰撞盒只盖筷身, 不盖尖端, 在锅面之前 (z −1)。
 using UnityEngine;

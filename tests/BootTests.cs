@@ -1,4 +1,4 @@
-// issue 3 §4: 第一次启动 (加载, 登录, 引导, 名字), 第二次启动, 登录失败, 跨天的存档
+// 第一次启动 (加载, 登录, 引导, 名字), 第二次启动, 登录失败, 跨天的存档
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// issue 4: 四个收藏界面 (浏览, 金币解锁, 积分解锁, 使用, 广告) 与调试键 P / O
+// 四个收藏界面 (浏览, 金币解锁, 积分解锁, 使用, 广告) 与调试键 P / O
 using com.snow.cn.sdk.demo.activity;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,7 @@
-// issue 7: 双人对战 (LayOutCtrl 的启动, 骰子, 胜负计数); 每个工作一个测试, 然后是它们依靠的规则
+// 双人对战 (LayOutCtrl 的启动, 骰子, 胜负计数); 每个工作一个测试, 然后是它们依靠的规则
 // 筷子 (play/GamePrefab.cs): 锅宽 700; 红方轴点距锅心 R1 = 700·31/40, 蓝方 R2 = 700·31/43.5; 尖端再朝锅心 200
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -39,7 +40,7 @@ public class DoubleTests
         return save;
     }
 
-    //两边都摇头像 (新存档的 curUsingAvatar 读出为 0, 见报告), 准备, 倒计时 3 秒, 上菜 1 秒, 煮熟 3 秒
+    //两边都摇头像 (新存档装备的是头像 5000 与筷子 1000), 准备, 倒计时 3 秒, 上菜 1 秒, 煮熟 3 秒
     static void Ready()
     {
         Run("call Canvas/Game StartRedRivalInvoke", "call Canvas/Game StartBlueRivalInvoke", Wait(126),
@@ -78,7 +79,7 @@ public class DoubleTests
         Assert.True(best != null, "no cooked food for player " + player);
         Vector3 p = best.localPosition;
         bool nearSide = player == 1 ? p.y < 0 : p.y > 0;
-        float want = ((player == 1) == nearSide ? Mathf.Atan2(p.x, -p.y) : Mathf.Atan2(-p.x, p.y)) * 180f / Mathf.PI;
+        float want = ((player == 1) == nearSide ? MathF.Atan2(p.x, -p.y) : MathF.Atan2(-p.x, p.y)) * 180f / MathF.PI;
         float now = chop.localEulerAngles.z - (player == 1 ? 0 : 180);
         int turn = (int)Math.Round(want - (now > 180 ? now - 360 : now));
         if (turn != 0)
@@ -151,26 +152,19 @@ public class DoubleTests
     {
         ToDouble(5);
         Ready();
-        //两边同时推到相碰: 打退一方, 或者打开对抗界面由两人连点决定
+        //两边同时推到相碰: 打开对抗界面, 由两人连点决定
         Run("down " + Game + "WASD/ButtonW", "down " + Game + "WASD_2P/ButtonW", Wait(36));
         Run("up " + Game + "WASD/ButtonW", "up " + Game + "WASD_2P/ButtonW");
         Assert.True(Get<bool>("isHit"));
-        if (Active("Canvas/Fight"))
+        Assert.True(Active("Canvas/Fight"));
+        for (int i = 0; i < 3; i++)
         {
-            for (int i = 0; i < 3; i++)
-            {
-                Run("down Canvas/Fight/Two", "up Canvas/Fight/Two");
-            }
-            Assert.Equal(0.65f, Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value, 3);
-            Run(Wait(180));
-            Assert.False(Active("Canvas/Fight"));
-            Assert.True(Get<bool>("OneBeatk"));
+            Run("down Canvas/Fight/Two", "up Canvas/Fight/Two");
         }
-        else
-        {
-            Run(Wait(40));
-            Assert.True(Get<bool>("OneBeatk") || Get<bool>("TwoBeatk"));
-        }
+        Assert.Equal(0.65f, Find("Canvas/Fight/Progress").GetComponent<Scrollbar>().value, 3);
+        Run(Wait(180));
+        Assert.False(Active("Canvas/Fight"));
+        Assert.True(Get<bool>("OneBeatk"));
         Run(Wait(480));
         Assert.False(Get<bool>("isHit"));
 
@@ -260,13 +254,18 @@ public class DoubleTests
     {
         ToDouble(4);
         Ready();
-        Set("currentLevel", 1);
-        Set("servingMgr", Enum.Parse(typeof(LayOutCtrl).GetNestedType("ServingMgr", BindingFlags.NonPublic), "start"));
-        Run("wait 0");
-        Assert.Equal("第二次上菜", Text(Game + "ServingTime/Text"));
-        Set("currentLevel", 3);
-        Run("wait 0");
-        Assert.Equal("最后一次上菜", Text(Game + "ServingTime/Text"));
+        //两人都不动, 菜一次次上来, 直到结算
+        List<string> banners = new List<string>();
+        for (int i = 0; i < 600 && !Active("Canvas/UI/Gameover"); i++)
+        {
+            Run(Wait(30));
+            if (Active(Game + "ServingTime") && !banners.Contains(Text(Game + "ServingTime/Text")))
+            {
+                banners.Add(Text(Game + "ServingTime/Text"));
+            }
+        }
+        Assert.Equal("第二次上菜", banners[0]);
+        Assert.Equal("最后一次上菜", banners[banners.Count - 1]);
     }
 
     //夹空: 两边的 Miss 都出现在 Game 下, 按键锁 1 秒
@@ -307,8 +306,6 @@ public class DoubleTests
     public void SidesThatDidNotRollUseEquipped()
     {
         ToDouble(6);
-        GD.curUsingAvatar = 5000;
-        GD.curUsingChop = 1000;
         Run("call Canvas/Game RedReady", "call Canvas/Game BlueReady");
         Assert.Equal(5000, Get<int>("redId"));
         Assert.Equal(1000, M.blueChopId);

@@ -1,4 +1,4 @@
-// issue 5: 设置 (音乐, 音效, 关于, 帮助), 惩罚文字, 名字, 排行榜, 退出游戏
+// 设置 (音乐, 音效, 关于, 帮助), 惩罚文字, 名字, 排行榜, 退出游戏
 using System.IO;
 using System.Linq;
 using com.snow.cn.sdk.demo.activity;

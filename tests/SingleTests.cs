@@ -1,4 +1,4 @@
-// issue 6: 单人对战 (SingleMgr 的启动与 InitAI, Fighter, 结算与之后); 每个工作一个测试, 然后是它们依靠的规则
+// 单人对战 (SingleMgr 的启动与 InitAI, Fighter, 结算与之后); 每个工作一个测试, 然后是它们依靠的规则
 // 筷子 (play/SinglePrefab.cs): 轴点距锅心 525, 尖端再朝锅心 260; 推到 T 时尖端距锅心 525(1−T)−260
 using System.Collections.Generic;
 using System.Reflection;
@@ -67,10 +67,10 @@ public class SingleTests
     {
         Vector3 p = cell.localPosition;
         float r = new Vector2(p.x, p.y).magnitude;
-        float phi = (p.y < 0 ? Mathf.Atan2(p.x, -p.y) : Mathf.Atan2(-p.x, p.y)) * Mathf.Rad2Deg;
+        float phi = (p.y < 0 ? System.MathF.Atan2(p.x, -p.y) : System.MathF.Atan2(-p.x, p.y)) * 180f / System.MathF.PI;
         Vector3 now = Find(Single + "ChopsticksOne").localPosition;
         float speed = GD.m_AI_Dic[GD.curUsingAvatar].moveSpeed;
-        int turn = Mathf.RoundToInt((phi - Mathf.Atan2(now.x, -now.y) * Mathf.Rad2Deg) / speed);
+        int turn = Mathf.RoundToInt((phi - System.MathF.Atan2(now.x, -now.y) * 180f / System.MathF.PI) / speed);
         int push = Mathf.RoundToInt((1 - (p.y < 0 ? r + 260 : 260 - r) / 525) / 0.02f);
         if (push < 1 || push > 50 || Mathf.Abs(phi) > 80)
         {
@@ -209,8 +209,8 @@ public class SingleTests
         Assert.True(Active("Canvas/UI/SingleGameover/Continue"));
         Assert.False(Active("Canvas/UI/SingleGameover/RestartAds"));
         Level level = M.level_Dic[M.currentLevel_ID];
-        int gold = Mathf.Min(100, food.money_Create + GD.m_Title_Dic[level.title_ID].gold + GD.m_AI_Dic[level.rival_ID].gold + GD.m_SettingInfo.Gold);
-        int points = Mathf.Min(80, GD.m_SettingInfo.Integral_Win + GD.m_SettingInfo.Integral_Create);
+        int gold = System.Math.Min(100, food.money_Create + GD.m_Title_Dic[level.title_ID].gold + GD.m_AI_Dic[level.rival_ID].gold + GD.m_SettingInfo.Gold);
+        int points = System.Math.Min(80, GD.m_SettingInfo.Integral_Win + GD.m_SettingInfo.Integral_Create);
         Assert.Equal(gold, GD.PlayerGold);
         Assert.Equal(points, GD.Playerintegral);
         Assert.Equal(1, GD.curInarow);
@@ -447,7 +447,7 @@ public class SingleTests
         {
             Assert.False(Active("Canvas/Fight"));
             Run("wait 0.1");
-            Assert.True(Get<bool>("TwoBeatk") || Get<bool>("OneBeatk"));
+            Assert.True(Get<bool>("TwoBeatk"));
             return;
         }
         Assert.True(Active("Canvas/Fight"));

@@ -1,20 +1,40 @@
 // 测试共用: 引擎状态是静态的, 测试不能并行; 启动游戏, 输入命令, 按路径找物体
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestGame.DeleteSaves]
 
 static class TestGame
 {
     public static GlobalData GD { get { return GlobalData.Instance; } }
 
+    //本测试建的临时存档目录, 测试结束时删掉
+    static readonly List<string> s_Saves = new List<string>();
+
+    public class DeleteSavesAttribute : BeforeAfterTestAttribute
+    {
+        public override void After(MethodInfo methodUnderTest)
+        {
+            s_Saves.ForEach(save => Directory.Delete(save, true));
+            s_Saves.Clear();
+        }
+    }
+
     //启动游戏 (默认一个新的空存档目录), 返回存档目录
     public static string Boot(string save = null)
     {
-        save = save ?? Directory.CreateTempSubdirectory("game").FullName;
+        if (save == null)
+        {
+            save = Directory.CreateTempSubdirectory("game").FullName;
+            s_Saves.Add(save);
+        }
         global::Boot.Start(save);
         return save;
     }

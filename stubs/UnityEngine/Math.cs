@@ -220,16 +220,13 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI * 2f / 360f;
+        public const float Deg2Rad = (float)Math.PI * 2f / 360f;
         public const float Rad2Deg = 1f / Deg2Rad;
 
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
-        public static int Min(int a, int b) { return a < b ? a : b; }
         public static float PingPong(float t, float length)
         {
             t = Math.Clamp(t - (float)Math.Floor(t / (length * 2f)) * (length * 2f), 0f, length * 2f);   // Repeat
