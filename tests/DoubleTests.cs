@@ -259,9 +259,10 @@ public class DoubleTests
         for (int i = 0; i < 600 && !Active("Canvas/UI/Gameover"); i++)
         {
             Run(Wait(30));
-            if (Active(Game + "ServingTime") && !banners.Contains(Text(Game + "ServingTime/Text")))
+            string banner = Text(Game + "ServingTime/Text");
+            if (Active(Game + "ServingTime") && !banners.Contains(banner))
             {
-                banners.Add(Text(Game + "ServingTime/Text"));
+                banners.Add(banner);
             }
         }
         Assert.Equal("第二次上菜", banners[0]);

@@ -67,10 +67,10 @@ public class SingleTests
     {
         Vector3 p = cell.localPosition;
         float r = new Vector2(p.x, p.y).magnitude;
-        float phi = (p.y < 0 ? System.MathF.Atan2(p.x, -p.y) : System.MathF.Atan2(-p.x, p.y)) * 180f / System.MathF.PI;
+        float phi = (p.y < 0 ? System.MathF.Atan2(p.x, -p.y) : System.MathF.Atan2(-p.x, p.y)) * Mathf.Rad2Deg;
         Vector3 now = Find(Single + "ChopsticksOne").localPosition;
         float speed = GD.m_AI_Dic[GD.curUsingAvatar].moveSpeed;
-        int turn = Mathf.RoundToInt((phi - System.MathF.Atan2(now.x, -now.y) * 180f / System.MathF.PI) / speed);
+        int turn = Mathf.RoundToInt((phi - System.MathF.Atan2(now.x, -now.y) * Mathf.Rad2Deg) / speed);
         int push = Mathf.RoundToInt((1 - (p.y < 0 ? r + 260 : 260 - r) / 525) / 0.02f);
         if (push < 1 || push > 50 || Mathf.Abs(phi) > 80)
         {
