@@ -91,7 +91,7 @@ public class BootTests
         Assert.Equal(1000, GD.PlayerGold);
         Assert.Equal(1000, GD.Playerintegral);
         Assert.Equal(0, GD.dailyAdsCount);
-        Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("todayDate"));
+        Assert.Equal(int.Parse(DateTime.Now.ToString("yyyyMMdd")), PlayerPrefs.GetInt("todayDate"));
         Assert.Equal(1000, PlayerPrefs.GetInt("Glods"));
         Assert.Equal(1000, PlayerPrefs.GetInt("curUsingChop"));
         Assert.Equal(0, PlayerPrefs.GetInt("dailyAdsCount"));

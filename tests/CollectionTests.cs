@@ -65,6 +65,9 @@ public class CollectionTests
         Assert.Equal("100001", Sprite(Start + "Menus/Intro/Background/IntroImage"));
         Run("call Canvas/Start/Menus PressInfoClose");
         Assert.False(Active(Start + "Menus/Intro"));
+        Run("click " + Item("Menus", 10001));
+        Assert.Equal(GD.m_Food_Dic[10001].food_Count + "/" + GD.m_Food_Dic[10001].level_ThreeExp, Text(Start + "Menus/Intro/Background/Exp/ExpNum"));
+        Run("call Canvas/Start/Menus PressInfoClose");
         Run("click " + Item("Rival", 5002));
         Assert.Equal("???", Text(Start + "Rival/Intro/Background/TitleText"));
         Assert.True(Active(Start + "Rival/Intro/Background/Unlock"));

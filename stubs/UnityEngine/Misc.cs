@@ -84,9 +84,12 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args) { }
+
+        // 没有 Java 引用可放
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

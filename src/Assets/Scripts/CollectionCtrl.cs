@@ -587,7 +587,7 @@ public class CollectionCtrl : MonoBehaviour
                     if (unlockBackground.localScale == Vector3.zero)
                     {
                         unlockBackground.localScale = Vector3.one;
-                        tweenCtrl = TweenCtrl.idle;
+                        unlockTweenCtrl = UnlockTweenCtrl.idle;
                         unlock.gameObject.SetActive(false);
                         backGround.SetAsFirstSibling();
                     }
@@ -612,7 +612,7 @@ public class CollectionCtrl : MonoBehaviour
                     if (adsAnima_Trans.localScale == Vector3.zero)
                     {
                         adsAnima_Trans.localScale = Vector3.one;
-                        tweenCtrl = TweenCtrl.idle;
+                        adsTweenCtrl = AdsTweenCtrl.idle;
                         viewAds.gameObject.SetActive(false);
                         viewAdsResult.gameObject.SetActive(false);
                         backGround.SetSiblingIndex(unlock.GetSiblingIndex());
@@ -1958,7 +1958,7 @@ public class CollectionCtrl : MonoBehaviour
                 currentExp = GlobalData.Instance.m_Food_Dic[foodId].level_TwoExp;
                 break;
             case 2:
-                currentExp = GlobalData.Instance.m_Food_Dic[foodId].level_TwoExp;
+                currentExp = GlobalData.Instance.m_Food_Dic[foodId].level_ThreeExp;
                 break;
         }
 

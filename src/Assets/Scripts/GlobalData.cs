@@ -178,7 +178,7 @@ public class GlobalData
         PlayerPrefs.SetInt("curUsingChop", curUsingChop);
         PlayerPrefs.SetInt("curUsingAvatar", curUsingAvatar);
         PlayerPrefs.SetInt("dailyAdsCount", dailyAdsCount);
-        PlayerPrefs.SetInt("todayDate", System.DateTime.Now.Day);
+        PlayerPrefs.SetInt("todayDate", int.Parse(System.DateTime.Now.ToString("yyyyMMdd")));
         PlayerPrefs.SetInt("singleGame", singleCount);
         PlayerPrefs.SetInt("curInarow", curInarow);
         PlayerPrefs.SetInt("maxInarow", maxInarow);

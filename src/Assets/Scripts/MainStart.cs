@@ -353,11 +353,11 @@ public class MainStart : MonoBehaviour {
         waveDownTwo.Translate(Vector3.right * Time.deltaTime * speedTwo);
         waveDownTwo1.Translate(Vector3.right * Time.deltaTime * speedTwo);
 
-        if (waveDownTwo.localPosition.x <= -distanceOneX) {
+        if (waveDownTwo.localPosition.x <= -distanceTwoX) {
             waveDownTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveDownTwo.localPosition.x + distanceTwoX), waveDownTwo.localPosition.y, 0);
         }
 
-        if (waveDownTwo1.localPosition.x <= -distanceOneX) {
+        if (waveDownTwo1.localPosition.x <= -distanceTwoX) {
             waveDownTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveDownTwo1.localPosition.x + distanceTwoX), waveDownTwo1.localPosition.y, 0);
         }
 
@@ -375,44 +375,44 @@ public class MainStart : MonoBehaviour {
         
         waveUpTwo.Translate(Vector3.left * Time.deltaTime * speedTwo);
         waveUpTwo1.Translate(Vector3.left * Time.deltaTime * speedTwo);
-        if (waveUpTwo.localPosition.x <= -distanceOneX) {
+        if (waveUpTwo.localPosition.x <= -distanceTwoX) {
             waveUpTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveUpTwo.localPosition.x + distanceTwoX), waveUpTwo.localPosition.y, 0);
         }
 
-        if (waveUpTwo1.localPosition.x <= -distanceOneX) {
+        if (waveUpTwo1.localPosition.x <= -distanceTwoX) {
             waveUpTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveUpTwo1.localPosition.x + distanceTwoX), waveUpTwo1.localPosition.y, 0);
         }
 
         //气泡动画
         qiPao1.Translate(Vector3.left * Time.deltaTime * speedOne);
         if (Vector3.Distance(qiPao1DefaultPos, qiPao1.localPosition) >= deviceWidth * 2.5f) {
-            qiPao1.localPosition = new Vector3(qiPao1DefaultPos.x, Random.Range(-deviceWidth * 0.5f, deviceHeight * 0.5f), qiPao1DefaultPos.z);
+            qiPao1.localPosition = new Vector3(qiPao1DefaultPos.x, Random.Range(-deviceHeight * 0.5f, deviceHeight * 0.5f), qiPao1DefaultPos.z);
             qiPao1DefaultPos = qiPao1.localPosition;
         }
         qiPao2.Translate(Vector3.left * Time.deltaTime * speedOne);
         if (Vector3.Distance(qiPao2DefaultPos, qiPao2.localPosition) >= Screen.width * 1.5f) {
-            qiPao2.localPosition = new Vector3(qiPao2DefaultPos.x, Random.Range(-deviceWidth * 0.5f, deviceHeight * 0.5f), qiPao2DefaultPos.z);
+            qiPao2.localPosition = new Vector3(qiPao2DefaultPos.x, Random.Range(-deviceHeight * 0.5f, deviceHeight * 0.5f), qiPao2DefaultPos.z);
             qiPao2DefaultPos = qiPao2.localPosition;
         }
         qiPao3.Translate(Vector3.left * Time.deltaTime * speedTwo);
         if (Vector3.Distance(qiPao3DefaultPos, qiPao3.localPosition) >= Screen.width * 1.5f) {
-            qiPao3.localPosition = new Vector3(qiPao3DefaultPos.x, Random.Range(-deviceWidth * 0.5f, deviceHeight * 0.5f), qiPao3DefaultPos.z);
+            qiPao3.localPosition = new Vector3(qiPao3DefaultPos.x, Random.Range(-deviceHeight * 0.5f, deviceHeight * 0.5f), qiPao3DefaultPos.z);
             qiPao3DefaultPos = qiPao3.localPosition;
         }
 
         qiPao4.Translate(Vector3.left * Time.deltaTime * speedTwo);
         if (Vector3.Distance(qiPao4DefaultPos, qiPao4.localPosition) >= Screen.width * 3) {
-            qiPao4.localPosition = new Vector3(qiPao4DefaultPos.x, Random.Range(-deviceWidth * 0.5f, deviceHeight * 0.5f), qiPao4DefaultPos.z);
+            qiPao4.localPosition = new Vector3(qiPao4DefaultPos.x, Random.Range(-deviceHeight * 0.5f, deviceHeight * 0.5f), qiPao4DefaultPos.z);
             qiPao4DefaultPos = qiPao4.localPosition;
         }
         qiPao5.Translate(Vector3.left * Time.deltaTime * speedOne);
         if (Vector3.Distance(qiPao5DefaultPos, qiPao5.localPosition) >= Screen.width * 2.3f) {
-            qiPao5.localPosition = new Vector3(qiPao5DefaultPos.x, Random.Range(-deviceWidth * 0.5f, deviceHeight * 0.5f), qiPao5DefaultPos.z);
+            qiPao5.localPosition = new Vector3(qiPao5DefaultPos.x, Random.Range(-deviceHeight * 0.5f, deviceHeight * 0.5f), qiPao5DefaultPos.z);
             qiPao5DefaultPos = qiPao5.localPosition;
         }
         qiPao6.Translate(Vector3.left * Time.deltaTime * speedTwo);
         if (Vector3.Distance(qiPao6DefaultPos, qiPao6.localPosition) >= Screen.width * 2) {
-            qiPao6.localPosition = new Vector3(qiPao6DefaultPos.x, Random.Range(-deviceWidth * 0.5f, deviceHeight * 0.5f), qiPao6DefaultPos.z);
+            qiPao6.localPosition = new Vector3(qiPao6DefaultPos.x, Random.Range(-deviceHeight * 0.5f, deviceHeight * 0.5f), qiPao6DefaultPos.z);
             qiPao6DefaultPos = qiPao6.localPosition;
         }
 
@@ -638,10 +638,11 @@ public class MainStart : MonoBehaviour {
     public void PlayAllAds(string type)
     {
         Debug.Log("============go to android type========="+type);
-        AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo1 = jc1.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaClass jc = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.ADUtil");
-        jc.CallStatic("DealAllAD", jo1, gameObject.activeInHierarchy ? gameObject.name : m_UI.name, type);
+        using (AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo1 = jc1.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.ADUtil")) {
+            jc.CallStatic("DealAllAD", jo1, gameObject.activeInHierarchy ? gameObject.name : m_UI.name, type);
+        }
     }
 
     private void PlayAdResult(string result)

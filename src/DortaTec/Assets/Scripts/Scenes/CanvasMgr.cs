@@ -76,10 +76,12 @@ public class CanvasMgr : MonoBehaviour {
     public void GotoAndroidExit()
     {
         Debug.Log("====go to android exit=========");
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaClass jc_imp = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.VivoOfflineSdkImp");
-        jc_imp.CallStatic("vivoExit", jo, gameObject.name, "ExitResult");
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaClass jc_imp = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.VivoOfflineSdkImp"))
+        {
+            jc_imp.CallStatic("vivoExit", jo, gameObject.name, "ExitResult");
+        }
     }
 
     private void ExitResult(String result)
@@ -217,7 +219,7 @@ public class CanvasMgr : MonoBehaviour {
     void ResetDailyAds()
     {
         //每日看完5次广告后，每天零时恢复可以看广告
-        if (System.DateTime.Now.Day != PlayerPrefs.GetInt("todayDate"))
+        if (int.Parse(System.DateTime.Now.ToString("yyyyMMdd")) != PlayerPrefs.GetInt("todayDate"))
         {
             GlobalData.Instance.dailyAdsCount = 0;
             GlobalData.Instance.isDailyAds = false;
