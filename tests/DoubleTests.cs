@@ -302,6 +302,17 @@ public class DoubleTests
         Assert.Equal(1, M.vectory_Two);
     }
 
+    //每格都上了菜: 要移动的菜旁边没有空格, 就留在原处, 对战照常
+    [Fact]
+    public void FoodWithNoFreeCellBesideItStaysPut()
+    {
+        ToDouble(5);
+        Set("fillingValue", Get<List<Transform>>("m_foodItem").Count);
+        Ready();
+        Run(Wait(600));
+        Assert.Equal(Get<List<Transform>>("m_foodItem").Count, Foods());
+    }
+
     //没摇头像的一边用自己装备的头像和筷子
     [Fact]
     public void SidesThatDidNotRollUseEquipped()

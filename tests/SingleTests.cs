@@ -192,6 +192,21 @@ public class SingleTests
         Assert.True(Hooked("ButtonA") && Hooked("ButtonD") && Hooked("ButtonW"));
     }
 
+    //锅不在世界原点时 (画布有偏移), A 键也让筷子在画面里绕着锅转
+    [Fact]
+    public void TurningCirclesThePotAwayFromTheWorldOrigin()
+    {
+        ToMenu();
+        Levels(true);
+        ToCooked();
+        Find("Canvas/Single").position += new Vector3(300, 200, 0);
+        Hold(Single + "WASD/ButtonA", 30);
+        Transform one = Find(Single + "ChopsticksOne");
+        Assert.InRange(new Vector2(one.localPosition.x, one.localPosition.y).magnitude, 524f, 526f);
+        Assert.True(one.localPosition.x < -100);
+        Assert.Equal(new Vector3(0, 0, 0), new Vector3(one.localEulerAngles.x, one.localEulerAngles.y, 0));
+    }
+
     [Fact]
     public void Job3_FullBarWinsAtOnce_ResultsScreenAndSavesKeptByNextStart()
     {
@@ -228,11 +243,13 @@ public class SingleTests
         Assert.Equal(eaten, GD.m_Food_Dic[food.ID].food_TotalCount);
     }
 
-    //对手自己转、推、吃; 玩家不动, 菜上完时对手的条高 (没满), 对手赢
+    //对手自己转、推、吃; 玩家不动, 菜上完时对手的条高 (没满), 对手赢; 输了 2 级的头像降到 1 级, 经验条退到剩下的经验
     [Fact]
     public void Job3_AiEatsByItself_MenuUsedUpGivesTheFullerBar()
     {
         ToMenu();
+        PlayerThree avatar = GD.m_AI_Dic[GD.curUsingAvatar];
+        avatar.avatar_Level = 2;
         ToCooked();
         Run("wait 15");
         Assert.True(M.rivalDegreeBar.value > 0);
@@ -245,6 +262,32 @@ public class SingleTests
         Assert.True(M.rivalDegreeBar.value < 1);
         Assert.Equal(GD.m_SettingInfo.Integral_Failure, GD.Playerintegral);
         Assert.Equal(0, GD.curInarow);
+        Assert.Equal(1, avatar.avatar_Level);
+        Run("wait 2");
+        Assert.Equal(avatar.avatar_Exp / (float)avatar.level_OneExp, Find("Canvas/UI/SingleGameover/Exp/Slider").GetComponent<Slider>().value);
+    }
+
+    //对手总失手: 慢慢转向目标旁边的一格 (转好多帧), 对准了才推
+    [Fact]
+    public void AiThatMissesPushesTowardACellBesideItsTarget()
+    {
+        ToMenu();
+        foreach (Level level in GD.m_Level_Dic_1.Values)
+        {
+            level.foodMoveChance = 0;
+            level.chopSpeed = 0.5f;
+            level.miss = 100;
+        }
+        ToCooked();
+        for (int i = 0; i < 600 && !Get<bool>("AI_Push"); i++)
+        {
+            Run(Wait(1));
+        }
+        Vector3 pot = Find(Single + "Pot").position;
+        Vector3 chop = Get<Vector3>("start_point_Two") - pot;
+        Vector3 cell = Get<List<Transform>>("m_foodItem")[Get<int>("missGridNum")].position - pot;
+        float x = (Get<Transform>("cur_food").position.y <= pot.y ? -cell.x : cell.x) / cell.magnitude;
+        Assert.InRange(chop.x / chop.magnitude, x - 0.02f, x + 0.02f);
     }
 
     [Fact]

@@ -144,8 +144,8 @@ public partial class SingleMgr : MonoBehaviour {
 							}
 						}
 						missGridNum = missGrid_Num [Random.Range (0, missGrid_Num.Count)];
-						cur_pos = m_foodItem [missGridNum].transform.position;
 					}
+					cur_pos = m_foodItem [missGridNum].transform.position;
 				}
 			} else {
 				if (cur_food != null) {
@@ -188,19 +188,19 @@ public partial class SingleMgr : MonoBehaviour {
 
 			if (ChopsticksTwo.transform.position.y > pot.transform.position.y) {
 				if (currentFood.Count > 1) {
-					ChopsticksTwo.transform.RotateAround (new Vector3 (pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, Two_angleMove);
+					ChopsticksTwo.transform.RotateAround (new Vector3 (pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, Two_angleMove);
 				} else {
 					if (moveFood_Trans == null) {
-						ChopsticksTwo.transform.RotateAround (new Vector3 (pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, Two_angleMove);
+						ChopsticksTwo.transform.RotateAround (new Vector3 (pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, Two_angleMove);
 					}
 				}
 			} else {
 				if (ChopsticksTwo.transform.position.y < pot.transform.position.y && ChopsticksTwo.transform.position.x > pot.transform.position.x) {
-					ChopsticksTwo.transform.localPosition = new Vector3 (pot.transform.position.x + Pot_Width * 31 / 40, pot.transform.localPosition.y, 0);
+					ChopsticksTwo.transform.localPosition = new Vector3 (pot.transform.localPosition.x + Pot_Width * 31 / 40, pot.transform.localPosition.y, 0);
 					ChopsticksTwo.transform.eulerAngles = new Vector3 (0, 0, 90);
 				}
 				if (ChopsticksTwo.transform.position.y < pot.transform.position.y && ChopsticksTwo.transform.position.x < pot.transform.position.x) {
-					ChopsticksTwo.transform.localPosition = new Vector3 (pot.transform.position.x - Pot_Width * 31 / 40, pot.transform.localPosition.y, 0);
+					ChopsticksTwo.transform.localPosition = new Vector3 (pot.transform.localPosition.x - Pot_Width * 31 / 40, pot.transform.localPosition.y, 0);
 					ChopsticksTwo.transform.eulerAngles = new Vector3 (0, 0, -90);
 				}
 			}
@@ -289,8 +289,8 @@ public partial class SingleMgr : MonoBehaviour {
 					isGetDis = false;
 					isPlaySpark=true;
 				}
-				isPlayPart = false;
 			} else {
+				isPlayPart = false;
 				if(isPlaySpark)
 				{
 					m_AudioMgr.PlayDynamicAudioByName (MusicType.Spark);
@@ -300,19 +300,19 @@ public partial class SingleMgr : MonoBehaviour {
 
 			if(ChopsticksTwo.transform.position.y>pot.transform.position.y)
 			{
-				ChopsticksTwo.transform.RotateAround(new Vector3(pot.transform.position.x,pot.transform.position.y,0),pot.transform.position,Two_angleMove);
+				ChopsticksTwo.transform.RotateAround(new Vector3(pot.transform.position.x,pot.transform.position.y,0),Vector3.forward,Two_angleMove);
 			}
 			else
 			{
 				if(ChopsticksTwo.transform.position.y<pot.transform.position.y&&ChopsticksTwo.transform.position.x>pot.transform.position.x)
 				{
-					ChopsticksTwo.transform.localPosition=new Vector3(pot.transform.position.x-268.5f,pot.transform.localPosition.y+0.01f,0);
+					ChopsticksTwo.transform.localPosition=new Vector3(pot.transform.localPosition.x+268.5f,pot.transform.localPosition.y+0.01f,0);
 					ChopsticksTwo.transform.eulerAngles=new Vector3(0,0,90);
 					Two_angleMove=1;
 				}
 				if(ChopsticksTwo.transform.position.y<pot.transform.position.y&&ChopsticksTwo.transform.position.x<pot.transform.position.x)
 				{
-					ChopsticksTwo.transform.localPosition=new Vector3(pot.transform.position.x+268.5f,pot.transform.localPosition.y+0.01f,0);
+					ChopsticksTwo.transform.localPosition=new Vector3(pot.transform.localPosition.x-268.5f,pot.transform.localPosition.y+0.01f,0);
 					ChopsticksTwo.transform.eulerAngles=new Vector3(0,0,270);
 					Two_angleMove=-1;
 				}
@@ -320,19 +320,19 @@ public partial class SingleMgr : MonoBehaviour {
 
 			if(ChopsticksOne.transform.position.y<pot.transform.position.y)
 			{
-				ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x,pot.transform.position.y,0),pot.transform.position,One_angleMove);
+				ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x,pot.transform.position.y,0),Vector3.forward,One_angleMove);
 			}
 			else
 			{
 				if(ChopsticksOne.transform.position.y>pot.transform.position.y&&ChopsticksOne.transform.position.x>pot.transform.position.x)
 				{
-					ChopsticksOne.transform.localPosition=new Vector3(pot.transform.position.x+268.5f,pot.transform.localPosition.y-0.01f,0);
+					ChopsticksOne.transform.localPosition=new Vector3(pot.transform.localPosition.x+268.5f,pot.transform.localPosition.y-0.01f,0);
 					ChopsticksOne.transform.eulerAngles=new Vector3(0,0,90);
 					One_angleMove=-1;
 				}
 				if(ChopsticksOne.transform.position.y>pot.transform.position.y&&ChopsticksOne.transform.position.x<pot.transform.position.x)
 				{
-					ChopsticksOne.transform.localPosition=new Vector3(pot.transform.position.x-268.5f,pot.transform.localPosition.y-0.01f,0);
+					ChopsticksOne.transform.localPosition=new Vector3(pot.transform.localPosition.x-268.5f,pot.transform.localPosition.y-0.01f,0);
 					ChopsticksOne.transform.eulerAngles=new Vector3(0,0,-90);
 					One_angleMove=1;
 				}

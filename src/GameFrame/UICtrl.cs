@@ -629,8 +629,8 @@ public class UICtrl : MonoBehaviour {
                         GlobalData.Instance.SaveFoodCount();
                         GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level++;
                         GlobalData.Instance.SaveFoodLevel();
-                        food.Find("ExpNum").GetComponent<Text>().text    = string.Format("{0}/{1}", GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Count, GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level, eatNum.ElementAt(index).Key));
-                        food.Find("Slider").GetComponent<Slider>().value = GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Count / GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level, eatNum.ElementAt(index).Key);
+                        food.Find("ExpNum").GetComponent<Text>().text    = GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level < 3 ? string.Format("{0}/{1}", GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Count, GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level, eatNum.ElementAt(index).Key)) : GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Count.ToString();
+                        food.Find("Slider").GetComponent<Slider>().value = GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level < 3 ? GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Count / GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(index).Key].food_Level, eatNum.ElementAt(index).Key) : 1f;
                     }
                     else {
                         food.Find("PlusNum").GetComponent<Text>().text   = "+" + eatNum.ElementAt(index).Value;
@@ -701,11 +701,11 @@ public class UICtrl : MonoBehaviour {
                     GlobalData.Instance.m_AI_Dic[addNum].avatar_Level++;
                     GlobalData.Instance.SaveAvatarLevel();
                     avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
-                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
+                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level) : 1f;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Plus = 1f;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = temp1;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Plus = true;
-                    expText_Avatar.text = string.Format("{0}/{1}", 0, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level));
+                    expText_Avatar.text = GlobalData.Instance.m_AI_Dic[addNum].avatar_Level < 9 ? string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level)) : GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp.ToString();
                 }
                 else {
                     expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[addNum].winExp;
@@ -733,7 +733,7 @@ public class UICtrl : MonoBehaviour {
             singleContinue.gameObject.SetActive(true);
             singleRestart.gameObject.SetActive(false);
             singleViewAds.gameObject.SetActive(false);
-            pause.GetComponent<Image>().color = new Color(150f, 150f, 150f, 255f);
+            pause.GetComponent<Image>().color = new Color32(150, 150, 150, 255);
             pause.GetComponent<Button>().enabled = false;
         }
         else {
@@ -830,7 +830,7 @@ public class UICtrl : MonoBehaviour {
                 singleViewAds.gameObject.SetActive(false);
                 singleRestart_Ads.gameObject.SetActive(true);
             }
-            pause.GetComponent<Image>().color = new Color(150f, 150f, 150f, 255f);
+            pause.GetComponent<Image>().color = new Color32(150, 150, 150, 255);
             pause.GetComponent<Button>().enabled = false;
         }
 	}
@@ -859,8 +859,8 @@ public class UICtrl : MonoBehaviour {
                         GlobalData.Instance.SaveFoodCount();
                         GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level++;
                         GlobalData.Instance.SaveFoodLevel();
-                        food.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}/{1}", GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Count, GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level, tripleEatNum.ElementAt(index).Key));
-                        food.Find("Slider").GetComponent<Slider>().value = GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Count / GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level, tripleEatNum.ElementAt(index).Key);
+                        food.Find("ExpNum").GetComponent<Text>().text = GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level < 3 ? string.Format("{0}/{1}", GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Count, GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level, tripleEatNum.ElementAt(index).Key)) : GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Count.ToString();
+                        food.Find("Slider").GetComponent<Slider>().value = GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level < 3 ? GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Count / GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[tripleEatNum.ElementAt(index).Key].food_Level, tripleEatNum.ElementAt(index).Key) : 1f;
                     }
                     else {
                         food.Find("PlusNum").GetComponent<Text>().text = "+" + (eatNum.ElementAt(index).Value * 3);
@@ -1722,6 +1722,7 @@ public class UICtrl : MonoBehaviour {
 	void ShowVictoryNumber (int victoryNum,Transform vicTrans0,Transform vicTrans1,List<Sprite>numSpr) {
 		if (victoryNum >= 0 && victoryNum < 10) {
             vicTrans0.gameObject.SetActive (true);
+            vicTrans1.gameObject.SetActive (false);
             vicTrans0.localPosition = victoryDefaultPos;
 			
 		} else if (victoryNum >= 10 && victoryNum < 100) {
@@ -1847,11 +1848,11 @@ public class UICtrl : MonoBehaviour {
     public void setAndroidData(string roleName) {
         Debug.Log ("============go to android setdata=========");
 
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo= jc.GetStatic<AndroidJavaObject>("currentActivity");
-
-        AndroidJavaClass jc1 = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.VivoOfflineSdkImp");
-        jc1.CallStatic("vivoSetData",jo,roleName);
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo= jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaClass jc1 = new AndroidJavaClass("com.snow.cn.sdk.demo.activity.VivoOfflineSdkImp")) {
+            jc1.CallStatic("vivoSetData",jo,roleName);
+        }
     }
 
     public void SaveEditName() {

@@ -2109,16 +2109,16 @@ public partial class SingleMgr : MonoBehaviour
                                 One_angleMove = -GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].moveSpeed;
                                 if (ChopsticksOne.transform.position.y < pot.transform.position.y)
                                 {
-                                    ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, One_angleMove);
+                                    ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, One_angleMove);
                                     if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x > pot.transform.position.x)
                                     {
-                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x + Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
+                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x + Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
 
                                         ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, 90);
                                     }
                                     if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x < pot.transform.position.x)
                                     {
-                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x - Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
+                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x - Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
 
                                         ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, -90);
                                     }
@@ -2150,15 +2150,15 @@ public partial class SingleMgr : MonoBehaviour
                                 One_angleMove = GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].moveSpeed;
                                 if (ChopsticksOne.transform.position.y < pot.transform.position.y)
                                 {
-                                    ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, One_angleMove);
+                                    ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, One_angleMove);
                                     if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x > pot.transform.position.x)
                                     {
-                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x + Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
+                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x + Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
                                         ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, 90);
                                     }
                                     if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x < pot.transform.position.x)
                                     {
-                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x - Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
+                                        ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x - Pot_Width * 30 / 40, pot.transform.localPosition.y - 0.01f, 0);
 
                                         ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, -90);
                                     }

@@ -63,8 +63,11 @@ public partial class SingleMgr : MonoBehaviour
 						}
 					}
 
-					GameObject score = hit.collider.gameObject.transform.GetChild(0).gameObject;
-					GameObject.Destroy(score);
+					if (hit.collider.gameObject.transform.childCount != 0)
+					{
+						GameObject score = hit.collider.gameObject.transform.GetChild(0).gameObject;
+						GameObject.Destroy(score);
+					}
 					chopsticks.transform.GetComponent<Image>().SetNativeSize();
 					chopsticks.transform.GetComponent<Image>().enabled = true;
 
@@ -134,7 +137,7 @@ public partial class SingleMgr : MonoBehaviour
 							break;
 					}
 
-					if (myDegreeBar.value == 0.9f)
+					if (myDegreeBar.value >= 0.9f)
 					{
 						EmotionMy(deyiMy);
 					}
@@ -227,8 +230,11 @@ public partial class SingleMgr : MonoBehaviour
 						}
 					}
 
-					GameObject score = hit.collider.gameObject.transform.GetChild(0).gameObject;
-					GameObject.Destroy(score);
+					if (hit.collider.gameObject.transform.childCount != 0)
+					{
+						GameObject score = hit.collider.gameObject.transform.GetChild(0).gameObject;
+						GameObject.Destroy(score);
+					}
 					chopsticks.transform.GetComponent<Image>().SetNativeSize();
 					chopsticks.transform.GetComponent<Image>().enabled = true;
 
@@ -298,7 +304,7 @@ public partial class SingleMgr : MonoBehaviour
 							break;
 					}
 
-					if (rivalDegreeBar.value == 0.9f)
+					if (rivalDegreeBar.value >= 0.9f)
 					{
 						Emotion(deyi);
 					}

@@ -30,7 +30,7 @@ public class SliderCtrl : MonoBehaviour
         {
             this.expSlider.value = Mathf.MoveTowards(this.expSlider.value, this.targetValue_Normal, .5f * Time.deltaTime);
 
-            if (this.expSlider.value >= this.targetValue_Normal)
+            if (this.expSlider.value == this.targetValue_Normal)
             {
                 this.isChangeExp_Normal = false;
             }

@@ -100,10 +100,10 @@ public partial class LayOutCtrl : MonoBehaviour
 					isGetDis = false;
 					isPlaySpark = true;
 				}
-				isPlayPart = false;
 			}
 			else
 			{
+				isPlayPart = false;
 				if(isPlaySpark)
 				{
 					m_AudioMgr.PlayDynamicAudioByName(MusicType.Spark);
@@ -115,7 +115,7 @@ public partial class LayOutCtrl : MonoBehaviour
 			if(ChopsticksTwo.transform.position.y > pot.transform.position.y)
 			{
 				ChopsticksTwo.transform.RotateAround(new Vector3( pot.transform.position.x,pot.transform.position.y,0),
-				                                     pot.transform.position,Two_angleMove);
+				                                     Vector3.forward,Two_angleMove);
 			}
 			else
 			{
@@ -123,7 +123,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				if(ChopsticksTwo.transform.position.y < pot.transform.position.y)
 					if(ChopsticksTwo.transform.position.x > pot.transform.position.x)
 					{
-						ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.position.x + 265
+						ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.localPosition.x + 265
 							                                                    ,pot.transform.localPosition.y + 0.01f,0);
 						ChopsticksTwo.transform.eulerAngles = new Vector3(0f,0f,90f);
 						Two_angleMove = 1;
@@ -132,7 +132,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				if(ChopsticksTwo.transform.position.y < pot.transform.position.y)
 					if(ChopsticksTwo.transform.position.x < pot.transform.position.x)
 					{
-						ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.position.x - 265
+						ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.localPosition.x - 265
 							                                                    ,pot.transform.localPosition.y + 0.01f,0);
 						ChopsticksTwo.transform.eulerAngles = new Vector3(0f,0f,270f);
 						Two_angleMove = -1;
@@ -142,7 +142,7 @@ public partial class LayOutCtrl : MonoBehaviour
 			if(ChopsticksOne.transform.position.y < pot.transform.position.y)
 			{
 				ChopsticksOne.transform.RotateAround(new Vector3( pot.transform.position.x,pot.transform.position.y,0),
-				                                     pot.transform.position,One_angleMove);
+				                                     Vector3.forward,One_angleMove);
 			}
 			else
 			{
@@ -150,7 +150,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				if(ChopsticksOne.transform.position.y > pot.transform.position.y)
 					if(ChopsticksOne.transform.position.x > pot.transform.position.x)
 					{
-						ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x + 268.5f
+						ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x + 268.5f
 							                                                   ,pot.transform.localPosition.y - 0.01f,0);
 						ChopsticksOne.transform.eulerAngles = new Vector3(0f,0f,90f);
 						One_angleMove = -1;
@@ -159,7 +159,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				if(ChopsticksOne.transform.position.y > pot.transform.position.y)
 					if(ChopsticksOne.transform.position.x < pot.transform.position.x)
 					{
-						ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x - 268.5f
+						ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x - 268.5f
 							                                                   ,pot.transform.localPosition.y - 0.01f,0);
 						ChopsticksOne.transform.eulerAngles = new Vector3(0f,0f,-90f);
 						One_angleMove = 1;
@@ -303,8 +303,11 @@ public partial class LayOutCtrl : MonoBehaviour
 					}
 				}
 				currentFood.Remove(hit.collider.gameObject.transform);
-				GameObject p_Uispecial = hit.collider.gameObject.transform.GetChild(0).gameObject;
-				Object.Destroy(p_Uispecial);
+				if(hit.collider.gameObject.transform.childCount!=0)
+				{
+					GameObject p_Uispecial = hit.collider.gameObject.transform.GetChild(0).gameObject;
+					Object.Destroy(p_Uispecial);
+				}
 				if(chopsticks == iTems_One)
 				{
 					
@@ -366,7 +369,7 @@ public partial class LayOutCtrl : MonoBehaviour
 					DegreeBarCtrl (redDegreeBar,OneDegree);
 						break;
 					}
-					if(redDegreeBar.value == 0.9f){
+					if(redDegreeBar.value >= 0.9f){
 						EmotionMy(deyiMy);
 					}
 					if(!isGetTipChance){
@@ -454,7 +457,7 @@ public partial class LayOutCtrl : MonoBehaviour
 						DegreeBarCtrl (blueDegreeBar,TwoDegree);
 						break;
 					}
-					if(blueDegreeBar.value == 0.9f){
+					if(blueDegreeBar.value >= 0.9f){
 						Emotion(deyi);
 					}
 					if(!isGetTipChance){

@@ -518,6 +518,12 @@ public partial class LayOutCtrl : MonoBehaviour
                                     }
                                 }
                             }
+                            if (targetGrid_List.Count == 0)
+                            {
+                                selectTime = 0;
+                                getMove = false;
+                                return;
+                            }
                             targetGrid_Num = targetGrid_List[UnityEngine.Random.Range(0, targetGrid_List.Count)];
 
                             isGetMoveFood = true;

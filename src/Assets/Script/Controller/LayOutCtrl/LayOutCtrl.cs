@@ -1787,15 +1787,15 @@ public partial class LayOutCtrl : MonoBehaviour
                         One_angleMove = -GlobalData.Instance.m_AI_Dic[redId].moveSpeed;
                         if (ChopsticksOne.transform.position.y < pot.transform.position.y)
                         {
-                            ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, One_angleMove);
+                            ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, One_angleMove);
                             if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x > pot.transform.position.x)
                             {
-                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x + Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
+                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x + Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
                                 ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, 90);
                             }
                             if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x < pot.transform.position.x)
                             {
-                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x - Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
+                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x - Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
                                 ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, -90);
                             }
                         }
@@ -1816,15 +1816,15 @@ public partial class LayOutCtrl : MonoBehaviour
                         One_angleMove = GlobalData.Instance.m_AI_Dic[redId].moveSpeed;
                         if (ChopsticksOne.transform.position.y < pot.transform.position.y)
                         {
-                            ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, One_angleMove);
+                            ChopsticksOne.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, One_angleMove);
                             if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x > pot.transform.position.x)
                             {
-                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x + Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
+                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x + Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
                                 ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, 90);
                             }
                             if (ChopsticksOne.transform.position.y > pot.transform.position.y && ChopsticksOne.transform.position.x < pot.transform.position.x)
                             {
-                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.position.x - Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
+                                ChopsticksOne.transform.localPosition = new Vector3(pot.transform.localPosition.x - Pot_Width * 31f/ 40f, pot.transform.localPosition.y - 0.01f, 0);
                                 ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, -90);
                             }
                         }
@@ -1880,15 +1880,15 @@ public partial class LayOutCtrl : MonoBehaviour
                             Two_angleMove = GlobalData.Instance.m_AI_Dic[blueId].moveSpeed;
                             if (ChopsticksTwo.transform.position.y > pot.transform.position.y)
                             {
-                                ChopsticksTwo.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, Two_angleMove);
+                                ChopsticksTwo.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, Two_angleMove);
                                 if (ChopsticksTwo.transform.position.y < pot.transform.position.y && ChopsticksTwo.transform.position.x > pot.transform.position.x)
                                 {
-                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.position.x + Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
+                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.localPosition.x + Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
                                     ChopsticksTwo.transform.eulerAngles = new Vector3(0, 0, 90);
                                 }
                                 if (ChopsticksTwo.transform.position.y < pot.transform.position.y && ChopsticksTwo.transform.position.x < pot.transform.position.x)
                                 {
-                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.position.x - Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
+                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.localPosition.x - Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
                                     ChopsticksTwo.transform.eulerAngles = new Vector3(0, 0, 270);
                                 }
                             }
@@ -1909,15 +1909,15 @@ public partial class LayOutCtrl : MonoBehaviour
                             Two_angleMove = -GlobalData.Instance.m_AI_Dic[blueId].moveSpeed;
                             if (ChopsticksTwo.transform.position.y > pot.transform.position.y)
                             {
-                                ChopsticksTwo.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), pot.transform.position, Two_angleMove);
+                                ChopsticksTwo.transform.RotateAround(new Vector3(pot.transform.position.x, pot.transform.position.y, 0), Vector3.forward, Two_angleMove);
                                 if (ChopsticksTwo.transform.position.y < pot.transform.position.y && ChopsticksTwo.transform.position.x > pot.transform.position.x)
                                 {
-                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.position.x + Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
+                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.localPosition.x + Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
                                     ChopsticksTwo.transform.eulerAngles = new Vector3(0, 0, 90);
                                 }
                                 if (ChopsticksTwo.transform.position.y < pot.transform.position.y && ChopsticksTwo.transform.position.x < pot.transform.position.x)
                                 {
-                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.position.x - Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
+                                    ChopsticksTwo.transform.localPosition = new Vector3(pot.transform.localPosition.x - Pot_Width * 31f/ 43.5f, pot.transform.localPosition.y + 0.01f, 0);
                                     ChopsticksTwo.transform.eulerAngles = new Vector3(0, 0, 270);
                                 }
                             }
