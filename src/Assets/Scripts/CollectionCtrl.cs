@@ -1489,7 +1489,7 @@ public class CollectionCtrl : MonoBehaviour
     /// </summary>
     void UnlockWindow(string text, Sprite image)
     {
-        GameObject unlockShow = Instantiate(unlockWindow, transform) as GameObject;
+        GameObject unlockShow = Instantiate(unlockWindow, transform);
         unlockShow.transform.localPosition = Vector3.zero;
         unlockShow.transform.localScale = Vector3.one;
 

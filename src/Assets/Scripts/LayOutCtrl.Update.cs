@@ -337,7 +337,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     food.Find("Panel").gameObject.SetActive(false);
                     if (title_Dic[0].ID == 101)   //烧烤锅
                     {
-                        GameObject fuDong_Im = Instantiate(fuDong2, food) as GameObject;
+                        GameObject fuDong_Im = Instantiate(fuDong2, food);
                         fuDong_Im.transform.localPosition = Vector3.zero;
                         fuDong_Im.transform.localScale = Vector3.one;
                         fuDong_Im.transform.Find("shui").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);
@@ -345,7 +345,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     }
                     else //其他锅
                     {
-                        GameObject fuDong_Im = Instantiate(fuDong, food) as GameObject;
+                        GameObject fuDong_Im = Instantiate(fuDong, food);
                         fuDong_Im.transform.localPosition = Vector3.zero;
                         fuDong_Im.transform.localScale = Vector3.one;
                         fuDong_Im.transform.Find("shui").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);
@@ -487,7 +487,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     food.Find("Panel").gameObject.SetActive(false);
                     if (title_Dic[0].ID == 101)   //烧烤锅
                     {
-                        GameObject fuDong_Im = Instantiate(fuDong2, food) as GameObject;
+                        GameObject fuDong_Im = Instantiate(fuDong2, food);
                         fuDong_Im.transform.localPosition = Vector3.zero;
                         fuDong_Im.transform.localScale = Vector3.one;
                         fuDong_Im.transform.Find("shui").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);
@@ -495,7 +495,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     }
                     else //其他锅
                     {
-                        GameObject fuDong_Im = Instantiate(fuDong, food) as GameObject;
+                        GameObject fuDong_Im = Instantiate(fuDong, food);
                         fuDong_Im.transform.localPosition = Vector3.zero;
                         fuDong_Im.transform.localScale = Vector3.one;
                         fuDong_Im.transform.Find("shui").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);
@@ -624,7 +624,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 food2.Find("Panel").gameObject.SetActive(false);
                 if (title_Dic[0].ID == 101)   //烧烤锅
                 {
-                    GameObject fuDong_Im = Instantiate(fuDong2, food2) as GameObject;
+                    GameObject fuDong_Im = Instantiate(fuDong2, food2);
                     fuDong_Im.transform.localPosition = Vector3.zero;
                     fuDong_Im.transform.localScale = Vector3.one;
                     fuDong_Im.transform.Find("shui").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);
@@ -644,7 +644,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 }
                 else //其他锅
                 {
-                    GameObject fuDong_Im = Instantiate(fuDong, food2) as GameObject;
+                    GameObject fuDong_Im = Instantiate(fuDong, food2);
                     fuDong_Im.transform.localPosition = Vector3.zero;
                     fuDong_Im.transform.localScale = Vector3.one;
                     fuDong_Im.transform.Find("shui").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);

@@ -20,7 +20,7 @@ public class SliderCtrl : MonoBehaviour
 
     void Awake()
     {
-        this.expSlider = this.transform.Find("Slider").GetComponent<Slider>() as Slider;
+        this.expSlider = this.transform.Find("Slider").GetComponent<Slider>();
     }
 
     // Update is called once per frame
