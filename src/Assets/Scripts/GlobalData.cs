@@ -633,9 +633,7 @@ public class GlobalData
 
     public void DetectionSave()
     {
-        string temp = "1";
-
-        System.IO.File.WriteAllText(Application.persistentDataPath + "/Login.txt", temp, System.Text.Encoding.UTF8);
+        System.IO.File.WriteAllText(Application.persistentDataPath + "/Login.txt", "1", System.Text.Encoding.UTF8);
     }
 
    
@@ -672,8 +670,7 @@ public class GlobalData
 
         for (int i = 0; i < foodSpr.Count; i++)//将之前加载到gameObject里面的图片重新加载过来(这样做的原因是为了减少xml里面配置图片的个数)
         {
-            int temp = int.Parse(foodSpr[i].name);
-            m_FoodItemsMap_Dic.Add(temp, foodSpr[i]);
+            m_FoodItemsMap_Dic.Add(int.Parse(foodSpr[i].name), foodSpr[i]);
         }
     }
 

@@ -275,8 +275,7 @@ public class Guide : MonoBehaviour
             {
                 UI.gameObject.SetActive(true);
                 UI.Find("InputName").gameObject.SetActive(true);
-                Transform Name = transform.parent;
-                Name.Find("Start").gameObject.SetActive(true);
+                transform.parent.Find("Start").gameObject.SetActive(true);
                 GlobalData.Instance.DetectionSave();
                 GlobalData.Instance.DetectionLoad();
             }

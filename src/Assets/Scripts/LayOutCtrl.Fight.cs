@@ -57,8 +57,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				}
 				else
 				{
-					float rad = UnityEngine.Random.Range(-1f,1f);
-					One_angleMove = rad;	
+					One_angleMove = UnityEngine.Random.Range(-1f,1f);	
 				}
 				if(ChopsticksTwo.transform.position.x > pot.position.x || ChopsticksTwo.transform.rotation.z < UnityEngine.Random.Range(0.5f,0.9f))
 				{
@@ -70,8 +69,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				}
 				else
 				{
-					float rad = UnityEngine.Random.Range(-1f,1f);
-					Two_angleMove = rad;
+					Two_angleMove = UnityEngine.Random.Range(-1f,1f);
 				}
 
 				Fight_move = 0.4f;
@@ -305,8 +303,7 @@ public partial class LayOutCtrl : MonoBehaviour
 				currentFood.Remove(hit.collider.gameObject.transform);
 				if(hit.collider.gameObject.transform.childCount!=0)
 				{
-					GameObject p_Uispecial = hit.collider.gameObject.transform.GetChild(0).gameObject;
-					Object.Destroy(p_Uispecial);
+					Object.Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
 				}
 				if(chopsticks == iTems_One)
 				{

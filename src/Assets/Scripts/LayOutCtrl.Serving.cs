@@ -191,8 +191,7 @@ public partial class LayOutCtrl : MonoBehaviour
             {
                 continue;
             }
-            GameObject foodPrefabs = m_foodItem[i].GetChild(0).gameObject;
-            Destroy(foodPrefabs);
+            Destroy(m_foodItem[i].GetChild(0).gameObject);
         }
     }
 
@@ -410,8 +409,7 @@ public partial class LayOutCtrl : MonoBehaviour
             foodPrefabs.transform.GetComponent<Image>().preserveAspect = true;
             foodPrefabs.transform.GetComponent<Image>().SetNativeSize();
             trans.transform.localScale = new Vector3(1, 1, 1);
-            int ran = UnityEngine.Random.Range(0, 360);
-            foodPrefabs.transform.eulerAngles = new Vector3(0, 0, ran);
+            foodPrefabs.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
             foodPrefabs.GetComponent<Animator>().runtimeAnimatorController = diveAnimation[UnityEngine.Random.Range(0, diveAnimation.Count)];
         }
         foodTwoCookMgr = FoodTwoCookMgr.cooking;
@@ -509,8 +507,7 @@ public partial class LayOutCtrl : MonoBehaviour
                             for (int i = 0; i < ranMoveGrid.Count; i++)
                             {
                                 int num = moveFood_Num + ranMoveGrid[i];
-                                int iCount = m_foodItem.Count;
-                                if (num >= 0 && num < iCount)
+                                if (num >= 0 && num < m_foodItem.Count)
                                 {
                                     if (m_foodItem[num].childCount == 0 && Vector3.Distance(m_foodItem[moveFood_Num].localPosition, m_foodItem[num].localPosition) < 114)
                                     {

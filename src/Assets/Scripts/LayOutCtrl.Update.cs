@@ -960,8 +960,7 @@ public partial class LayOutCtrl : MonoBehaviour
                         bowen1.gameObject.SetActive(true);
                         bowen1.transform.GetComponent<ParticleSystem>().Stop();
                         bowen1.transform.GetComponent<ParticleSystem>().Play();
-                        int rd = Random.Range(0, 360);
-                        bowen1.transform.eulerAngles = new Vector3(0, 0, rd);
+                        bowen1.transform.eulerAngles = new Vector3(0, 0, Random.Range(0, 360));
 
                         if (missTip)
                         {
@@ -1243,8 +1242,7 @@ public partial class LayOutCtrl : MonoBehaviour
                         bowen2.gameObject.SetActive(true);
                         bowen2.transform.GetComponent<ParticleSystem>().Stop();
                         bowen2.transform.GetComponent<ParticleSystem>().Play();
-                        int rd = Random.Range(0, 360);
-                        bowen2.transform.eulerAngles = new Vector3(0, 0, rd);
+                        bowen2.transform.eulerAngles = new Vector3(0, 0, Random.Range(0, 360));
                         if (missTip)
                         {
                             if (combo_Two > 0)

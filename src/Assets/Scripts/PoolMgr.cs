@@ -144,39 +144,32 @@ public class PoolMgr : MonoBehaviour
 
     public Transform SpawnMiss(string parent)
     {
-        var trans = spawnPool.Spawn("Miss",transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("Miss",transform.Find(parent));
     }
 
     public Transform SpawnWen(string parent)
     {
-        var trans = spawnPool.Spawn("Wenle", transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("Wenle", transform.Find(parent));
     }
     public Transform SpawnChaoWen(string parent)
     {
-        var trans = spawnPool.Spawn("Chaowen", transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("Chaowen", transform.Find(parent));
     }
     public Transform SpawnEmotion(string parent)
     {
-        var trans = spawnPool.Spawn("Emotion", transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("Emotion", transform.Find(parent));
     }
     public Transform SpawnEmotionSP(string parent)
     {
-        var trans = spawnPool.Spawn("EmotionSP", transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("EmotionSP", transform.Find(parent));
     }
     public Transform SpawnGoldPlus(string parent)
     {
-        var trans = spawnPool.Spawn("GoldPlus", transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("GoldPlus", transform.Find(parent));
     }
     public Transform SpawnEmotionMy(string parent)
     {
-        var trans = spawnPool.Spawn("EmotionMy", transform.Find(parent));
-        return trans;
+        return spawnPool.Spawn("EmotionMy", transform.Find(parent));
     }
     
     

@@ -136,8 +136,7 @@ public partial class SingleMgr : MonoBehaviour {
 						}
 						for (int k = 0; k < ranMoveGrid.Count; k++) {
 							int ccc = center + ranMoveGrid [k];
-							int aaa = m_foodItem.Count;
-							if (ccc >= 0 && ccc < aaa) {
+							if (ccc >= 0 && ccc < m_foodItem.Count) {
 								if (Vector3.Distance (m_foodItem [center].localPosition, m_foodItem [ccc].localPosition) < 114) {
 									missGrid_Num.Add (ccc);
 								}
@@ -239,7 +238,7 @@ public partial class SingleMgr : MonoBehaviour {
 
 		} else {
 			Fight_move += Time.deltaTime;
-			float One_Move, Two_Move, tt, ddt;
+			float One_Move, Two_Move, ddt;
 			if(Fight_move<0.4f)
 			{
 				if (ChopsticksOne.transform.rotation.z > Random.Range (0.2f, 0.5f)) {
@@ -249,8 +248,7 @@ public partial class SingleMgr : MonoBehaviour {
 					One_Move = Random.Range (0f, 1f);
 				}
 				else {
-					tt = Random.Range (-1f, 1f);
-					One_Move = tt;
+					One_Move = Random.Range (-1f, 1f);
 				}
 
 				if (ChopsticksTwo.transform.position.x > pot.position.x || ChopsticksTwo.transform.rotation.z < Random.Range (0.5f, 0.9f)) {
@@ -430,8 +428,7 @@ public partial class SingleMgr : MonoBehaviour {
 		for (int j = 0; j < m_foodItem.Count; j++)
 		{
 			if (m_foodItem [j].childCount != 0) {
-				GameObject m_foodOther = m_foodItem [j].GetChild (0).gameObject;
-				Destroy (m_foodOther);
+				Destroy (m_foodItem [j].GetChild (0).gameObject);
 			}
 		}
 	}

@@ -226,8 +226,7 @@ public partial class SingleMgr : MonoBehaviour
             tempFood.transform.GetComponent<Image>().preserveAspect = true;
             tempFood.transform.GetComponent<Image>().SetNativeSize();
             foodTrans.transform.localScale = new Vector3(1, 1, 1);
-            int ranAngle = UnityEngine.Random.Range(0, 360);
-            tempFood.transform.eulerAngles = new Vector3(0, 0, ranAngle);
+            tempFood.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
             tempFood.GetComponent<Animator>().runtimeAnimatorController = diveAnimation[UnityEngine.Random.Range(0, diveAnimation.Count)];
         }
         foodTwoCookMgr = FoodTwoCookMgr.cooking;
@@ -314,8 +313,7 @@ public partial class SingleMgr : MonoBehaviour
                                 {
                                     int getMoveTargetGrid = moveFood_Num + ranMoveGrid[i];
 
-                                    int getMoveOffsetGrid = m_foodItem.Count;
-                                    if (getMoveTargetGrid >= 0 && getMoveTargetGrid < getMoveOffsetGrid)
+                                    if (getMoveTargetGrid >= 0 && getMoveTargetGrid < m_foodItem.Count)
                                     {
                                         if (m_foodItem[getMoveTargetGrid].childCount == 0 && Vector3.Distance(m_foodItem[moveFood_Num].localPosition, m_foodItem[getMoveTargetGrid].localPosition) < 114)
                                         {

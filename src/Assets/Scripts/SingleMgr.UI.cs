@@ -65,8 +65,7 @@ public partial class SingleMgr : MonoBehaviour
 
 					if (hit.collider.gameObject.transform.childCount != 0)
 					{
-						GameObject score = hit.collider.gameObject.transform.GetChild(0).gameObject;
-						GameObject.Destroy(score);
+						GameObject.Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
 					}
 					chopsticks.transform.GetComponent<Image>().SetNativeSize();
 					chopsticks.transform.GetComponent<Image>().enabled = true;
@@ -232,8 +231,7 @@ public partial class SingleMgr : MonoBehaviour
 
 					if (hit.collider.gameObject.transform.childCount != 0)
 					{
-						GameObject score = hit.collider.gameObject.transform.GetChild(0).gameObject;
-						GameObject.Destroy(score);
+						GameObject.Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
 					}
 					chopsticks.transform.GetComponent<Image>().SetNativeSize();
 					chopsticks.transform.GetComponent<Image>().enabled = true;

@@ -1158,8 +1158,7 @@ public partial class SingleMgr : MonoBehaviour
                         bowen1.transform.GetComponent<ParticleSystem>().Stop();
                         bowen1.transform.GetComponent<ParticleSystem>().Play();
 
-                        int deg = UnityEngine.Random.Range(0, 360);
-                        bowen1.transform.eulerAngles = new Vector3(0, 0, deg);
+                        bowen1.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
 
                         if (missTip)
                         {
@@ -1490,8 +1489,7 @@ public partial class SingleMgr : MonoBehaviour
                         bowen2.transform.GetComponent<ParticleSystem>().Stop();
                         bowen2.transform.GetComponent<ParticleSystem>().Play();
 
-                        int deg = UnityEngine.Random.Range(0, 360);
-                        bowen2.transform.eulerAngles = new Vector3(0, 0, deg);
+                        bowen2.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
                         m_AudioMgr.PlayDynamicAudioByName(MusicType.Clip0);
                         if (missTip)
                         {
