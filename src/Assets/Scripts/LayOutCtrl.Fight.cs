@@ -254,14 +254,14 @@ public partial class LayOutCtrl : MonoBehaviour
 
 	}
 
-	private void RayCastOnUISpecial(Transform chopsticks)
+	private void RayCastOnFood(Transform chopsticks)
 	{
 		Ray ray = new Ray(new Vector3(0, 0, 0), chopsticks.position);
 		Debug.DrawRay (new Vector3 (0, 0, 0), chopsticks.position);//debug
 		RaycastHit hit;
 		if(Physics.Raycast(ray, out hit))
 		{
-			if(hit.collider.gameObject.layer == m_UISpecialMask)
+			if(hit.collider.gameObject.layer == m_FoodLayer)
 			{
 				int name = int.Parse (hit.collider.gameObject.name);
 				chopsticks.transform.GetComponent<Image> ().sprite = GlobalData.Instance.m_Food_Dic [name].food_Spr_Eat;

@@ -126,7 +126,7 @@ public partial class LayOutCtrl : MonoBehaviour
         //设置
         Fight_Time = GlobalData.Instance.m_SettingInfo.Fight_Time;
         fillingValue = GlobalData.Instance.m_SettingInfo.GridNum;
-        m_UISpecialMask = LayerMask.NameToLayer("Food");
+        m_FoodLayer = LayerMask.NameToLayer("Food");
         ChopOne = LayerMask.NameToLayer("ChopOne");
         ChopTwo = LayerMask.NameToLayer("ChopTwo");
     }

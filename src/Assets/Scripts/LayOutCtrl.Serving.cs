@@ -575,14 +575,14 @@ public partial class LayOutCtrl : MonoBehaviour
                         moveFoodClo.localPosition = Vector3.MoveTowards(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition, Time.deltaTime * 10);
                         //计算移动食材与目标的距离
                         float dis = Vector3.Distance(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition);
-                        if (distance == 80)
+                        if (distance == width_Items)
                         {
                             if (dis <= distance * 0.3f && dis != 0)
                             {
                                 moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                             }
                         }
-                        else if (distance > 80)
+                        else if (distance > width_Items)
                         {
                             if (dis <= distance * 0.2f && dis != 0)
                             {
@@ -632,7 +632,7 @@ public partial class LayOutCtrl : MonoBehaviour
 
                             moveFood_Trans = m_foodItem[targetGrid_Num];
                             moveFood_Trans.GetChild(0).gameObject.SetActive(true);
-                            moveFood_Trans.gameObject.layer = 8;
+                            moveFood_Trans.gameObject.layer = m_FoodLayer;
                             moveFood_Trans.gameObject.SetActive(true);
                             currentFood.Add(moveFood_Trans, moveFood_Food);
 

@@ -332,7 +332,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 {
                     currentFood.Add(foodOne[i], GlobalData.Instance.m_Food_Dic[menuFood[0]]);
                     currentFood_Num.Add(foodOne_Num[i]);
-                    foodOne[i].gameObject.layer = 8;
+                    foodOne[i].gameObject.layer = m_FoodLayer;
                     Transform food = foodOne[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
                     if (title_Dic[0].ID == 101)   //烧烤锅
@@ -482,7 +482,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 {
                     currentFood.Add(foodTwo[i], GlobalData.Instance.m_Food_Dic[menuFood[1]]);
                     currentFood_Num.Add(foodTwo_Num[i]);
-                    foodTwo[i].gameObject.layer = 8;
+                    foodTwo[i].gameObject.layer = m_FoodLayer;
                     Transform food = foodTwo[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
                     if (title_Dic[0].ID == 101)   //烧烤锅
@@ -619,7 +619,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 missTip = true;
                 currentFood.Add(foodSp, GlobalData.Instance.m_Food_Dic[int.Parse(foodSp.gameObject.name)]);
                 currentFood_Num.Add(foodSp_Num);
-                foodSp.gameObject.layer = 8;
+                foodSp.gameObject.layer = m_FoodLayer;
                 Transform food2 = foodSp.Find("Food(Clone)");
                 food2.Find("Panel").gameObject.SetActive(false);
                 if (title_Dic[0].ID == 101)   //烧烤锅
@@ -932,7 +932,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 ChopOne_Loosen_Time = 0;
                 isLoosenOneChop = false;
                 Chop_One_T = 0;
-                RayCastOnUISpecial(iTems_One);
+                RayCastOnFood(iTems_One);
                 if (now_One)//是否选中食物
                 {
                     if (now_food_One == 0)
@@ -1214,7 +1214,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 jiaquTwo = true;
                 ChopTwo_Loosen_Time = 0;
                 isLoosenTwoChop = false;
-                RayCastOnUISpecial(iTems_Two);
+                RayCastOnFood(iTems_Two);
                 if (now_Two)//是否选中食物
                 {
                     if (now_food_Two == 0)

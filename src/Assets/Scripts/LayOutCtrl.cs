@@ -111,7 +111,7 @@ public partial class LayOutCtrl : MonoBehaviour
     private Text myPercent_Txt = null, rivalPercent_Txt = null;
 
     //是否与UI发生碰撞
-    LayerMask m_UISpecialMask;
+    LayerMask m_FoodLayer;
 
     LayerMask ChopOne, ChopTwo;
     //背景

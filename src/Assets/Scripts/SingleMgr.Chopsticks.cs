@@ -116,7 +116,7 @@ public partial class SingleMgr : MonoBehaviour {
 				}
 
 			}
-			RayCastOnUISpecial (iTems_Two);
+			RayCastOnFood (iTems_Two);
 		} else {
 			Vector3 cur_pos = new Vector3 (0, 0, 0);
 			if (!isGetMissValue) {

@@ -144,7 +144,7 @@ public partial class SingleMgr : MonoBehaviour
         diveAnimation.Add(foodInPot.GetComponent<Animator>().runtimeAnimatorController);
 
         //设置
-        m_UISpecialMask = LayerMask.NameToLayer("Food");
+        m_FoodLayer = LayerMask.NameToLayer("Food");
         Fight_Time = GlobalData.Instance.m_SettingInfo.Fight_Time;
         fillingValue = GlobalData.Instance.m_SettingInfo.GridNum;
     }

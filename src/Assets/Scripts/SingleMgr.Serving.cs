@@ -381,14 +381,14 @@ public partial class SingleMgr : MonoBehaviour
                         moveFoodClo.localPosition = Vector3.MoveTowards(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition, Time.deltaTime * 10f);
 
                         float targetDistanceLast = Vector3.Distance(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition);
-                        if (TargetDistante == 80)
+                        if (TargetDistante == width_Items)
                         {
                             if (targetDistanceLast <= TargetDistante * 0.3f && targetDistanceLast != 0)
                             {
                                 moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                             }
                         }
-                        else if (TargetDistante > 80)
+                        else if (TargetDistante > width_Items)
                         {
                             if (targetDistanceLast <= TargetDistante * 0.2f && targetDistanceLast != 0)
                             {
@@ -448,7 +448,7 @@ public partial class SingleMgr : MonoBehaviour
 
                             m_MissItem[targetGrid_Num].gameObject.SetActive(false);
                             moveFood_Trans.GetChild(0).gameObject.SetActive(true);
-                            moveFood_Trans.gameObject.layer = 8;
+                            moveFood_Trans.gameObject.layer = m_FoodLayer;
                             moveFood_Trans.gameObject.SetActive(true);
                             currentFood.Add(moveFood_Trans, moveFood_Food);
                             Destroy(moveFoodClo.gameObject);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public partial class SingleMgr : MonoBehaviour
 {
 	#region UI交互
-	private void RayCastOnUISpecial(Transform chopsticks)
+	private void RayCastOnFood(Transform chopsticks)
 	{
 		Ray ray = new Ray(new Vector3(0, 0, 0), chopsticks.position);
 		RaycastHit hit;
@@ -13,7 +13,7 @@ public partial class SingleMgr : MonoBehaviour
 		{
 			if (chopsticks == iTems_One)
 			{
-				if (hit.collider.gameObject.layer == m_UISpecialMask)
+				if (hit.collider.gameObject.layer == m_FoodLayer)
 				{
 					int curFoodName = int.Parse(hit.collider.gameObject.name);
 					chopsticks.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[curFoodName].food_Spr_Eat;
@@ -179,7 +179,7 @@ public partial class SingleMgr : MonoBehaviour
 
 			if (chopsticks == iTems_Two)
 			{
-				if (hit.collider.gameObject.layer == m_UISpecialMask && hit.collider.gameObject.name == cur_food.name)
+				if (hit.collider.gameObject.layer == m_FoodLayer && hit.collider.gameObject.name == cur_food.name)
 				{
 					int curFoodName = int.Parse(hit.collider.gameObject.name);
 					chopsticks.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[curFoodName].food_Spr_Eat;

@@ -315,7 +315,7 @@ public partial class SingleMgr : MonoBehaviour
                     
                     currentFood.Add(foodOne[i], GlobalData.Instance.m_Food_Dic[menuFood[0]]);
                     currentFood_Num.Add(foodOne_Num[i]);
-                    foodOne[i].gameObject.layer = 8;
+                    foodOne[i].gameObject.layer = m_FoodLayer;
 
                     var food = foodOne[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
@@ -526,7 +526,7 @@ public partial class SingleMgr : MonoBehaviour
                     
                     currentFood.Add(foodTwo[i], GlobalData.Instance.m_Food_Dic[menuFood[1]]);
                     currentFood_Num.Add(foodTwo_Num[i]);
-                    foodTwo[i].gameObject.layer = 8;
+                    foodTwo[i].gameObject.layer = m_FoodLayer;
 
                     var food = foodTwo[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
@@ -691,7 +691,7 @@ public partial class SingleMgr : MonoBehaviour
                 prefer_Food.Insert(0, foodSp);
                 currentFood.Add(foodSp, GlobalData.Instance.m_Food_Dic[int.Parse(foodSp.gameObject.name)]);
                 currentFood_Num.Add(foodSp_Num);
-                foodSp.gameObject.layer = 8;
+                foodSp.gameObject.layer = m_FoodLayer;
 
                 var food = foodSp.Find("Food(Clone)");
                 food.Find("Panel").gameObject.SetActive(false);
@@ -1107,7 +1107,7 @@ public partial class SingleMgr : MonoBehaviour
                 ChopOne_Loosen_Time = 0;
                 isLoosenOneChop = false;
                 Chop_One_T = 0;
-                RayCastOnUISpecial(iTems_One);
+                RayCastOnFood(iTems_One);
 
                 if (now_One)
                 {               

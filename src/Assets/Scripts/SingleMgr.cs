@@ -65,7 +65,7 @@ public partial class SingleMgr : MonoBehaviour
     private float ChopTwo_Loosen_Time = 0f;
     private bool isLoosenTwoChop = false;
 
-    private LayerMask m_UISpecialMask;
+    private LayerMask m_FoodLayer;
 
     private Dictionary<Transform, Food> foodAlive_Dic = new Dictionary<Transform, Food>();
     private Dictionary<Transform, Food> foodRecyle_Dic = new Dictionary<Transform, Food>();
