@@ -813,16 +813,16 @@ public class CollectionCtrl : MonoBehaviour
 
             intro_Img.sprite = temp_Img.sprite;
 
-            int x = GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].avatar_Level;
-            intro_LevelImage.sprite = number_Spr[x];
-            if (x < 9)
+            int avatarLevel = GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].avatar_Level;
+            intro_LevelImage.sprite = number_Spr[avatarLevel];
+            if (avatarLevel < 9)
             {
 
                 intro_ExpSlider.value = GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].avatar_Exp /
-                    GetCurLevelupExp(x, int.Parse(currentPress.name));
+                    GetCurLevelupExp(avatarLevel, int.Parse(currentPress.name));
 
                 intro_ExpText.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].avatar_Exp,
-                    GetCurLevelupExp(x, int.Parse(currentPress.name)));
+                    GetCurLevelupExp(avatarLevel, int.Parse(currentPress.name)));
             }
             else
             {
@@ -1857,16 +1857,16 @@ public class CollectionCtrl : MonoBehaviour
     }
 
     /// <summary> 获取饱食度等级 </summary>
-    string GetStatus(string key, int time)
+    string GetStatus(string key, int value)
     {
         string str = null;
         if (key == "degree")
         {
-            if (time <= 5)
+            if (value <= 5)
             {
                 str = "低";
             }
-            else if (time > 8)
+            else if (value > 8)
             {
                 str = "高";
             }
@@ -1878,11 +1878,11 @@ public class CollectionCtrl : MonoBehaviour
         }
         else if (key == "cook")
         {
-            if (time <= 5)
+            if (value <= 5)
             {
                 str = "快";
             }
-            else if (time > 6)
+            else if (value > 6)
             {
                 str = "慢";
             }
@@ -1893,11 +1893,11 @@ public class CollectionCtrl : MonoBehaviour
         }
         else if (key == "cookbad")
         {
-            if (time < 30)
+            if (value < 30)
             {
                 str = "低";
             }
-            else if (time >= 40)
+            else if (value >= 40)
             {
                 str = "高";
             }
@@ -1914,55 +1914,55 @@ public class CollectionCtrl : MonoBehaviour
     /// </summary>
     float GetCurLevelupExp(int curLevel, int avatarId)
     {
-        float currentExp = 0;
+        float curLevelupExp = 0;
         switch (curLevel)
         {
             case 1:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_OneExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_OneExp;
                 break;
             case 2:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_TwoExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_TwoExp;
                 break;
             case 3:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_ThreeExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_ThreeExp;
                 break;
             case 4:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_FourExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_FourExp;
                 break;
             case 5:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_FiveExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_FiveExp;
                 break;
             case 6:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_SixExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_SixExp;
                 break;
             case 7:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_SevenExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_SevenExp;
                 break;
             case 8:
-                currentExp = GlobalData.Instance.m_AI_Dic[avatarId].level_EightExp;
+                curLevelupExp = GlobalData.Instance.m_AI_Dic[avatarId].level_EightExp;
                 break;
         }
 
-        return currentExp;
+        return curLevelupExp;
     }
 
     float GetCurFoodLevelupExp(int curLevel, int foodId)
     {
-        float currentExp = 0;
+        float curLevelupExp = 0;
         switch (curLevel)
         {
             case 0:
-                currentExp = GlobalData.Instance.m_Food_Dic[foodId].level_OneExp;
+                curLevelupExp = GlobalData.Instance.m_Food_Dic[foodId].level_OneExp;
                 break;
             case 1:
-                currentExp = GlobalData.Instance.m_Food_Dic[foodId].level_TwoExp;
+                curLevelupExp = GlobalData.Instance.m_Food_Dic[foodId].level_TwoExp;
                 break;
             case 2:
-                currentExp = GlobalData.Instance.m_Food_Dic[foodId].level_ThreeExp;
+                curLevelupExp = GlobalData.Instance.m_Food_Dic[foodId].level_ThreeExp;
                 break;
         }
 
-        return currentExp;
+        return curLevelupExp;
     }
 
     /// <summary>

@@ -263,8 +263,8 @@ public partial class LayOutCtrl : MonoBehaviour
 		{
 			if(hit.collider.gameObject.layer == m_FoodLayer)
 			{
-				int name = int.Parse (hit.collider.gameObject.name);
-				chopsticks.transform.GetComponent<Image> ().sprite = GlobalData.Instance.m_Food_Dic [name].food_Spr_Eat;
+				int foodId = int.Parse (hit.collider.gameObject.name);
+				chopsticks.transform.GetComponent<Image> ().sprite = GlobalData.Instance.m_Food_Dic [foodId].food_Spr_Eat;
 				//移除no.
 				if(hit.collider.gameObject.transform.childCount!=0)
 				{
@@ -332,7 +332,7 @@ public partial class LayOutCtrl : MonoBehaviour
 					if(GlobalData.Instance.m_AI_Dic [blueId].kingof == GlobalData.Instance.m_Food_Dic [now_food_One].ko_food) {
 						Emotion(shengqi);
 					}
-					switch (name) {
+					switch (foodId) {
 					case 10023:
 						break;
 					case 10024:
@@ -374,14 +374,14 @@ public partial class LayOutCtrl : MonoBehaviour
 						isGetTipChance = true;
 					if(randomNum >= 50 && randomNum < 75)
 					{
-						Transform star = m_PoorMgr.SpawnWen("Game");
+						Transform star = m_PoolMgr.SpawnWen("Game");
 						star.transform.localScale = Vector3.one;
 						star.transform.localPosition = hit.collider.transform.localPosition;
 						star.gameObject.SetActive(true);
 					}
 					else if(randomNum >= 75 && randomNum < 100)
 					{
-						Transform star = m_PoorMgr.SpawnChaoWen("Game");
+						Transform star = m_PoolMgr.SpawnChaoWen("Game");
 						star.transform.localScale = Vector3.one;
 						star.transform.localPosition = hit.collider.transform.localPosition;
 						star.gameObject.SetActive(true);
@@ -418,7 +418,7 @@ public partial class LayOutCtrl : MonoBehaviour
 						EmotionMy(shengqiMy);
 					}
 					m_AudioMgr.PlayDynamicFoodEatAudioByName(now_food_Two);
-					switch (name) {
+					switch (foodId) {
 					case 10023:
 						break;
 					case 10024:
@@ -462,14 +462,14 @@ public partial class LayOutCtrl : MonoBehaviour
 						isGetTipChance = true;
 						if(randomNum >= 50f && randomNum < 75f)
 						{
-							Transform star = m_PoorMgr.SpawnWen("Game");
+							Transform star = m_PoolMgr.SpawnWen("Game");
 							star.transform.localScale = Vector3.one;
 							star.transform.localPosition = hit.collider.transform.localPosition;
 							star.gameObject.SetActive(true);
 						}
 						else if(randomNum >= 75 && randomNum <100)
 						{
-							Transform star = m_PoorMgr.SpawnChaoWen("Game");
+							Transform star = m_PoolMgr.SpawnChaoWen("Game");
 							star.transform.localScale = Vector3.one;
 							star.transform.localPosition = hit.collider.transform.localPosition;
 							star.gameObject.SetActive(true);

@@ -6,7 +6,7 @@ public partial class LayOutCtrl : MonoBehaviour
     void Awake()
     {
         m_AudioMgr = transform.parent.GetComponent<AudioMgr>();
-        m_PoorMgr = transform.parent.GetComponent<PoolMgr>();
+        m_PoolMgr = transform.parent.GetComponent<PoolMgr>();
 
         m_UI = transform.parent.Find("UI");
         uictrl = m_UI.GetComponent<UICtrl>();
@@ -193,7 +193,7 @@ public partial class LayOutCtrl : MonoBehaviour
         isTwoBeBack = false;
         speed_One_move = 80;
         speed_Two_move = 80;
-        backTime = 0;
+        backTimer = 0;
         isPlayPart = false;
         fight_init = false;
         chopsticks_Fight_Time = 0;
@@ -213,8 +213,8 @@ public partial class LayOutCtrl : MonoBehaviour
         emptyTwoPauseTimer = 0;
         SpMissValue_One = 0;
         SpMissValue_Two = 0;
-        levelResultOneTime = 0;
-        levelResultTwoTime = 0;
+        levelResultOneTimer = 0;
+        levelResultTwoTimer = 0;
         servingFoodTimer = 0;
         pressA = false;
         pressD = false;

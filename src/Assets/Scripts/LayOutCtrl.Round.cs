@@ -242,7 +242,7 @@ public partial class LayOutCtrl : MonoBehaviour
      */
     public void DoubleDespawnAll()
     {
-        m_PoorMgr.DespawnAll();
+        m_PoolMgr.DespawnAll();
     }
 
     /*
@@ -250,7 +250,7 @@ public partial class LayOutCtrl : MonoBehaviour
      */
     public void DoubleDespawn(Transform temp)
     {
-        m_PoorMgr.Despawn(temp);
+        m_PoolMgr.Despawn(temp);
     }
 
     public void ResetWhenPauseContinue()
@@ -588,7 +588,7 @@ public partial class LayOutCtrl : MonoBehaviour
 
     private void Emotion(Sprite emotion)
     {
-        Transform tempEmotion = m_PoorMgr.SpawnEmotion("Game");
+        Transform tempEmotion = m_PoolMgr.SpawnEmotion("Game");
         tempEmotion.localPosition = new Vector3(-475f, 413f, 0f);
         tempEmotion.localScale = Vector3.one;
         tempEmotion.GetComponent<Image>().sprite = emotion;
@@ -597,7 +597,7 @@ public partial class LayOutCtrl : MonoBehaviour
 
     private void EmotionMy(Sprite emotion)
     {
-        Transform tempEmotion = m_PoorMgr.SpawnEmotionMy("Game");
+        Transform tempEmotion = m_PoolMgr.SpawnEmotionMy("Game");
         tempEmotion.localPosition = new Vector3(328f, -413f, 0f);
         tempEmotion.localScale = Vector3.one;
         tempEmotion.GetComponent<Image>().sprite = emotion;

@@ -743,14 +743,14 @@ public partial class LayOutCtrl : MonoBehaviour
                 LevelResultTransOne.gameObject.SetActive(true);
                 todoOther = true;
                 CloseSpParticle();
-                if (levelResultOneTime < levelResultOneTimer)
+                if (levelResultOneTimer < levelResultOneTime)
                 {
-                    levelResultOneTime += Time.deltaTime;
+                    levelResultOneTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultOne = LevelResultOne.over;
-                    levelResultOneTime = 0;
+                    levelResultOneTimer = 0;
                 }
                 break;
             case LevelResultOne.chiwan:
@@ -758,14 +758,14 @@ public partial class LayOutCtrl : MonoBehaviour
                 LevelResultTransOne.gameObject.SetActive(true);
                 todoOther = true;
                 CloseSpParticle();
-                if (levelResultOneTime < levelResultOneTimer)
+                if (levelResultOneTimer < levelResultOneTime)
                 {
-                    levelResultOneTime += Time.deltaTime;
+                    levelResultOneTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultOne = LevelResultOne.over;
-                    levelResultOneTime = 0;
+                    levelResultOneTimer = 0;
                 }
                 break;
             case LevelResultOne.over:
@@ -784,14 +784,14 @@ public partial class LayOutCtrl : MonoBehaviour
                 LevelResultTransTwo.localEulerAngles = new Vector3(0, 0, 180);
                 CloseSpParticle();
                 todoOther = true;
-                if (levelResultTwoTime < levelResultTwoTimer)
+                if (levelResultTwoTimer < levelResultTwoTime)
                 {
-                    levelResultTwoTime += Time.deltaTime;
+                    levelResultTwoTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultTwo = LevelResultTwo.over;
-                    levelResultTwoTime = 0;
+                    levelResultTwoTimer = 0;
                 }
                 break;
             case LevelResultTwo.chiwan:
@@ -800,14 +800,14 @@ public partial class LayOutCtrl : MonoBehaviour
                 LevelResultTransTwo.localEulerAngles = new Vector3(0, 0, 180);
                 todoOther = true;
                 CloseSpParticle();
-                if (levelResultTwoTime < levelResultTwoTimer)
+                if (levelResultTwoTimer < levelResultTwoTime)
                 {
-                    levelResultTwoTime += Time.deltaTime;
+                    levelResultTwoTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultTwo = LevelResultTwo.over;
-                    levelResultTwoTime = 0;
+                    levelResultTwoTimer = 0;
                 }
                 break;
             case LevelResultTwo.over:
@@ -969,7 +969,7 @@ public partial class LayOutCtrl : MonoBehaviour
                                 combo_One = 0;
                                 comboOne.gameObject.SetActive(false);
                             }
-                            Transform miss = m_PoorMgr.SpawnMiss("Game");
+                            Transform miss = m_PoolMgr.SpawnMiss("Game");
                             miss.transform.localScale = Vector3.one;
                             miss.transform.position = iTems_One.transform.position;
                             miss.gameObject.SetActive(true);
@@ -1250,7 +1250,7 @@ public partial class LayOutCtrl : MonoBehaviour
                                 combo_Two = 0;
                                 comboTwo.gameObject.SetActive(false);
                             }
-                            Transform miss = m_PoorMgr.SpawnMiss("Game");
+                            Transform miss = m_PoolMgr.SpawnMiss("Game");
                             miss.transform.localScale = Vector3.one;
                             miss.transform.position = iTems_Two.transform.position;
                             miss.gameObject.SetActive(true);
@@ -1578,14 +1578,14 @@ public partial class LayOutCtrl : MonoBehaviour
                     fire.transform.GetComponent<ParticleSystem>().Play();
                     isPlayPart = true;
                 }
-                if (backTime < backTimer)
+                if (backTimer < backTime)
                 {
-                    backTime += Time.deltaTime;
+                    backTimer += Time.deltaTime;
                 }
                 else
                 {
                     m_AudioMgr.PlayDynamicAudioByName(MusicType.Hit);
-                    backTime = 0;
+                    backTimer = 0;
                     EmotionMy(deseMy);
                     oneBack = OneBack.backing;
                 }
@@ -1628,14 +1628,14 @@ public partial class LayOutCtrl : MonoBehaviour
                     fire.transform.GetComponent<ParticleSystem>().Play();
                     isPlayPart = true;
                 }
-                if (backTime < backTimer)
+                if (backTimer < backTime)
                 {
-                    backTime += Time.deltaTime;
+                    backTimer += Time.deltaTime;
                 }
                 else
                 {
                     m_AudioMgr.PlayDynamicAudioByName(MusicType.Hit);
-                    backTime = 0;
+                    backTimer = 0;
                     Emotion(dese);
                     twoBack = TwoBack.backing;
                 }

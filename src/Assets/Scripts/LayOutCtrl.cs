@@ -29,7 +29,7 @@ public partial class LayOutCtrl : MonoBehaviour
     private SpMgr spMgr;
 
     private AudioMgr m_AudioMgr = null;
-    private PoolMgr m_PoorMgr = null;
+    private PoolMgr m_PoolMgr = null;
 
     private float Fight_Time = 0;
     private float chopsticks_Fight_Time = 0;
@@ -208,8 +208,8 @@ public partial class LayOutCtrl : MonoBehaviour
     Image switchRival = null;
     Text switchRivalNum = null;
 
-    float levelResultOneTime = 0, levelResultOneTimer = 1;
-    float levelResultTwoTime = 0, levelResultTwoTimer = 1;
+    float levelResultOneTimer = 0, levelResultOneTime = 1;
+    float levelResultTwoTimer = 0, levelResultTwoTime = 1;
 
     private Button btnA = null, btnD = null, btnW = null;
     //W是否按下
@@ -412,8 +412,8 @@ public partial class LayOutCtrl : MonoBehaviour
     public bool isStartFight = false;
 
     //boss打死玩家时间
-    private float backTime = 0;
-    private float backTimer = 0.5f;
+    private float backTimer = 0;
+    private float backTime = 0.5f;
 
     //元素是否爆炸后被击飞 
     private bool isOneBeBack = false, isTwoBeBack = false;

@@ -224,16 +224,16 @@ public class MainStart : MonoBehaviour {
         downOneDefaultPos = new Vector3(waveDownOneWidthHalf - Screen.width * 0.5f, waveDownOne.localPosition.y, 0);
         downOne1DefaultPos = new Vector3(waveDownOneWidthHalf * 2 + (waveDownOneWidthHalf - Screen.width * 0.5f), waveDownOne1.localPosition.y, 0);
 
-        waveDownTwoHeightHalf = waveDownTwo.GetComponent<RectTransform>().rect.width * 0.5f;
-        waveDownTwoWidthHalf = waveDownTwo.GetComponent<RectTransform>().rect.height * 0.5f;
-        distanceTwoX = waveDownTwoHeightHalf * 2 - (waveDownTwoHeightHalf - Screen.width * 0.5f);
-        downTwoDefaultPos = new Vector3(waveDownTwoHeightHalf - Screen.width * 0.5f, waveDownTwo.localPosition.y, 0);
-        downTwo1DefaultPos = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - Screen.width * 0.5f), waveDownTwo1.localPosition.y, 0);
+        waveDownTwoWidthHalf = waveDownTwo.GetComponent<RectTransform>().rect.width * 0.5f;
+        waveDownTwoHeightHalf = waveDownTwo.GetComponent<RectTransform>().rect.height * 0.5f;
+        distanceTwoX = waveDownTwoWidthHalf * 2 - (waveDownTwoWidthHalf - Screen.width * 0.5f);
+        downTwoDefaultPos = new Vector3(waveDownTwoWidthHalf - Screen.width * 0.5f, waveDownTwo.localPosition.y, 0);
+        downTwo1DefaultPos = new Vector3(waveDownTwoWidthHalf * 2 + (waveDownTwoWidthHalf - Screen.width * 0.5f), waveDownTwo1.localPosition.y, 0);
 
         upOneDefaultPos = new Vector3(waveDownOneWidthHalf - Screen.width * 0.5f, waveUpOne.localPosition.y, 0);
         upOne1DefaultPos = new Vector3(waveDownOneWidthHalf * 2 + (waveDownOneWidthHalf - Screen.width * 0.5f), waveUpOne1.localPosition.y, 0);
-        upTwoDefaultPos = new Vector3(waveDownTwoHeightHalf - Screen.width * 0.5f, waveUpTwo.localPosition.y, 0);
-        upTwo1DefaultPos = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - Screen.width * 0.5f), waveUpTwo1.localPosition.y, 0);
+        upTwoDefaultPos = new Vector3(waveDownTwoWidthHalf - Screen.width * 0.5f, waveUpTwo.localPosition.y, 0);
+        upTwo1DefaultPos = new Vector3(waveDownTwoWidthHalf * 2 + (waveDownTwoWidthHalf - Screen.width * 0.5f), waveUpTwo1.localPosition.y, 0);
 
         waveDownOne.localPosition = downOneDefaultPos;
         waveDownOne1.localPosition = downOne1DefaultPos;
@@ -354,11 +354,11 @@ public class MainStart : MonoBehaviour {
         waveDownTwo1.Translate(Vector3.right * Time.deltaTime * speedTwo);
 
         if (waveDownTwo.localPosition.x <= -distanceTwoX) {
-            waveDownTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveDownTwo.localPosition.x + distanceTwoX), waveDownTwo.localPosition.y, 0);
+            waveDownTwo.localPosition = new Vector3(waveDownTwoWidthHalf * 2 + (waveDownTwoWidthHalf - deviceWidth * 0.5f) + (waveDownTwo.localPosition.x + distanceTwoX), waveDownTwo.localPosition.y, 0);
         }
 
         if (waveDownTwo1.localPosition.x <= -distanceTwoX) {
-            waveDownTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveDownTwo1.localPosition.x + distanceTwoX), waveDownTwo1.localPosition.y, 0);
+            waveDownTwo1.localPosition = new Vector3(waveDownTwoWidthHalf * 2 + (waveDownTwoWidthHalf - deviceWidth * 0.5f) + (waveDownTwo1.localPosition.x + distanceTwoX), waveDownTwo1.localPosition.y, 0);
         }
 
         waveUpOne.Translate(Vector3.left * Time.deltaTime * speedOne);
@@ -376,11 +376,11 @@ public class MainStart : MonoBehaviour {
         waveUpTwo.Translate(Vector3.left * Time.deltaTime * speedTwo);
         waveUpTwo1.Translate(Vector3.left * Time.deltaTime * speedTwo);
         if (waveUpTwo.localPosition.x <= -distanceTwoX) {
-            waveUpTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveUpTwo.localPosition.x + distanceTwoX), waveUpTwo.localPosition.y, 0);
+            waveUpTwo.localPosition = new Vector3(waveDownTwoWidthHalf * 2 + (waveDownTwoWidthHalf - deviceWidth * 0.5f) + (waveUpTwo.localPosition.x + distanceTwoX), waveUpTwo.localPosition.y, 0);
         }
 
         if (waveUpTwo1.localPosition.x <= -distanceTwoX) {
-            waveUpTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2 + (waveDownTwoHeightHalf - deviceWidth * 0.5f) + (waveUpTwo1.localPosition.x + distanceTwoX), waveUpTwo1.localPosition.y, 0);
+            waveUpTwo1.localPosition = new Vector3(waveDownTwoWidthHalf * 2 + (waveDownTwoWidthHalf - deviceWidth * 0.5f) + (waveUpTwo1.localPosition.x + distanceTwoX), waveUpTwo1.localPosition.y, 0);
         }
 
         //气泡动画

@@ -135,10 +135,10 @@ public partial class SingleMgr : MonoBehaviour {
 							}
 						}
 						for (int k = 0; k < ranMoveGrid.Count; k++) {
-							int ccc = center + ranMoveGrid [k];
-							if (ccc >= 0 && ccc < m_foodItem.Count) {
-								if (Vector3.Distance (m_foodItem [center].localPosition, m_foodItem [ccc].localPosition) < 114) {
-									missGrid_Num.Add (ccc);
+							int missGrid = center + ranMoveGrid [k];
+							if (missGrid >= 0 && missGrid < m_foodItem.Count) {
+								if (Vector3.Distance (m_foodItem [center].localPosition, m_foodItem [missGrid].localPosition) < 114) {
+									missGrid_Num.Add (missGrid);
 								}
 							}
 						}

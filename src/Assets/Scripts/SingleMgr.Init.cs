@@ -9,7 +9,7 @@ public partial class SingleMgr : MonoBehaviour
     {
         //画布上的管理器
         m_AudioMgr = transform.parent.GetComponent<AudioMgr>();
-        m_PoorMgr = transform.parent.GetComponent<PoolMgr>();
+        m_PoolMgr = transform.parent.GetComponent<PoolMgr>();
         m_UI = transform.parent.Find("UI");
         uictrl = m_UI.GetComponent<UICtrl>();
         m_Resluts = m_UI.Find("SingleGameover");
@@ -266,8 +266,8 @@ public partial class SingleMgr : MonoBehaviour
         level_gold_fail = 0;
         level_int_win = 0;
         level_int_fail = 0;
-        levelResultOneTime = 0;
-        levelResultTwoTime = 0;
+        levelResultOneTimer = 0;
+        levelResultTwoTimer = 0;
         chopsticks_Fight_Time = 0;
         ChopOne_Loosen_Time = 0;
         ChopTwo_Loosen_Time = 0;

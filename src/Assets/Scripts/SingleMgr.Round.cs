@@ -281,18 +281,18 @@ public partial class SingleMgr : MonoBehaviour {
     }
     public void SingleDespawnAll()
     {
-        m_PoorMgr.DespawnAll();
+        m_PoolMgr.DespawnAll();
     }
     public void SingleDespawn(Transform temp)
     {
-        m_PoorMgr.Despawn(temp);
+        m_PoolMgr.Despawn(temp);
     }
     #endregion
 
     #region 表情
     private void Emotion(Sprite emotion)//AI
     {
-        Transform tempTrans = m_PoorMgr.SpawnEmotion("Single");
+        Transform tempTrans = m_PoolMgr.SpawnEmotion("Single");
         tempTrans.localPosition = new Vector3(-475, 413f, 0);
         tempTrans.localScale = Vector3.one;
         tempTrans.GetComponent<Image>().sprite = emotion;
@@ -300,7 +300,7 @@ public partial class SingleMgr : MonoBehaviour {
     }
     private void EmotionSP(Sprite emotion)//强制AI
     {
-        Transform tempTrans = m_PoorMgr.SpawnEmotionSP("Single");
+        Transform tempTrans = m_PoolMgr.SpawnEmotionSP("Single");
         tempTrans.localPosition = new Vector3(-475, 413f, 0);
         tempTrans.localScale = Vector3.one;
         tempTrans.GetComponent<Image>().sprite = emotion;
@@ -308,7 +308,7 @@ public partial class SingleMgr : MonoBehaviour {
     }
     private void EmotionMy(Sprite emotion)
     {
-        Transform tempTrans = m_PoorMgr.SpawnEmotionMy("Single");
+        Transform tempTrans = m_PoolMgr.SpawnEmotionMy("Single");
         tempTrans.localPosition = new Vector3(328, -413f, 0);
         tempTrans.localScale = Vector3.one;
         tempTrans.GetComponent<Image>().sprite = emotion;
@@ -563,14 +563,14 @@ public partial class SingleMgr : MonoBehaviour {
     private string GetRandomName(bool isPrefix)
     {
         string nameStr = null;
-        var tempInt = UnityEngine.Random.Range(0, GlobalData.Instance.m_RandomName_Dic.Count);
+        var randomIndex = UnityEngine.Random.Range(0, GlobalData.Instance.m_RandomName_Dic.Count);
         if (isPrefix)
         {
-            nameStr = GlobalData.Instance.m_RandomName_Dic[tempInt].prefix;
+            nameStr = GlobalData.Instance.m_RandomName_Dic[randomIndex].prefix;
         }
         else
         {
-            nameStr = GlobalData.Instance.m_RandomName_Dic[tempInt].suffix;
+            nameStr = GlobalData.Instance.m_RandomName_Dic[randomIndex].suffix;
         }
         return nameStr;
     }

@@ -15,8 +15,8 @@ public partial class SingleMgr : MonoBehaviour
 			{
 				if (hit.collider.gameObject.layer == m_FoodLayer)
 				{
-					int curFoodName = int.Parse(hit.collider.gameObject.name);
-					chopsticks.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[curFoodName].food_Spr_Eat;
+					int curFoodId = int.Parse(hit.collider.gameObject.name);
+					chopsticks.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[curFoodId].food_Spr_Eat;
 
 					if (hit.collider.gameObject.transform.childCount != 0)
 					{
@@ -99,7 +99,7 @@ public partial class SingleMgr : MonoBehaviour
 					{
 						Emotion(shengqi);
 					}
-					switch (curFoodName)
+					switch (curFoodId)
 					{
 						case 10023:
 							break;
@@ -144,20 +144,20 @@ public partial class SingleMgr : MonoBehaviour
 					//随缘积分提示
 					if (isGetTipChance == false)
 					{
-						if (curFoodName != 10025)
+						if (curFoodId != 10025)
 						{
 							int chance = UnityEngine.Random.Range(0, 100);
 							isGetTipChance = true;
 							if (chance >= 50 && chance < 75)
 							{
-								Transform wenCur = m_PoorMgr.SpawnWen("Single");
+								Transform wenCur = m_PoolMgr.SpawnWen("Single");
 								wenCur.transform.localScale = Vector3.one;
 								wenCur.transform.localPosition = hit.collider.transform.localPosition;
 								wenCur.gameObject.SetActive(true);
 							}
 							else if (chance >= 75 && chance < 100)
 							{
-								Transform wenCur = m_PoorMgr.SpawnChaoWen("Single");
+								Transform wenCur = m_PoolMgr.SpawnChaoWen("Single");
 								wenCur.transform.localScale = Vector3.one;
 								wenCur.transform.localPosition = hit.collider.transform.localPosition;
 								wenCur.gameObject.SetActive(true);
@@ -181,8 +181,8 @@ public partial class SingleMgr : MonoBehaviour
 			{
 				if (hit.collider.gameObject.layer == m_FoodLayer && hit.collider.gameObject.name == cur_food.name)
 				{
-					int curFoodName = int.Parse(hit.collider.gameObject.name);
-					chopsticks.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[curFoodName].food_Spr_Eat;
+					int curFoodId = int.Parse(hit.collider.gameObject.name);
+					chopsticks.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[curFoodId].food_Spr_Eat;
 
 					if (hit.collider.gameObject.transform.childCount != 0)
 					{
@@ -265,7 +265,7 @@ public partial class SingleMgr : MonoBehaviour
 					{
 						EmotionMy(shengqiMy);
 					}
-					switch (curFoodName)
+					switch (curFoodId)
 					{
 						case 10023:
 							break;
@@ -314,14 +314,14 @@ public partial class SingleMgr : MonoBehaviour
 						isGetTipChance = true;
 						if (chance >= 50 && chance < 75)
 						{
-							Transform wenCur = m_PoorMgr.SpawnWen("Single");
+							Transform wenCur = m_PoolMgr.SpawnWen("Single");
 							wenCur.transform.localScale = Vector3.one;
 							wenCur.transform.localPosition = hit.collider.transform.localPosition;
 							wenCur.gameObject.SetActive(true);
 						}
 						else if (chance >= 75 && chance < 100)
 						{
-							Transform wenCur = m_PoorMgr.SpawnChaoWen("Single");
+							Transform wenCur = m_PoolMgr.SpawnChaoWen("Single");
 							wenCur.transform.localScale = Vector3.one;
 							wenCur.transform.localPosition = hit.collider.transform.localPosition;
 							wenCur.gameObject.SetActive(true);

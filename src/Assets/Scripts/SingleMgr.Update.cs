@@ -852,14 +852,14 @@ public partial class SingleMgr : MonoBehaviour
                 LevelResultTransOne.gameObject.SetActive(true);
                 LevelResultTransTwo.localEulerAngles = new Vector3(0, 0, 0);
                 todoOther = true;
-                if (levelResultOneTime < levelResultOneTimer)
+                if (levelResultOneTimer < levelResultOneTime)
                 {
-                    levelResultOneTime += Time.deltaTime;
+                    levelResultOneTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultOne = LevelResultOne.over;
-                    levelResultOneTime = 0;
+                    levelResultOneTimer = 0;
                 }
 
 
@@ -869,14 +869,14 @@ public partial class SingleMgr : MonoBehaviour
                 LevelResultTransOne.gameObject.SetActive(true);
                 LevelResultTransTwo.localEulerAngles = new Vector3(0, 0, 0);
                 todoOther = true;
-                if (levelResultOneTime < levelResultOneTimer)
+                if (levelResultOneTimer < levelResultOneTime)
                 {
-                    levelResultOneTime += Time.deltaTime;
+                    levelResultOneTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultOne = LevelResultOne.over;
-                    levelResultOneTime = 0;
+                    levelResultOneTimer = 0;
                 }
 
                 break;
@@ -916,14 +916,14 @@ public partial class SingleMgr : MonoBehaviour
                 LevelResultTransTwo.GetComponent<Image>().sprite = chibao_Spr;
                 LevelResultTransTwo.gameObject.SetActive(true);
                 todoOther = true;
-                if (levelResultTwoTime < levelResultTwoTimer)
+                if (levelResultTwoTimer < levelResultTwoTime)
                 {
-                    levelResultTwoTime += Time.deltaTime;
+                    levelResultTwoTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultTwo = LevelResultTwo.over;
-                    levelResultTwoTime = 0;
+                    levelResultTwoTimer = 0;
                 }
 
                 break;
@@ -932,14 +932,14 @@ public partial class SingleMgr : MonoBehaviour
                 LevelResultTransTwo.GetComponent<Image>().sprite = chiwan_Spr;
                 LevelResultTransTwo.gameObject.SetActive(true);
                 todoOther = true;
-                if (levelResultTwoTime < levelResultTwoTimer)
+                if (levelResultTwoTimer < levelResultTwoTime)
                 {
-                    levelResultTwoTime += Time.deltaTime;
+                    levelResultTwoTimer += Time.deltaTime;
                 }
                 else
                 {
                     levelResultTwo = LevelResultTwo.over;
-                    levelResultTwoTime = 0;
+                    levelResultTwoTimer = 0;
                 }
 
                 break;
@@ -1128,7 +1128,7 @@ public partial class SingleMgr : MonoBehaviour
                     {
                         m_AudioMgr.PlayDynamicFoodEatAudioByName(10025);
                         //吃到幸运豆后，显示金币奖励
-                        var hudText = m_PoorMgr.SpawnGoldPlus("Single");
+                        var hudText = m_PoolMgr.SpawnGoldPlus("Single");
                         hudText.GetComponent<Text>().text = string.Format("+{0}", GlobalData.Instance.m_Food_Dic[now_food_One].money_Create);
                         hudText.transform.localScale = Vector3.one;
                         hudText.transform.position = iTems_One.transform.position;
@@ -1168,12 +1168,12 @@ public partial class SingleMgr : MonoBehaviour
                                 comboOne.gameObject.SetActive(false);
                             }
 
-                            var hudText = m_PoorMgr.SpawnMiss("Single");
+                            var miss = m_PoolMgr.SpawnMiss("Single");
 
-                            hudText.GetComponent<Image>().sprite = kong;
-                            hudText.transform.localScale = Vector3.one;
-                            hudText.transform.position = iTems_One.position;
-                            hudText.gameObject.SetActive(true);
+                            miss.GetComponent<Image>().sprite = kong;
+                            miss.transform.localScale = Vector3.one;
+                            miss.transform.position = iTems_One.position;
+                            miss.gameObject.SetActive(true);
                             ChopEmpty();
                         }
 
@@ -1499,12 +1499,12 @@ public partial class SingleMgr : MonoBehaviour
                                 combo_Two = 0;
                                 comboTwo.gameObject.SetActive(false);
                             }
-                            var hudText = m_PoorMgr.SpawnMiss("Single");
+                            var miss = m_PoolMgr.SpawnMiss("Single");
 
-                            hudText.GetComponent<Image>().sprite = kong;
-                            hudText.transform.localScale = Vector3.one;
-                            hudText.transform.position = iTems_Two.position;
-                            hudText.gameObject.SetActive(true);
+                            miss.GetComponent<Image>().sprite = kong;
+                            miss.transform.localScale = Vector3.one;
+                            miss.transform.position = iTems_Two.position;
+                            miss.gameObject.SetActive(true);
                         }
 
                         Chop_Two_T = 0;
@@ -1878,14 +1878,14 @@ public partial class SingleMgr : MonoBehaviour
                     fire.transform.GetComponent<ParticleSystem>().Play();
                     isPlayPart = true;
                 }
-                if (backTime < backTimer)
+                if (backTimer < backTime)
                 {
-                    backTime += Time.deltaTime;
+                    backTimer += Time.deltaTime;
                 }
                 else
                 {
                     m_AudioMgr.PlayDynamicAudioByName(MusicType.Hit);
-                    backTime = 0;
+                    backTimer = 0;
                     EmotionMy(deseMy);
                     oneBack = OneBack.backing;
                 }
@@ -1917,14 +1917,14 @@ public partial class SingleMgr : MonoBehaviour
                     fire.transform.GetComponent<ParticleSystem>().Play();
                     isPlayPart = true;
                 }
-                if (backTime < backTimer)
+                if (backTimer < backTime)
                 {
-                    backTime += Time.deltaTime;
+                    backTimer += Time.deltaTime;
                 }
                 else
                 {
                     m_AudioMgr.PlayDynamicAudioByName(MusicType.Hit);
-                    backTime = 0;
+                    backTimer = 0;
                     Emotion(dese);
                     twoBack = TwoBack.backing;
                 }

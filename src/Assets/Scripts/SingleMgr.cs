@@ -7,7 +7,7 @@ public partial class SingleMgr : MonoBehaviour
     #region//参数定义
     private AudioMgr m_AudioMgr = null;
     [HideInInspector]
-    public PoolMgr m_PoorMgr = null;			//内存池
+    public PoolMgr m_PoolMgr = null;			//内存池
     private Fighter fightMgr;
     private SingleMgr.LevelResultOne levelResultOne;
     private SingleMgr.LevelResultTwo levelResultTwo;
@@ -262,11 +262,11 @@ public partial class SingleMgr : MonoBehaviour
     private Image switchRival;
     private Text switchRivalNum;
     
-    float levelResultOneTime = 0f;
-    float levelResultOneTimer = 1f;
+    float levelResultOneTimer = 0f;
+    float levelResultOneTime = 1f;
 
-    float levelResultTwoTime = 0f;
-    float levelResultTwoTimer = 1f;
+    float levelResultTwoTimer = 0f;
+    float levelResultTwoTime = 1f;
     #endregion
 
     #region//快速模式下的左右手按键UI
@@ -465,8 +465,8 @@ public partial class SingleMgr : MonoBehaviour
     bool isHit = false;                                                 //碗错误选择
     int beatValue = 0;                                              //挥舞最大值
 
-    float backTime = 0;
-    float backTimer = 0.05f;                                            //回退间隔
+    float backTimer = 0;
+    float backTime = 0.05f;                                            //回退间隔
     bool isOneBeBack = false;                                       //碗是否执行回退
     bool isTwoBeBack = false;                                       //碗是否执行回退
     #endregion
