@@ -122,16 +122,16 @@ public class AudioMgr : MonoBehaviour {
         {
             for (int i = 0; i < m_DyUsingSourceMap.Count;i++)
             {
-                float flt = m_DyUsingSourceMap.ElementAt(i).Value - this.fCorouTime;//每 x 秒检测一次使用中的动态音乐是否已经销毁
+                float remainTime = m_DyUsingSourceMap.ElementAt(i).Value - this.fCorouTime;//每 x 秒检测一次使用中的动态音乐是否已经销毁
                 AudioSource _audioSrc = m_DyUsingSourceMap.ElementAt(i).Key;
 
-                if (flt <= 0)
+                if (remainTime <= 0)
                 {
                     m_DyReSourceList.Add(_audioSrc);//重新加入空闲列表中
                     m_DyUsingSourceMap.Remove(_audioSrc);//在使用中列表中删掉该对象
                 }else
                 { 
-                    m_DyUsingSourceMap[_audioSrc] = flt; 
+                    m_DyUsingSourceMap[_audioSrc] = remainTime; 
                 }
             }
             yield return new WaitForSeconds(this.fCorouTime);//每 x 秒检测一次使用中的动态音乐是否已经销毁

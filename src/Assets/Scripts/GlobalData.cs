@@ -683,10 +683,10 @@ public class GlobalData
 
         for (int i = 0; i < 12; i++)
         {
-            int temp = i + 5000;
+            int fightId = i + 5000;
             FightSpr tFight = new FightSpr();
-            tFight.icon = Resources.Load("Textures/Fight/" + temp, typeof(Sprite)) as Sprite;
-            m_FightSpr_Dic[temp] = tFight;
+            tFight.icon = Resources.Load("Textures/Fight/" + fightId, typeof(Sprite)) as Sprite;
+            m_FightSpr_Dic[fightId] = tFight;
         }
     }
 
@@ -699,11 +699,11 @@ public class GlobalData
 
         for (int i = 0; i < 8; i++)
         {
-            int temp = i + 1000;
+            int chopId = i + 1000;
             ChopsticksSpr tChopspr = new ChopsticksSpr();
-            tChopspr.icon = Resources.Load("Textures/Chopsticks/" + temp + "icon", typeof(Sprite)) as Sprite;
-            tChopspr.spr = Resources.Load("Textures/Chopsticks/" + temp + "spr", typeof(Sprite)) as Sprite;
-            m_ChopSpr_Dic[temp] = tChopspr;
+            tChopspr.icon = Resources.Load("Textures/Chopsticks/" + chopId + "icon", typeof(Sprite)) as Sprite;
+            tChopspr.spr = Resources.Load("Textures/Chopsticks/" + chopId + "spr", typeof(Sprite)) as Sprite;
+            m_ChopSpr_Dic[chopId] = tChopspr;
         }
     }
 
@@ -761,12 +761,12 @@ public class GlobalData
         m_Title_Spr_Dic.Clear();
         for (int i = 0; i < 3; i++)
         {
-            int temp = i + 100;
-            TitleSpr ltitelSpr = new TitleSpr();
-            ltitelSpr.background = Resources.Load("Textures/Title/" + temp + "/background", typeof(Sprite)) as Sprite;
-            ltitelSpr.pot = Resources.Load("Textures/Title/" + temp + "/pot", typeof(Sprite)) as Sprite;
-            ltitelSpr.icon = Resources.Load("Textures/Title/" + temp + "/icon", typeof(Sprite)) as Sprite;
-            m_Title_Spr_Dic[temp] = ltitelSpr;
+            int titleId = i + 100;
+            TitleSpr tTitleSpr = new TitleSpr();
+            tTitleSpr.background = Resources.Load("Textures/Title/" + titleId + "/background", typeof(Sprite)) as Sprite;
+            tTitleSpr.pot = Resources.Load("Textures/Title/" + titleId + "/pot", typeof(Sprite)) as Sprite;
+            tTitleSpr.icon = Resources.Load("Textures/Title/" + titleId + "/icon", typeof(Sprite)) as Sprite;
+            m_Title_Spr_Dic[titleId] = tTitleSpr;
         }
     }
 

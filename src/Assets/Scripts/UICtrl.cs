@@ -690,40 +690,40 @@ public class UICtrl : MonoBehaviour {
 			
 
             #region AvatarExp
-            int addNum = GlobalData.Instance.curUsingAvatar;
-            int tempExp = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp + GlobalData.Instance.m_AI_Dic[addNum].winExp;
-            expText_Avatar.transform.parent.GetComponent<SliderCtrl>().expSlider.value = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
-            if (GlobalData.Instance.m_AI_Dic[addNum].avatar_Level < 9) {
-                if (tempExp >= GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level)) {
-                    expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[addNum].winExp;
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = tempExp - (int)GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
+            int avatarId = GlobalData.Instance.curUsingAvatar;
+            int tempExp = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp + GlobalData.Instance.m_AI_Dic[avatarId].winExp;
+            expText_Avatar.transform.parent.GetComponent<SliderCtrl>().expSlider.value = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
+            if (GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level < 9) {
+                if (tempExp >= GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level)) {
+                    expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[avatarId].winExp;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = tempExp - (int)GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
                     GlobalData.Instance.SaveAvatarExp();
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Level++;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level++;
                     GlobalData.Instance.SaveAvatarLevel();
-                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
-                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level) : 1f;
+                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
+                    float expRatio = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level) : 1f;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Plus = 1f;
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = temp1;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Plus = true;
-                    expText_Avatar.text = GlobalData.Instance.m_AI_Dic[addNum].avatar_Level < 9 ? string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level)) : GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp.ToString();
+                    expText_Avatar.text = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level < 9 ? string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level)) : GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp.ToString();
                 }
                 else {
-                    expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[addNum].winExp;
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = tempExp;
+                    expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[avatarId].winExp;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = tempExp;
                     GlobalData.Instance.SaveAvatarExp();
-                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
-                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = temp1;
+                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
+                    float expRatio = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
-                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level));
+                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level));
                 }
             }
             else {
-                expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[addNum].winExp;
-                GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = tempExp;
+                expText_Plus.text = "+" + GlobalData.Instance.m_AI_Dic[avatarId].winExp;
+                GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = tempExp;
                 GlobalData.Instance.SaveAvatarExp();
-                expText_Avatar.text = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp.ToString();
-                avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
+                expText_Avatar.text = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp.ToString();
+                avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
                 expSli_Avatar.value = 1f;
             }
             #endregion
@@ -765,53 +765,53 @@ public class UICtrl : MonoBehaviour {
 			ShowVictoryNumber (victoryNum, victoryNumber0, victoryNumber1, number_Spr);
 
             #region AvatarExp
-            int addNum = GlobalData.Instance.curUsingAvatar;
-            int tempExp = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp - GlobalData.Instance.m_AI_Dic[addNum].loseExp;
-            expText_Avatar.transform.parent.GetComponent<SliderCtrl>().expSlider.value = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
-            if (GlobalData.Instance.m_AI_Dic[addNum].avatar_Level > 1) {
+            int avatarId = GlobalData.Instance.curUsingAvatar;
+            int tempExp = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp - GlobalData.Instance.m_AI_Dic[avatarId].loseExp;
+            expText_Avatar.transform.parent.GetComponent<SliderCtrl>().expSlider.value = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
+            if (GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level > 1) {
                 if (tempExp < 0) {
-                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[addNum].loseExp;
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Level--;
+                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[avatarId].loseExp;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level--;
                     GlobalData.Instance.SaveAvatarLevel();
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = tempExp + (int)GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = tempExp + (int)GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
                     GlobalData.Instance.SaveAvatarExp();
-                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
-                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
+                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
+                    float expRatio = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Minus = 0;
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = temp1;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Minus = true;
-                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level));
+                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level));
                 }
                 else {
-                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[addNum].loseExp;
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = tempExp;
+                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[avatarId].loseExp;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = tempExp;
                     GlobalData.Instance.SaveAvatarExp();
-                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
-                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = temp1;
+                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
+                    float expRatio = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
-                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level));
+                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level));
                 }
             }
             else {
                 if (tempExp < 0) {
-                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[addNum].loseExp;
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = 0;
+                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[avatarId].loseExp;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = 0;
                     GlobalData.Instance.SaveAvatarExp();
-                    expText_Avatar.text = string.Format("{0}/{1}", 0, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level));
+                    expText_Avatar.text = string.Format("{0}/{1}", 0, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level));
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = 0;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
-                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
+                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
                 }
                 else {
-                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[addNum].loseExp;
-                    GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp = tempExp;
+                    expText_Plus.text = "-" + GlobalData.Instance.m_AI_Dic[avatarId].loseExp;
+                    GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp = tempExp;
                     GlobalData.Instance.SaveAvatarExp();
-                    float temp1 = GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level);
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = temp1;
+                    float expRatio = GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp / GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level);
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
-                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[addNum].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[addNum].avatar_Level));
-                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[addNum].avatar_Level];
+                    expText_Avatar.text = string.Format("{0}/{1}", GlobalData.Instance.m_AI_Dic[avatarId].avatar_Exp, GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level));
+                    avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[avatarId].avatar_Level];
                 }
             }
             #endregion
@@ -839,13 +839,13 @@ public class UICtrl : MonoBehaviour {
     public void TripleFood(Dictionary<int, int> eatNum) {
         tripleEatNum.Clear();
         for (int index = 0; index < eatNum.Count; index++) {
-            int temp1 = eatNum.ElementAt(index).Value;
-            int temp2 = eatNum.ElementAt(index).Key;
+            int eatCount = eatNum.ElementAt(index).Value;
+            int foodId = eatNum.ElementAt(index).Key;
 
-            int temp3 = (eatNum.ElementAt(index).Value * 3) - temp1;
-            tripleEatNum.Add(temp2, temp3);
-            GlobalData.Instance.m_Food_Dic[temp2].food_Count += temp3;
-            GlobalData.Instance.m_Food_Dic[temp2].food_TotalCount += temp3;
+            int extraCount = (eatNum.ElementAt(index).Value * 3) - eatCount;
+            tripleEatNum.Add(foodId, extraCount);
+            GlobalData.Instance.m_Food_Dic[foodId].food_Count += extraCount;
+            GlobalData.Instance.m_Food_Dic[foodId].food_TotalCount += extraCount;
         }
         for (int index = 0; index < expScroll.content.childCount; index++) {
             if (index < tripleEatNum.Count) {
