@@ -251,7 +251,7 @@ public class AudioMgr : MonoBehaviour {
             return;//如果该音乐已存在则不往下执行
         }
 
-        AudioClip _clip = Resources.Load(m_AudioPath + EnumType.ToString()) as AudioClip;//加载资源文件-暂时测试如此做
+        AudioClip _clip = Resources.Load(m_AudioPath + EnumType.ToString()) as AudioClip;//加载资源文件
 
         //资源放入总数据
         m_AllClipMap[EnumType] = _clip;

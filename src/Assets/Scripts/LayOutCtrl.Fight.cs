@@ -211,7 +211,7 @@ public partial class LayOutCtrl : MonoBehaviour
 		}
 	}
 	#endregion
-	#region 反弹------>测试
+	#region 反弹
 	/// <summary>
 	/// 反弹
 	/// </summary>

@@ -317,7 +317,7 @@ public partial class LayOutCtrl : MonoBehaviour
     private List<int> curUnlockFood = new List<int>();
 
 
-    //------------------探针1--------------------
+    //------------------烹饪计时--------------------
     private float foodOneCookTime = 0, foodTwoCookTime = 0, foodSpCookTime = 0;
     private float foodOneCookTimer = 0, foodTwoCookTimer = 0, foodSpCookTimer = 0;
 
